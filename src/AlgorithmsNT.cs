@@ -20,6 +20,38 @@ namespace ZenriTix.OBTATIX.FenteNor {
 	/// </summary>
 	public class AlgorithmsNT {
 
+		/// <summary>
+		/// Length of the text buffers handed to the engine's XML reads.
+		/// </summary>
+		public const int MAX_PATH = 260;
+
+		/// <summary>
+		/// Rotates the polygon about the origin by Angle degrees, clockwise on the screen.
+		/// </summary>
+		public static Point[] RotatePolygon(Point[] Polygon, int Angle)
+		{
+			double Radians = Angle * Math.PI / 180.0;
+			double Cos = Math.Cos(Radians), Sin = Math.Sin(Radians);
+			Point[] Result = new Point[Polygon.Length];
+			for (int i = 0; i < Polygon.Length; i++)
+			{
+				Result[i] = new Point((int)Math.Round(Polygon[i].X * Cos - Polygon[i].Y * Sin), (int)Math.Round(Polygon[i].X * Sin + Polygon[i].Y * Cos));
+			}
+			return Result;
+		}
+
+		/// <summary>
+		/// Moves every point of the polygon by Offset.
+		/// </summary>
+		public static Point[] ShiftPolygon(Point[] Polygon, Point Offset)
+		{
+			Point[] Result = new Point[Polygon.Length];
+			for (int i = 0; i < Polygon.Length; i++)
+			{
+				Result[i] = new Point(Polygon[i].X + Offset.X, Polygon[i].Y + Offset.Y);
+			}
+			return Result;
+		}
 
 		/// <summary>
 		/// Difference between angles in degrees. Result should be between 0.0 and 180.0.

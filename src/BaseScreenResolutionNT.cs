@@ -10,7 +10,10 @@ namespace ZenriTix.OBTATIX.FenteNor
         /// </summary>
         BSR_320x240,
         BSR_480x272,
-        BSR_800x480
+        BSR_800x480,
+        BSR_240x320 = BSR_320x240,
+        BSR_272x480 = BSR_480x272,
+        BSR_480x800 = BSR_800x480
     }
 
     /// <summary>

@@ -141,7 +141,6 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
     /// LongClick distinguishes a long press from a normal tap at the same Location.
     /// </summary>
     public delegate void OnClickedHandlerNT(object Sender, Point Location, Boolean LongClick);
-    public delegate void OnCollectionPointDeletedHandlerNT(object Sender);
     public delegate void OnHandlerNT(object Sender);
     /// <summary>
     /// Raises a waiting panel; the three callbacks run as start, repeated progress polls, and
@@ -201,14 +200,6 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
     /// <summary>
     /// Explicit values 0 to 3 keep numeric conversions stable if members are reordered.
     /// </summary>
-    public enum SubtitleTypeNT
-    {
-        EmptySubtitle = 0, 
-        ListSubtitle = 1, 
-        ScrollSubtitle = 2, 
-        GPSSubtitle = 3
-    }
-
     public enum TextAlignmentNT
     {
         Left,
@@ -226,13 +217,6 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
     /// <summary>
     /// Explicit values 0 to 3 keep numeric conversions stable if members are reordered.
     /// </summary>
-    public enum TitleTypeNT
-    {
-        EmptyTitle = 0, 
-        CloseTitle = 1, 
-        ScrollTitle = 2, 
-        GPSTitle = 3
-    }
 
 
     public enum amObjectIconType

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using ZenriTix.OBTATIX.FenteNor.MapLibrary.NTWrapper;
+using static ZenriTix.OBTATIX.FenteNor.MapLibrary.NTWrapper;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {
@@ -488,7 +488,13 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 			new ColorResourceNT(Color.Yellow),
 
 			//64
-			new ColorResourceNT(Color.Red)
+			new ColorResourceNT(Color.Red),
+
+			//65
+			new ColorResourceNT(Color.FromArgb(230, 230, 230)),
+
+			//66
+			new ColorResourceNT(Color.FromArgb(204, 204, 204))
 		};
 
 		private static ColorModeNT m_ColorMode = DEFAULT_COLOR_MODE;

@@ -1,5 +1,4 @@
 using System.Drawing;
-using LocalOpenNETCF.Windows.Forms;
 using ZenriTix.OBTATIX.FenteNor;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 

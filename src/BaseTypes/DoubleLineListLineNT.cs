@@ -1,10 +1,8 @@
 using System;
-using Microsoft.WindowsCE.Forms;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Properties;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 { 
@@ -122,6 +120,40 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
   public class MapAddressValueNT : DoubleLineListItemValueNT
   {
     private MapAddressNT m_MapAddress;
+
+    /// <summary>
+    /// The first line names the address at the level of AddressType, the second the place it lies in.
+    /// </summary>
+    public MapAddressValueNT(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
+      : base(FirstLine(AddressType, MapAddress), SecondLine(AddressType, MapAddress))
+    {
+      m_MapAddress = MapAddress;
+    }
+
+    private static string FirstLine(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
+    {
+      switch (AddressType)
+      {
+        case MapAddressTypeNT.Country: return MapAddress.CountryName;
+        case MapAddressTypeNT.City: return MapAddress.CityName;
+        case MapAddressTypeNT.Zip: return MapAddress.ZipCode;
+        case MapAddressTypeNT.Street: return MapAddress.StreetName;
+        case MapAddressTypeNT.Building: return MapAddress.DescriptionStreetAndBuilding;
+        default: return MapAddress.CommonName;
+      }
+    }
+
+    private static string SecondLine(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
+    {
+      switch (AddressType)
+      {
+        case MapAddressTypeNT.City: return MapAddress.RegionName;
+        case MapAddressTypeNT.Zip: return MapAddress.CityName;
+        case MapAddressTypeNT.Street:
+        case MapAddressTypeNT.Building: return MapAddress.DescriptionCityShort;
+        default: return string.Empty;
+      }
+    }
     public MapAddressNT MapAddress
     {
       get { return m_MapAddress; }

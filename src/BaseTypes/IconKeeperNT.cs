@@ -38,6 +38,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 			{ 
 				return m_Bitmap; 
 			}
+			set { m_Bitmap = value; }
 		}
 
 		public Rectangle BoundingRectangle 

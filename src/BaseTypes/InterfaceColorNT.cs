@@ -115,6 +115,9 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         Track2Color,
         Track3Color,
         Track4Color,
-        Track5Color
+        Track5Color,
+
+        InterfaceBackground_10Grey,
+        InterfaceBackground_20Grey
     }
 }

@@ -31,7 +31,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         /// effect.
         /// </summary>
         private TextAlignmentNT m_TextAlignment = TextAlignmentNT.Left;
-        private TextVerticalAlignmentNT m_TextVerticalAlignment = TextVerticalAlignmentNT.Top;
+        private TextVerticalAlignmentNT m_TextVerticalAlignment = TextVerticalAlignmentNT.Up;
         private int m_OffsetLeft = 0;
         private int m_OffsetRight = 0;
         private int m_OffsetTop = 0;

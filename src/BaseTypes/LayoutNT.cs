@@ -179,6 +179,12 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 		{
 			private Point m_Position;
 
+			public PositionResourceNT(int iX, int iY, LayoutModeNT lmMode)
+			:base(lmMode)
+			{
+				m_Position = new Point(iX, iY);
+			}
+
 
 			public Point Position
 			{
@@ -217,6 +223,12 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 		private partial class RectangleResourceNT : LayoutNT.ResourceNT
 		{
 			private Rectangle m_Rectangle;
+
+			public RectangleResourceNT(int iX, int iY, int iWidth, int iHeight, LayoutModeNT lmMode)
+			:base(lmMode)
+			{
+				m_Rectangle = new Rectangle(iX, iY, iWidth, iHeight);
+			}
 
 			public Rectangle Rectangle
 			{

@@ -2,8 +2,6 @@ using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor;
 using LocalOpenNETCF.Drawing;
-using LocalOpenNETCF.Windows.Forms;
-using Message=LocalOpenNETCF.Windows.Forms.Message;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {

@@ -94,7 +94,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             Int32 X = 0, Y = 0;
             MapLibrary.NTWrapper.cmErr result = MapLibrary.NTWrapper.cmMerc2Screen(this.Longitude, this.Latitude, ref X, ref Y);
 
-            if (result != MapLibrary.NTWrapper.cmErr.OK)
+            if (result != MapLibrary.NTWrapper.cmErr.cm_NO_ERROR)
                 return false;
 
             X = ScreenRectangle.X + X;
@@ -132,7 +132,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             Int32 X = 0, Y = 0;
             MapLibrary.NTWrapper.cmErr result = MapLibrary.NTWrapper.cmMerc2Screen(this.Longitude, this.Latitude, ref X, ref Y);
 
-            if (result != MapLibrary.NTWrapper.cmErr.OK)
+            if (result != MapLibrary.NTWrapper.cmErr.cm_NO_ERROR)
                 return false;
  
             X = ScreenRectangle.X + X;
@@ -141,7 +141,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             Int32 X1 = 0, Y1 = 0;
             result = MapLibrary.NTWrapper.cmMerc2Screen(Location.Longitude, Location.Latitude, ref X1, ref Y1);
 
-            if (result != MapLibrary.NTWrapper.cmErr.OK)
+            if (result != MapLibrary.NTWrapper.cmErr.cm_NO_ERROR)
                 return false;
  
             X1 = ScreenRectangle.X + X1;
@@ -185,7 +185,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         {
             Int32 X = 0, Y = 0;
             MapLibrary.NTWrapper.cmErr result = MapLibrary.NTWrapper.cmMerc2Screen(this.Longitude, this.Latitude, ref X, ref Y);
-            if (result != MapLibrary.NTWrapper.cmErr.OK)
+            if (result != MapLibrary.NTWrapper.cmErr.cm_NO_ERROR)
                 return false;
 
             System.Drawing.Rectangle ScreenRectangle = ZenriTix.OBTATIX.FenteNor.Panels.MapPanelNT.Instance.Rectangle;

@@ -4,8 +4,6 @@ using System.Runtime.CompilerServices;
 using ZenriTix.OBTATIX.FenteNor;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using LocalOpenNETCF.Drawing;
-using LocalOpenNETCF.Windows.Forms;
-using Message=LocalOpenNETCF.Windows.Forms.Message;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {
@@ -156,6 +154,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 		public Point Location
 		{
 			get{ return new Point(X, Y); }
+			set{ X = value.X; Y = value.Y; }
 		}
 		     
 		public Size Size

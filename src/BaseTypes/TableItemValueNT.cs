@@ -2,8 +2,6 @@ using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor;
 using LocalOpenNETCF.Drawing;
-using LocalOpenNETCF.Windows.Forms;
-using Message=LocalOpenNETCF.Windows.Forms.Message;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {
@@ -12,6 +10,12 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 	/// </summary>
 	public class TableItemValueNT : ListItemValueNT
 	{
+		/// <summary>
+		/// Index of the first list entry and number of the first page (pages count from 1).
+		/// </summary>
+		public const int FIRST_INDEX = 0;
+		public const int FIRST_PAGE = 1;
+
 		private amBitmap m_Bitmap = null;
 		
 		public TableItemValueNT(string FirstText): base(FirstText)

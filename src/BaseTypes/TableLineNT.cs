@@ -1,10 +1,8 @@
 using System;
-using Microsoft.WindowsCE.Forms;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Properties;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {  

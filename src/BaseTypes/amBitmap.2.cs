@@ -1,7 +1,6 @@
 using System;
 
 using System.Drawing;
-using Microsoft.WindowsCE.Forms;
 
 namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 {
@@ -12,7 +11,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         /// <summary>
         /// 리소스의 출력 Mode 리소스 
         /// </summary>
-        public static amBitmap.amResourceMode DEFAULT_RESOURCE_MODE = amResourceMode.Day320X240;
+        private static amBitmap.amResourceMode DEFAULT_RESOURCE_MODE = amResourceMode.Day320X240;
         /// <summary>
         /// Takes its starting value from DEFAULT_RESOURCE_MODE, which works because static field
         /// initializers run in the order they appear in this file, so DEFAULT_RESOURCE_MODE is

@@ -116,7 +116,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         {
             private amResource[] m_Resources = null;
             private BitmapNT m_Bitmap = null;
-            public amResourceBitmap(amResource[] Resources)
+            public amResourceBitmap(params amResource[] Resources)
             {
                 m_Resources = Resources;
             }

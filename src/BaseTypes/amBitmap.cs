@@ -11,18 +11,8 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         protected const Int32 IMAGE_WIDTH = 16;
         protected const Int32 IMAGE_HEIGHT = 16;
 
-        private static readonly amResourceMode DEFAULT_RESOURCE_MODE = new amResourceMode(
-                ScreenSizesNT.Normal.Width,
-                ScreenSizesNT.Normal.Height,
-                NTWrapper.PaletteMode.DAY_PALETTE_MODE,
-                BaseScreenResolutionNT._480x640,
-                NavigatorSoftwareVersionNT.WindowsMobile);
-
-        private static amResourceMode m_ResourceMode = DEFAULT_RESOURCE_MODE;
-        private static amResourceBitmap[] m_ResourceBitmap = new amResourceBitmap[] { };
         private ImageResourceNT m_ImageResource;
 
-        protected static readonly Color IMAGE_TRANSPARENT_COLOR;
 
         private static amResourceMode ResourceMode
         {

@@ -251,7 +251,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
                     // Read the item
                     xmlResultCode = NTWrapper.NT_XMLReadTag(xmlReadName, xmlReadName.Capacity,
                         xmlReadValue, xmlReadValue.Capacity,
-                        out xmlBytesToSkip);
+                        ref xmlBytesToSkip);
                     if (0 == xmlResultCode)
                     {
                         // something is wrong, but what do we do with it?

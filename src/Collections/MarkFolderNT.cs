@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.ElementsLibrary;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 

@@ -6,7 +6,6 @@ using System.Text;
 using System.Collections;
 
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.ElementsLibrary;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 
 #endregion

@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using ZenriTix.OBTATIX.FenteNor.ElementsLibrary;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 
 #endregion

@@ -13,7 +13,6 @@ using ZenriTix.OBTATIX.FenteNor.Collections;
 
 namespace ZenriTix.OBTATIX.FenteNor.Collections
 {
-	public delegate void OnTargetPointAssignedHandlerNT( object Sender );
 	
 	/// <summary>
 	/// A route point whose state is mirrored in the list kept by NTWrapperMAX.dll. The managed
@@ -341,7 +340,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 			// retrieve the logic coordinates of the collection point on the screen
 			NTWrapper.cmErr Error = NTWrapper.cmMerc2Screen( Longitude, Latitude,
 				                                   ref ScreenPointX, ref ScreenPointY );
-			if ( Error != NTWrapper.cmErr.cmERR_NONE ) return;
+			if ( Error != NTWrapper.cmErr.cm_NO_ERROR ) return;
 
 			// compute the coordinates relatively to the map rectangle
 			Rectangle MapRectangle = MapPanelNT.Instance.Rectangle;

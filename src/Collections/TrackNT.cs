@@ -9,7 +9,6 @@ using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using LocalOpenNETCF;
 using LocalOpenNETCF.Drawing;
-using LocalOpenNETCF.Windows.Forms;
 using Colors = ZenriTix.OBTATIX.FenteNor.BaseTypes.InterfaceColorNT;
 
 namespace ZenriTix.OBTATIX.FenteNor.Collections

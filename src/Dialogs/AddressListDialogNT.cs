@@ -7,7 +7,6 @@ using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.Settings;
-using ZenriTix.OBTATIX.FenteNor.Wrappers;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 
 namespace ZenriTix.OBTATIX.FenteNor.Dialogs
@@ -435,7 +434,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				// Show list was choosen when search is finished
 				m_IsShowListScreen = true;
 				m_ThreadFindAddress.CursorMode = AsynchronousOperationCursorModeNT.LIST_DIALOG;
-				RealApplication.OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 			}
 		}
 
@@ -470,7 +469,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_IsFromKeyboard = false;
 
 			m_IsShowListScreen = true;
-			RealApplication.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -599,7 +598,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			if (m_IsRefreshNeeded)
 			{
 				m_IsRefreshNeeded = false;
-				m_ThreadFindAddress.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, RealApplication);
+				m_ThreadFindAddress.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, m_IRealApplication);
 			}
 
 			// Nothing is drawn until a search has finished or shown its list, so the first frame
@@ -651,7 +650,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				return false;
 
 			// Search is running, clicks are swallowed
-			if (m_ThreadFindAddress.CurrentState != AsynchronousOperationStateNT.IDLE)
+			if (m_ThreadFindAddress.CurrentState != AsynchronousOperationStateNT.IDLE_OPERATION)
 				return true;
 
 			if (m_TitleLabel.MouseClick(Location, LongClick))
@@ -932,7 +931,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		/// <param name="LongClick">Button is clicked for long time.</param>
 		private void AddressList_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			RealApplication.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		/// <summary>

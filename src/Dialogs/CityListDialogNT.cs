@@ -229,7 +229,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			{
 				m_IsShowListScreen = true;
 				m_ThreadFindCities.CursorMode = AsynchronousOperationCursorModeNT.LIST_DIALOG;
-				at.OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 			}
 		}
 		
@@ -255,7 +255,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			
 			// The list screen is always shown after a search ends, whatever the branch above did.
 			m_IsShowListScreen = true;
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		
 		public void AutoSelect()
@@ -334,7 +334,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			if(m_IsRefreshNeeded == true)
 			{
 				m_IsRefreshNeeded = false;
-				m_ThreadFindCities.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, at);
+				m_ThreadFindCities.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, m_IRealApplication);
 			}
 			
 			if(m_IsShowListScreen == true)
@@ -379,7 +379,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			
 			// Every click is swallowed while the background search is not stopped. This keeps the
 			// list from being touched while its values are being replaced.
-			if(m_ThreadFindCities.CurrentState != AsynchronousOperationStateNT.STOPPED)
+			if(m_ThreadFindCities.CurrentState != AsynchronousOperationStateNT.FINISH_OPERATION)
 			{
 				return true;
 			}
@@ -601,7 +601,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		
 		private void CityList_OnInvalidate(object Sender, System.Drawing.Point Location, Boolean LongClick)
 		{
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		
 		private void CityList_OnItemSelected(object Sender, System.Drawing.Point Location, Boolean LongClick)

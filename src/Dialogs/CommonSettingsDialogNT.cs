@@ -294,7 +294,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 case CommonSettingsTypeNT.GeneralSettings:
                     SettingRadiobuttonNT GeneralSettingsUnits = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_GENERAL_UNITS_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -311,7 +311,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         GeneralSettingsUnitsInitialize,
                         GeneralSettingsUnitsApply);
                     SettingRadiobuttonNT COMAutodiscovery = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_COM_AUTODISCOVERY",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -328,7 +328,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         COMAutodiscoveryInitialize,
                         COMAutodiscoveryApply);
                     SettingSliderNT COMPort = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_COM_PORT",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -343,7 +343,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         COMRight,
                         COMString);
                     SettingSliderNT COMBaudRate = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_COM_BAUD_RATE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -359,12 +359,12 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         COMBaudRateString);
                     // NT builds show only the units page. Other builds add the COM auto-discovery,
                     // port and baud rate pages.
-                    if ((int)ZenriTix.OBTATIX.FenteNor.Settings.ConstantsNT.SWVersion == (int)ZenriTix.OBTATIX.FenteNor.Settings.ConstantsNT.VERSION_SW.NT)
+                    if ((int)ConstantsNT.SWVersion == (int)NavigatorSoftwareVersionNT.SPIRIT)
                     {
                         m_Pages = new CommonSettingsDialogPageNT[]
 							{
 								new CommonSettingsDialogPageNT(
-									at,
+									m_IRealApplication,
 									"SETTINGS_GENERAL_TITLE",
 									new SettingElementNT[] { GeneralSettingsUnits })
 							};
@@ -374,15 +374,15 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         m_Pages = new CommonSettingsDialogPageNT[]
 							{
 								new CommonSettingsDialogPageNT(
-									at,
+									m_IRealApplication,
 									"SETTINGS_GENERAL_TITLE",
 									new SettingElementNT[] { GeneralSettingsUnits }),
 								new CommonSettingsDialogPageNT(
-									at,
+									m_IRealApplication,
 									"SETTINGS_GENERAL_TITLE",
 									new SettingElementNT[] { COMAutodiscovery, COMPort }),
 								new CommonSettingsDialogPageNT(
-									at,
+									m_IRealApplication,
 									"SETTINGS_GENERAL_TITLE",
 									new SettingElementNT[] { COMBaudRate }),
 							};
@@ -391,7 +391,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.MapSettings:
                     SettingRadiobuttonNT MapSettingsVision = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_MAP_SETTINGS_VISION_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -408,7 +408,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         MapSettingsVisionInitialize,
                         MapSettingsVisionApply);
                     SettingRadiobuttonNT MapSettingsMapDirection = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_MAP_SETTINGS_MAP_DIRECTION_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -425,7 +425,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         MapSettingsMapDirectionInitialize,
                         MapSettingsMapDirectionApply);
                     SettingRadiobuttonNT MapSettingsAutoZoom = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_MAP_SETTINGS_AUTO_ZOOM_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -442,7 +442,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         MapSettingsAutoZoomInitialize,
                         MapSettingsAutoZoomApply);
                     SettingRadiobuttonNT MapSettingsDataBox = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_MAP_SETTINGS_DATA_BOX",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -462,11 +462,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_MAP_SETTINGS_TITLE",
 								new SettingElementNT[] { MapSettingsMapDirection, MapSettingsVision }),
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_MAP_SETTINGS_TITLE",
 								new SettingElementNT[] { MapSettingsAutoZoom, MapSettingsDataBox }),
 						};
@@ -474,7 +474,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.Routing:
                     SettingCheckboxNT RoutingAvoid = new SettingCheckboxNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_ROUTE_OPTIONS_AVOID_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -494,7 +494,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         RoutingAvoidInitialize,
                         RoutingAvoidApply);
                     SettingRadiobuttonNT RoutingRoutePreferences = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_ROUTE_OPTIONS_ROUTE_PREFERENCES_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -516,11 +516,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_ROUTE_OPTIONS_TITLE",
 								new SettingElementNT[] { RoutingAvoid }),
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_ROUTE_OPTIONS_TITLE",
 								new SettingElementNT[] { RoutingRoutePreferences })
 						};
@@ -528,7 +528,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.Instructions:
                     SettingSliderNT VoiceOptionsVolume = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_APPLICATION_VOLUME_LABEL",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -543,7 +543,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         VoiceOptionsVolumeRight,
                         VoiceOptionsVolumeString);
                     SettingRadiobuttonNT VoiceOptionsVoicePrompt = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_VOICE_OPTIONS_VOICE_PROMPT_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -563,7 +563,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_VOICE_OPTIONS_TITLE",
 								new SettingElementNT[] { VoiceOptionsVolume, VoiceOptionsVoicePrompt }),
 						};
@@ -571,7 +571,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.Simulation:
                     SettingRadiobuttonNT SimulationSimulationMode = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_SIMULATION_TAB",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -588,7 +588,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         SimulationInitialize,
                         SimulationApply);
                     SettingSliderNT SimulationSpeedOnRoute = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_SIMULATION_SPEED_ON_ROUTE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -603,7 +603,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         SimulationSpeedRight,
                         SimulationSpeedString);
                     SettingRadiobuttonNT DemoDemo = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_SIMULATION_DEMO_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -623,7 +623,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_SIMULATION_SETTINGS_TITLE",
 								new SettingElementNT[] { SimulationSimulationMode, SimulationSpeedOnRoute }),
 						};
@@ -631,7 +631,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.Alarms:
                     SettingSliderNT SafetyCamerasAlarm = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_ALARMS_SAFETY_CAMERA",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -646,7 +646,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         SafetyCamerasAlarmRight,
                         SafetyCamerasAlarmString);
                     SettingRadiobuttonNT ContactAlarm = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_ALARMS_CONTACT",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -663,7 +663,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         ContactAlarmInitialize,
                         ContactAlarmApply);
                     SettingSliderNT SpeedAlarm = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_ALARMS_SPEED",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -679,25 +679,25 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         SpeedAlarmString);
                     // The DPOI page gets the whole dialog rectangle. It is reset to this rectangle
                     // on every layout.
-                    DPOIAlarmPageNT oDPOIAlarms = new DPOIAlarmPageNT(this.Rectangle, at);
+                    DPOIAlarmPageNT oDPOIAlarms = new DPOIAlarmPageNT(this.Rectangle, m_IRealApplication);
 
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_ALARMS_TAB",
                             new SettingElementNT[] { SafetyCamerasAlarm, ContactAlarm }),
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_ALARMS_TAB",
 								new SettingElementNT[] { SpeedAlarm }),
-                            new FreeStylePageNT(at, "SETTINGS_ALARMS_TAB", oDPOIAlarms, "DPOI")
+                            new FreeStylePageNT(m_IRealApplication, "SETTINGS_ALARMS_TAB", oDPOIAlarms, "DPOI")
 						};
                     break;
 
                 case CommonSettingsTypeNT.Reset:
                     SettingButtonNT ResetClearRecently = new SettingButtonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_RESET_CLEAR_RECENTLY_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -708,7 +708,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         ClearRecently);
 
                     SettingButtonNT ResetResetDefaultOptions = new SettingButtonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_RESET_RESET_DEFAULT_OPTIONS_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -721,7 +721,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_RESET_TITLE",
 								new SettingElementNT[] { ResetClearRecently, ResetResetDefaultOptions })
 						};
@@ -729,7 +729,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
                 case CommonSettingsTypeNT.DisplayOptions:
                     SettingSliderNT DisplayOptionsBrightness = new SettingSliderNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_DISPLAY_OPTIONS_BRIGHTNESS",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -744,7 +744,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         DisplayOptionsBrightnessRight,
                         DisplayOptionsBrightnessString);
                     SettingRadiobuttonNT DisplayOptionsVision = new SettingRadiobuttonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_DISPLAY_SETTINGS_VISION",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -761,7 +761,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                         DisplayOptionsVisionInitialize,
                         DisplayOptionsVisionApply);
                     SettingButtonNT DisplayOptionsScreenCalibration = new SettingButtonNT(
-                        at, this,
+                        m_IRealApplication, this,
                         "SETTINGS_DISPLAY_OPTIONS_SCREEN_CALIBRATION_TITLE",
                         new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -774,11 +774,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_Pages = new CommonSettingsDialogPageNT[]
 						{
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_DISPLAY_OPTIONS_TITLE",
                             new SettingElementNT[] { DisplayOptionsBrightness, DisplayOptionsVision }),
 							new CommonSettingsDialogPageNT(
-								at,
+								m_IRealApplication,
 								"SETTINGS_DISPLAY_OPTIONS_TITLE",
 								new SettingElementNT[] { DisplayOptionsScreenCalibration })
 						};
@@ -807,7 +807,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 case CommonSettingsTypeNT.GeneralSettings:
                     {
-                        if ((int)ConstantsNT.SWVersion == (int)ConstantsNT.VERSION_SW.NT)
+                        if ((int)ConstantsNT.SWVersion == (int)NavigatorSoftwareVersionNT.SPIRIT)
                         {
                             m_Pages[0].ElementArray[0].Rectangle = new Rectangle(
                             COMMON_SETTINGS_ELEM1_X,
@@ -1129,7 +1129,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                 {
                     m_Pages[i].StartUsing();
                 }
-                at.OnInvalidate();
+                m_IRealApplication.OnInvalidate();
             }
         }
         /// <summary>
@@ -1151,7 +1151,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                 {
                     m_Pages[i].StartUsing();
                 }
-                at.OnInvalidate();
+                m_IRealApplication.OnInvalidate();
             }
         }
         /// <summary>
@@ -1162,13 +1162,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         {
             CurrentPage -= 1;
             CalculateChildLayout();
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
         void RightButton_OnClicked(object Sender, Point Location, bool LongClick)
         {
             CurrentPage += 1;
             CalculateChildLayout();
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
         /// <summary>
         /// Every page is applied, including pages not currently shown. Then one save happens if
@@ -2158,7 +2158,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             int nValue = 0;
             // The backlight source depends on the software build. On NT builds, a zero step_adj
             // forces the shown value to 0.
-            if ((int)ConstantsNT.SWVersion == (int)ConstantsNT.VERSION_SW.NT)
+            if ((int)ConstantsNT.SWVersion == (int)NavigatorSoftwareVersionNT.SPIRIT)
             {
                 int Mode = 0;
                 int step_adj = 0;
@@ -2245,7 +2245,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             // dialog repaints over whatever the calibration displayed.
             ZenriTix.OBTATIX.FenteNor.WindowsCE.OSWrapperNT.TouchCalibrate();
 
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #region SettingElementNT

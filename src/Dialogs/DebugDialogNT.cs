@@ -230,7 +230,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
           NTWrapper.NT_SetDebugLevel((NTWrapper.DEBUG_LEVEL)I, Convert.ToInt32(m_CheckBoxArray[I].Selected));
 
           // Update UI
-          RealApplication.OnInvalidate();
+          m_IRealApplication.OnInvalidate();
 
           // Give up, we found the match
           return;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Collections;
-using ZenriTix.OBTATIX.FenteNor.HelperClasses;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
@@ -226,7 +225,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void StreetsForDetourView_OnInvalidate (object Sender, Point Location, bool LongClick)
 		{
-			CF95AppNT.OnInvalidate ();
+			m_IRealApplication.OnInvalidate();
 		}
 		
 
@@ -250,7 +249,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_StreetsForDetourView.SelectedIndex = -1;
 			m_StreetsForDetourView.CurrentPage = currentPage;
 			UpdateVisualAppearance();
-			CF95AppNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 

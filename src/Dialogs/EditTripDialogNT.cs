@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Collections;
-using ZenriTix.OBTATIX.FenteNor.HelperClasses;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
@@ -233,7 +232,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// buttons turn off until a new row is picked.
 			m_TargetPointsView.SelectedIndex = -1;
 			UpdateVisualAppearance();
-			CF95AppNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		/// <summary>
@@ -252,7 +251,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_TargetPointsView.Values[m_TargetPointsView.SelectedIndex - 1] = tv;
 			m_TargetPointsView.SelectedIndex--;
 			UpdateVisualAppearance();
-			CF95AppNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		/// <summary>
@@ -271,7 +270,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_TargetPointsView.Values[m_TargetPointsView.SelectedIndex + 1] = tv;
 			m_TargetPointsView.SelectedIndex++;
 			UpdateVisualAppearance();
-			CF95AppNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void OkButton_OnClicked (object Sender, Point Location, bool LongClick)
@@ -284,14 +283,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void TargetPointsView_OnInvalidate (object Sender, Point Location, bool LongClick)
 		{
-			CF95AppNT.OnInvalidate ();
+			m_IRealApplication.OnInvalidate();
 		}
 		
 
 		private void TargetPointsView_OnItemSelected (object Sender, Point Location, bool LongClick)
 		{
 			UpdateVisualAppearance ();
-			CF95AppNT.OnInvalidate ();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 

@@ -259,8 +259,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				// If either projection fails, or the measured distance is below
 				// MINIMAL_DISTANCE_FOR_SEARCH, the distance falls back to 0.02 km. This keeps it
 				// from ever being zero or left unset.
-				if (errorCodeFirst != NTWrapper.cmErr.CM_ERROR_NONE || 
-					errorCodeSecond != NTWrapper.cmErr.CM_ERROR_NONE)
+				if (errorCodeFirst != NTWrapper.cmErr.cm_NO_ERROR || 
+					errorCodeSecond != NTWrapper.cmErr.cm_NO_ERROR)
 				{
 					distance = MINIMAL_DISTANCE_FOR_SEARCH;
 				}

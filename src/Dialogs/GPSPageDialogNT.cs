@@ -1,9 +1,7 @@
 namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 {
-	using LocalModuleFramework;
 	using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 	using ZenriTix.OBTATIX.FenteNor.Localization;
-	using ZenriTix.OBTATIX.FenteNor.MapRepresentation;
 	using ZenriTix.OBTATIX.FenteNor.Navigation;
 	using ZenriTix.OBTATIX.FenteNor.Settings;
 	using ZenriTix.OBTATIX.FenteNor.WindowsCE;
@@ -120,7 +118,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			FontNT l_Font = null;
 			// On square screens a dedicated GPS font is used for the text labels, while other
 			// screens use the button font.
-			if (at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
+			if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
 			{
 				l_Font = FontNT.GPSInfoFont;
 			}
@@ -537,7 +535,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			}
 
 			// We aren't drawing directly
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}//OnTimer()
 		
 		/// <summary>Update label which shows status Fix and gps information</summary>
@@ -663,7 +661,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 			//run-time updating
 			// If we are running on PocketPC, we have enough space for status bar and need to show Fix status
-			if (at.ScreenType != HardwareScreenTypeNT.SQUARE_SCREEN)
+			if (m_IRealApplication.ScreenType != HardwareScreenTypeNT.SQUARE_SCREEN)
 			{
 				m_SubTitleLabel.Text = LocalizerNT.Localize("GPS_PAGE_DIALOG_GPS_STATUS");
 				m_SubTitleLabel.Text = m_SubTitleLabel.Text + ": ";
@@ -832,12 +830,12 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 					// satellite X/Y position
 					int X = GPS_SKY_POSITION.X + m_GPSSky.Width / 2 +
-						ScreenResizingNT.ResizeByX((int)Math.Round(Math.Sin(Azi * PI_2) * Rad), at.BaseScreenResolution);
+						ScreenResizingNT.ResizeByX((int)Math.Round(Math.Sin(Azi * PI_2) * Rad), m_IRealApplication.BaseScreenResolution);
 
 					// Y is subtracted because screen Y grows downward. Azimuth 0 then plots above
 					// the centre, and 90 plots to the right through the sine on X.
 					int Y = GPS_SKY_POSITION.Y + m_GPSSky.Height / 2 -
-						ScreenResizingNT.ResizeByY((int)Math.Round(Math.Cos(Azi * PI_2) * Rad), at.BaseScreenResolution);
+						ScreenResizingNT.ResizeByY((int)Math.Round(Math.Cos(Azi * PI_2) * Rad), m_IRealApplication.BaseScreenResolution);
 
 					amBitmap l_Satellite = null;
 

@@ -546,7 +546,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                 m_CurrentAction = HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU;
             }
 
-            OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             // m_CurrentAction until OK is pressed.
             AssignHardwareKeyText();
 
-            OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
         #endregion
         #endregion

@@ -4,11 +4,8 @@ using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor;
-using ZenriTix.OBTATIX.FenteNor.DataProviders;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 
-using ZenriTix.OBTATIX.FenteNor.Api;
-using ZenriTix.OBTATIX.FenteNor.Utils;
 
 using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.Localization;
@@ -288,8 +285,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 			// Vertical and square screens use a different scroll bar image. This overrides the
 			// image set in the constructor on every layout pass.
-			if((at.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)||
-				(at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN))
+			if((m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)||
+				(m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN))
 			{	
 				m_TextLanguagesView.MetalBar = ImageResourceNT.IDR_PNG_MTL_BAR;
 				m_VoiceLanguagesView.MetalBar = ImageResourceNT.IDR_PNG_MTL_BAR;
@@ -402,7 +399,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// and list visibility follow. The screen is then redrawn.
 			CurrentPage--;
 			CalculateChildLayout();
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -412,7 +409,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		{
 			CurrentPage++;
 			CalculateChildLayout();
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -455,7 +452,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		/// </summary>
 		private void TextLanguages_OnItemSelected(object Sender, Point Location, bool LongClick)
 		{
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -463,7 +460,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void TextLanguages_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -471,7 +468,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void VoiceLanguagesView_OnItemSelected(object Sender, Point Location, bool LongClick)
 		{
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 
@@ -480,7 +477,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void VoiceLanguagesView_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion
 

@@ -249,7 +249,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs {
             // On square screens the volume button takes slot 4 and display settings slot 5, and
             // display settings is then hidden below; on other screens they swap so both stay
             // visible in slots 4 and 5.
-            if (at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN) {
+            if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN) {
                 m_VolumeButton.RelativeLocation = LayoutNT.GetPosition(LayoutPositionsNT.STANDARD_MENU_BUTTON_4_POSITION);
                 m_DisplaySettingsButton.RelativeLocation = LayoutNT.GetPosition(LayoutPositionsNT.STANDARD_MENU_BUTTON_5_POSITION);
             } else {
@@ -260,7 +260,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs {
             // Visibility is set again on every layout pass, so switching screen type through
             // OnSettingsChanged shows or hides the display settings button without rebuilding the
             // dialog.
-            if (at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN) {
+            if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN) {
                 m_DisplaySettingsButton.Visible = false;
             } else {
                 m_DisplaySettingsButton.Visible = true;

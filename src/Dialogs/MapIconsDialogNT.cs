@@ -464,14 +464,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         {
             CurrentPage--;
             UpdateVisualAppearance();
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void RightButton_OnClicked(object Sender, Point Location, bool LongClick)
         {
             CurrentPage++;
             UpdateVisualAppearance();
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         private void CategoryGroupView_OnInvalidate(object Sender, Point Location, bool LongClick)
         {
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             int t_Page = m_CategoryGroupView.CurrentPage;
             m_CategoryGroupView.SelectedIndex = -1;
             m_CategoryGroupView.CurrentPage = t_Page;
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion
@@ -614,7 +614,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         private void SafetyGroupView_OnInvalidate(object Sender, Point Location, bool LongClick)
         {
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -624,7 +624,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         {
             m_SafetyGroupView.Values[0].Selected = !m_SafetyGroupView.Values[0].Selected;
             m_SafetyGroupView.SelectedIndex = -1;
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion
@@ -632,14 +632,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         private void ContactsGroupView_OnInvalidate(object Sender, Point Location, bool LongClick)
         {
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void ContactsGroupView_OnItemSelected(object Sender, Point Location, bool LongClick)
         {
             m_ContactsGroupView.Values[0].Selected = !m_ContactsGroupView.Values[0].Selected;
             m_ContactsGroupView.SelectedIndex = -1;
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion
@@ -647,7 +647,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         private void DPOIGroupView_OnInvalidate(object Sender, Point Location, bool LongClick)
         {
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             int t_Page = m_DPOIGroupView.CurrentPage;
             m_DPOIGroupView.SelectedIndex = -1;
             m_DPOIGroupView.CurrentPage = t_Page;
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion
@@ -696,7 +696,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 t_TableView.Values[i].Selected = true;
             }
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion
@@ -725,7 +725,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 t_TableView.Values[i].Selected = false;
             }
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         #endregion

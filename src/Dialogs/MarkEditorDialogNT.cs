@@ -571,7 +571,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
             // QVGA landscape screens get the same bar image the constructor loads. Every other
             // screen type gets IDR_PNG_MTLE_BR.
-            if (at.ScreenType == ScreenTypeNT.ScreenQVGALandscape)
+            if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.HORIZONTAL_RECTANGLE_SCREEN)
             {
                 m_MetalBar = ImageWrapperNT.Instance.LoadFromResource(ImageResourceNT.IDR_PNG_MTL_BAR);
             }
@@ -739,7 +739,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             MarkPoint.Latitude = m_GPSInformation.Latitude;
             MarkPoint.Longitude = m_GPSInformation.Longitude;
 
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void SetHomeButton_OnClicked(object Sender, Point Location, bool LongClick)
@@ -755,7 +755,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             // Refreshing at once greys the icon background and disables the Set home button, which
             // is the visible sign of the change.
             UpdateVisualAppearance();
-            at.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void MarkNameBox_OnClicked(object Sender, Point Location, bool LongClick)

@@ -9,7 +9,6 @@ using ZenriTix.OBTATIX.FenteNor.Collections;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.NaviSystem;
 
 
 namespace ZenriTix.OBTATIX.FenteNor.Dialogs
@@ -407,7 +406,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         return;
 
 		UpdateVisualAppearance();
-		at.OnInvalidate();
+		m_IRealApplication.OnInvalidate();
     }
     #endregion
 
@@ -644,7 +643,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 	    m_DialogMode =  MarkListDialogModeNT.FoldersForOpen;
         UpdateTable();
     
-		at.OnInvalidate();
+		m_IRealApplication.OnInvalidate();
       }
 	  else
 		  OnCloseClickedEvent.Fire(this, Location, LongClick);
@@ -701,7 +700,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       m_DialogMode = MarkListDialogModeNT.FoldersForOpen;
       UpdateTable();
 
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
 
     private void MarksView_OnItemSelected(object Sender, Point Location, bool LongClick)
@@ -770,7 +769,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
           return;
 
         UpdateVisualAppearance();
-        at.OnInvalidate();
+        m_IRealApplication.OnInvalidate();
       }
       else
         if (DialogMode == MarkListDialogModeNT.MarksInFolder)
@@ -779,7 +778,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             return;
 
           UpdateVisualAppearance();
-		  at.OnInvalidate();
+		  m_IRealApplication.OnInvalidate();
         }
     }
 
@@ -804,7 +803,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // Any invalidate from a list refreshes button visibility and states before the dialog is
       // redrawn.
       UpdateVisualAppearance();
-	  at.OnInvalidate();
+	  m_IRealApplication.OnInvalidate();
     }
 
     private void FoldersView_OnItemSelected(object Sender, Point Location, bool LongClick)
@@ -824,7 +823,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         m_DialogMode = MarkListDialogModeNT.MarksInFolder;
         UpdateTable();
 
-        at.OnInvalidate();
+        m_IRealApplication.OnInvalidate();
       }
       else
       {
@@ -840,7 +839,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     private void FoldersView_OnInvalidate(object Sender, Point Location, bool LongClick)
     {
       UpdateVisualAppearance();
-	  at.OnInvalidate();
+	  m_IRealApplication.OnInvalidate();
     }
     #endregion
 
@@ -860,7 +859,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         m_MarkList.FolderList.Remove(MarkFolder);
         UpdateTable();
 
-        at.OnInvalidate();
+        m_IRealApplication.OnInvalidate();
       }
       else
         if (DialogMode == MarkListDialogModeNT.MarksInFolder)
@@ -873,7 +872,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
           m_MarkList.Remove(SelectedMarkPoint);
           UpdateTable();
 
-		  at.OnInvalidate();
+		  m_IRealApplication.OnInvalidate();
         }
     }
 
@@ -882,7 +881,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // Nothing is changed; the current state is only redrawn.
       UpdateVisualAppearance();
 
-	  at.OnInvalidate();
+	  m_IRealApplication.OnInvalidate();
     }
     #endregion
  }

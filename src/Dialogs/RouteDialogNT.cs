@@ -258,7 +258,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       m_ClearRouteButton.RelativeLocation = LayoutNT.GetPosition(LayoutPositionsNT.STANDARD_MENU_BUTTON_3_POSITION);
       m_TurnListButton.RelativeLocation = LayoutNT.GetPosition(LayoutPositionsNT.STANDARD_MENU_BUTTON_4_POSITION);
 
-      if(at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
+      if(m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
       {
         // m_PageCount is set here before the subtitle and arrow states are computed from it below.
         // The CurrentPage setter also clamps against this value.
@@ -294,7 +294,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // Visibility decides which buttons share a slot. Square screens show four buttons per page.
       // Other screens show six on page 0 and only Detour and Clear Blocked Roads on page 1.
       // Buttons placed in the same slot must never be visible on the same page.
-      if(at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN && CurrentPage == 0)
+      if(m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN && CurrentPage == 0)
       {
         m_InvertRouteButton.Visible = true;
         m_RoutingButton.Visible = true;
@@ -306,7 +306,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         m_DetourButton.Visible = false;
         m_ClearBlockedRoadButton.Visible = false;
       }
-      else if (at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN && CurrentPage == 1)
+      else if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN && CurrentPage == 1)
       {
         m_InvertRouteButton.Visible = false;
         m_RoutingButton.Visible = false;
@@ -379,7 +379,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         // Without a route, Clear is disabled only when neither start nor stop point is set and the
         // target list holds exactly two entries. Any other combination leaves something to clear.
-        if((m_Navigation.Routing.StartPoint.Mode == MappointModeNT.MPO_ORIGIN_NONE) && (m_Navigation.Routing.StopPoint.Mode == MappointModeNT.MPO_ORIGIN_NONE))
+        if((m_Navigation.Routing.StartPoint.Mode == TargetPointModeNT.NotAssigned) && (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned))
         {
           if(m_Navigation.Routing.TargetPointList.Count == 2)
             m_ClearRouteButton.Enable = false;
@@ -391,9 +391,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       }
       // Recalculation needs a stop point. It also needs either an explicit start point or a
       // current GPS fix to start from. With no stop point it is disabled even if GPS has a fix.
-      if(m_Navigation.Routing.StopPoint.Mode == MappointModeNT.MPO_ORIGIN_NONE)
+      if(m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
         m_RecalculateRouteButton.Enable = false;
-      else if((m_Navigation.Routing.StartPoint.Mode != MappointModeNT.MPO_ORIGIN_NONE) || (m_Navigation.CurrentGPSInformation.Fix == true))
+      else if((m_Navigation.Routing.StartPoint.Mode != TargetPointModeNT.NotAssigned) || (m_Navigation.CurrentGPSInformation.Fix == true))
         m_RecalculateRouteButton.Enable = true;
       else
         m_RecalculateRouteButton.Enable = false;
@@ -413,7 +413,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // layout must then be recalculated because page visibility is only set there.
       CurrentPage -= 1;
       CalculateChildLayout();
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void RightButton_OnClicked(object Sender, Point Location, bool LongClick)
     {
@@ -421,7 +421,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // arrow states.
       CurrentPage += 1;
       CalculateChildLayout();
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void MapButton_OnClicked(object Sender, Point Location, bool LongClick)
     {
@@ -445,7 +445,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     {
       // Checks the stop point again at click time, so the event never fires without a stop point,
       // whatever the button's enabled state.
-      if (m_Navigation.Routing.StopPoint.Mode == MappointModeNT.MPO_ORIGIN_NONE)
+      if (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
         return;
       
       OnRecalculateClickedEvent.Fire(this,Location,LongClick);
@@ -456,27 +456,27 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       // The route state changes when the clear event fires, so enable states are refreshed
       // immediately rather than waiting for the next draw.
       UpdateVisualAppearance();
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void ClearBlockedRoadsRouteButton_OnClicked(object Sender,Point Location,bool LongClick)
     {
       OnClearBlockedRoadsClickedEvent.Fire(this,Location,LongClick);
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void RoutingButton_OnClicked(object Sender,Point Location,bool LongClick)
     {
       OnRoutingClickedEvent.Fire(this,Location,LongClick);
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void EditTripButton_OnClicked(object Sender,Point Location,bool LongClick)
     {
       OnEditTripClickedEvent.Fire(this,Location,LongClick);
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
     private void DetourButton_OnClicked(object Sender,Point Location,bool LongClick)
     {
       OnDetourClickedEvent.Fire(this,Location,LongClick);
-      at.OnInvalidate();
+      m_IRealApplication.OnInvalidate();
     }
   }
 }

@@ -514,7 +514,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_BuildingLabel.Text= LocalizerNT.Localize("SEARCH_ADDRESS_H_NUMBER");
 
 			// On the 480x272 layout the search-mode buttons show their images only, without text.
-			if (RealApplication.BaseScreenResolution == BaseScreenResolutionNT.BSR_480x272)
+			if (m_IRealApplication.BaseScreenResolution == BaseScreenResolutionNT.BSR_480x272)
 			{
 				m_SearchByZipButton.Text = string.Empty;
 				m_SearchByCityButton.Text = string.Empty;
@@ -550,7 +550,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// The bar image depends on the screen orientation, so it is reloaded on every layout
 			// pass and the previous bitmap is disposed first to release its memory.
 			if (m_LeftBar != null) m_LeftBar.Dispose();
-			if (RealApplication.ScreenType == ScreenTypeNT.Landscape)
+			if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.HORIZONTAL_RECTANGLE_SCREEN)
 				m_LeftBar = ImageWrapperNT.Instance.LoadFromResource(ImageResourceNT.IDR_PNG_MTL_BAR);
 			else
 				m_LeftBar = ImageWrapperNT.Instance.LoadFromResource(ImageResourceNT.IDR_PNG_MTLE_BR);
@@ -745,7 +745,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			base.CalculateChildLayout();
 			// The screen is repainted explicitly because the visibility change does not redraw the
 			// dialog by itself.
-			RealApplication.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void SearchByCityButton_OnClicked(object Sender, Point Location, bool LongClick)
@@ -758,7 +758,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_SearchMode = SearchModeNT.ByCityName;
 			UpdateVisualAppearance();
 			base.CalculateChildLayout();
-			RealApplication.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void RecallButton_OnClicked(object Sender, Point Location, bool LongClick)

@@ -240,7 +240,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 m_IsShowListScreen = true;
                 m_ThreadFindCountries.CursorMode = AsynchronousOperationCursorModeNT.LIST_DIALOG;
-                RealApplication.OnInvalidate();
+                m_IRealApplication.OnInvalidate();
             }
         }
 
@@ -265,7 +265,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             }
             m_IsShowListScreen = true;
             m_IsFromKeyboard = false;
-            RealApplication.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             if (m_IsRefreshNeeded == true)
             {
                 m_IsRefreshNeeded = false;
-                m_ThreadFindCountries.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, RealApplication);
+                m_ThreadFindCountries.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, m_IRealApplication);
             }
 
             if (m_IsShowListScreen == true)
@@ -480,7 +480,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         private void CountryList_OnInvalidate(Object Sender, Point Location, bool LongClick)
         {
-            RealApplication.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void CountryList_OnItemSelected(Object Sender, Point Location, bool LongClick)

@@ -187,7 +187,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
             // Upright and square screens use the normal grid; any other screen type uses the
             // rotated counts.
-            if (RealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN || RealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
+            if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN || m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
             {
                 NumberOfRows = m_NumberOfRowsNormal;
                 NumberOfColumns = m_NumberOfColumnNormal;

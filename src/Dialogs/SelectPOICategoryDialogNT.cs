@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
-using ZenriTix.OBTATIX.FenteNor.Geometry;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.Renderer;
 using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 
@@ -398,7 +396,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				m_CategoryGroupView.Visible = true;
 				m_CategoryView.Visible = false;
 
-				OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 
 				return false;
 			}
@@ -461,7 +459,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			{
 				TitleText = LocalizerNT.Localize("POI_DIALOG_POI_NEAR_DESTINATION");
 			}
-			else if (m_SearchPOIMode == SearchPOIModeNT.NearGpsPosition)
+			else if (m_SearchPOIMode == SearchPOIModeNT.NearLocation)
 			{
 				TitleText = LocalizerNT.Localize("POI_DIALOG_POI_NEAR_MY_POSITION");
 			}
@@ -550,7 +548,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     m_CategoryView.SelectedIndex = -2;
                     m_CategoryView.SelectedIndex = -2;
 
-                    OnInvalidate();
+                    m_IRealApplication.OnInvalidate();
                 }
                 // if was selected posible non empty group ?!;
                 else
@@ -565,7 +563,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     // group table, stays valid.
                     m_CategoryView.SelectedIndex = -2;
 
-                    OnInvalidate();
+                    m_IRealApplication.OnInvalidate();
                 }
 			}
 
@@ -582,7 +580,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				// until a group is picked again.
 				m_CategoryGroupView.SelectedIndex = -2;
 
-				OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 			}
 			
 			// close dialog
@@ -604,7 +602,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 		private void CategoryGroupView_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void CategoryGroupView_OnItemSelected(object Sender, Point Location, bool LongClick)
@@ -638,12 +636,12 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_ByNameButton.Visible = true;
 			m_ByNameButton.Enable = true;
 
-			OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void CategoryView_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
         private void CategoryView_OnItemSelected(object Sender, Point Location, bool LongClick)
@@ -704,12 +702,12 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_ByNameButton.Visible = false;
 			m_PointOfInterestTable.Visible = true;;
 
-			OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void POIView_OnInvalidate(object Sender, Point Location, bool LongClick)
 		{
-			OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void POIView_OnItemSelected(object Sender, Point Location, bool LongClick)

@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
-using Microsoft.WindowsCE.Forms;
 using ZenriTix.OBTATIX.FenteNor;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.GPS;
-using ZenriTix.OBTATIX.FenteNor.Routing;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 
@@ -204,7 +201,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         {
             // The list asks for a repaint through the application, since it does not draw itself
             // to screen.
-            RealApplication.OnInvalidate();
+            m_IRealApplication.OnInvalidate();
         }
 
         private void AddressList_OnItemSelected(Object Sender, Point Location, bool LongClick)

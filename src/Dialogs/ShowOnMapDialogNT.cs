@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
-using Microsoft.WindowsCE.Forms;
 using ZenriTix.OBTATIX.FenteNor;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
-using ZenriTix.OBTATIX.FenteNor.PixelCalculator;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 

@@ -399,14 +399,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		{
 			CurrentPage--;
 			CalculateChildLayout();
-			AlgorithmsNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void RightButton_OnClicked(object Sender, Point Location, bool LongClick)
 		{
 			CurrentPage++;
 			CalculateChildLayout();
-			AlgorithmsNT.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void OkButton_OnClicked(object Sender, Point Location, bool LongClick)

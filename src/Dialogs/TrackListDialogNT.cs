@@ -5,7 +5,6 @@ using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Collections;
-using ZenriTix.OBTATIX.FenteNor.Common;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 

@@ -2,9 +2,7 @@ using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Tasks;
 using System.Collections.Generic;
-using ZenriTix.OBTATIX.FenteNor.Interfaces;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.Collections;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
@@ -703,7 +701,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			}
 			
 			// retrieve the via number
-			if (turnAction == (int) RoutingActionTypeNT.ROUTE_VIA_MARKER)
+			if (turnAction == (int) RoutingActionTypeNT.Intermediate)
 			{
 				// Via markers find their via index through the nearest intermediate target point,
 				// by squared distance in integer lat/lon units. The first and last target points
@@ -750,8 +748,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 					roadName = m_TurnListHelper.GetTurnListString((RoutingActionStringNT)roadKlasse);
 
 					// check if the action is a destination arrived 
-					if((RoutingActionTypeNT)roadKlasse == RoutingActionTypeNT.ROUTE_DESTINATION_LEFT || 
-						(RoutingActionTypeNT)roadKlasse == RoutingActionTypeNT.ROUTE_DESTINATION_RIGHT)
+					if((RoutingActionTypeNT)roadKlasse == RoutingActionTypeNT.DestinationLeft || 
+						(RoutingActionTypeNT)roadKlasse == RoutingActionTypeNT.DestinationRight)
 					{
 						edgeinformation = m_TurnListHelper.GetTurnListString(RoutingActionStringNT.ROUTE_INSTRUCTION_INDEX_DESTINATION);
 					}
@@ -864,7 +862,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				
 				// start using again
 				StartUsing();
-				m_ParentRectangle.OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 			}
 
 		}
@@ -917,7 +915,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		private void TurnDetailsList_OnInvalidate(Object Sender, Point Location, bool LongClick)
 		{
 			// invalidate
-			m_ParentRectangle.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		/// <summary>
@@ -939,7 +937,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				
 				// restore the current list page
 				m_TurnDetailsList.CurrentPage = currentListPage;
-				m_ParentRectangle.OnInvalidate();
+				m_IRealApplication.OnInvalidate();
 				
 				return;
 			}

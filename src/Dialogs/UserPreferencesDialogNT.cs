@@ -296,7 +296,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// Only screen type 0 gets a single page. Every other type splits the entries over two
 			// pages. This must run before the subtitle and arrow states below, which read
 			// m_PageCount.
-			if (at.ScreenType == 0)
+			if (m_IRealApplication.ScreenType == 0)
 				m_PageCount = 1;
 			else
 				m_PageCount = 2;
@@ -319,7 +319,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				m_LanguageButton.Visible = true;
 				m_RoutingButton.Visible = true;
 				m_DisplayOptionsButton.Visible = true;
-				if (at.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)
+				if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)
 				{
 					m_VoiceOptionsButton.Visible = true;
 					m_SimulationButton.Visible = true;
@@ -338,7 +338,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				m_LanguageButton.Visible = false;
 				m_RoutingButton.Visible = false;
 				m_DisplayOptionsButton.Visible = false;
-				if (at.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)
+				if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)
 				{
 					m_VoiceOptionsButton.Visible = false;
 					m_SimulationButton.Visible = false;
@@ -383,7 +383,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// redraw requested.
 			CurrentPage--;
 			CalculateChildLayout();
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void RightButton_OnClicked(object Sender, Point Location, bool LongClick)
@@ -392,7 +392,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			// disabled-looking edge changes nothing.
 			CurrentPage++;
 			CalculateChildLayout();
-			at.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		private void OkButton_OnClicked(object Sender, Point Location, bool LongClick)

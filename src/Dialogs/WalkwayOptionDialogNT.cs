@@ -6,7 +6,6 @@ using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.Localization;
-using ZenriTix.OBTATIX.FenteNor.Configuration;
 
 namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 {
@@ -249,8 +248,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       int CurrentY = 0;
       int CurrentX = 0;
 
-        if (at.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN ||
-            at.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
+        if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN ||
+            m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
         {
             WarningBoxHeight = m_WarningMultiLine.CalculateMinimalHeight(NUMBER_OF_LINES_IN_WARNING_TEXT_BOX);
             ClosestRoadBoxHeight = m_ClosestRoadMultiBox.CalculateMinimalHeight(NUMBER_OF_LINES_IN_ROAD_TEXT_BOX);

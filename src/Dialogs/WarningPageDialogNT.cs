@@ -6,7 +6,6 @@ using System;
 using System.Text;
 using ZenriTix.OBTATIX.FenteNor.Sound;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-using ZenriTix.OBTATIX.FenteNor.WindowsCE.Hardware;
 
 namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
@@ -247,7 +246,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 			// The edition decides which set of articles is shown; the other branch uses the "_GS"
 			// keys. Articles are joined with a single space.
-			if (ConstantsNT.SWVersion == SWVersionsNT.PRODUCTION_VERSION_SPIRIT)
+			if (ConstantsNT.SWVersion == NavigatorSoftwareVersionNT.SPIRIT)
 			{
 				tSummaryString.Append(LocalizerNT.Localize("WARNING_PAGE_FIRST_ARTICLE"));
 				tSummaryString.Append(" ");
@@ -421,7 +420,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			}
 			// A repaint is requested even when the page did not change; the redraw is also what
 			// updates the arrows and counter.
-			AvkonThreadNT.Instance.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 		/// <summary>
@@ -440,7 +439,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				m_TextBox.CurrentPage++;
 			}
 
-			AvkonThreadNT.Instance.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 		#endregion // -------- Methods -------
 	}

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
-using ZenriTix.OBTATIX.FenteNor.SpiritQueryTypes;
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Settings;
@@ -368,7 +367,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
             // Every click is swallowed while the background search is in any state other than
             // NONE, so the list can't be touched while it is being refilled.
-            if (m_ThreadFindZip.CurrentState != AsynchronousOperationStateNT.NONE)
+            if (m_ThreadFindZip.CurrentState != AsynchronousOperationStateNT.IDLE_OPERATION)
             {
                 return true;
             }

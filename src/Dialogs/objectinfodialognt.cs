@@ -10,7 +10,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 	using ZenriTix.OBTATIX.FenteNor.Settings;
     using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-    using ZenriTix.OBTATIX.FenteNor.WindowsCE.Forms;
 
     public class ObjectInfoDialogNT : ContentDialogNT
     {

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Collections;
 using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-using ZenriTix.OBTATIX.FenteNor.Sensors;
 
 namespace ZenriTix.OBTATIX.FenteNor.Localization
 {

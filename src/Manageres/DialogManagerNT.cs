@@ -2080,7 +2080,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
 				m_Navigation.ActivateRoute();
 				m_Navigation.CreateRoute();
 			}
-			else if (m_Navigation.Routing.StopPoint.Mode != StopPointModeNT.Empty)
+			else if (m_Navigation.Routing.StopPoint.Mode != TargetPointModeNT.NotAssigned)
 			{
 				ResetToStartState();
 				m_Navigation.DeactivateRoute();
@@ -2908,9 +2908,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
 		/// </summary>
 		private void FindPOIDialog_OnNearCityClicked			(Object Sender, System.Drawing.Point Location, bool LongClick)
 		{
-			if (m_SearchAddressDialog.MapAddress == null || m_SearchAddressDialog.MapAddress.Type == MapAddressTypeNT.Empty)
+			if (m_SearchAddressDialog.MapAddress == null || m_SearchAddressDialog.MapAddress.Type == MapAddressTypeNT.None)
 			{
-				if (ApplicationSettingsNT.Instance.SearchAddressLastUsed == null || ApplicationSettingsNT.Instance.SearchAddressLastUsed.Type == MapAddressTypeNT.Empty)
+				if (ApplicationSettingsNT.Instance.SearchAddressLastUsed == null || ApplicationSettingsNT.Instance.SearchAddressLastUsed.Type == MapAddressTypeNT.None)
 				{
 					CloseCurrentState				();
 					m_StateStack.Push				(DialogManagerStateNT.SelectCountryDialog);

@@ -1,7 +1,6 @@
 using System;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using ZenriTix.OBTATIX.FenteNor.Settings;
-using ZenriTix.OBTATIX.FenteNor.ApplicationBase.Commands;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Panels;
@@ -9,7 +8,6 @@ using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Collections;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Properties;
 
 namespace ZenriTix.OBTATIX.FenteNor.Manageres
 {

@@ -6,10 +6,7 @@ using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.Collections;
-using ZenriTix.OBTATIX.FenteNor.ApplicationBase.Commands;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Communication;
-using ZenriTix.OBTATIX.FenteNor.Properties;
 
 namespace ZenriTix.OBTATIX.FenteNor.Manageres
 {

@@ -4,11 +4,8 @@ using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.Panels;
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
-using ZenriTix.OBTATIX.FenteNor.ApplicationBase.Commands;
 using LocalOpenNETCF.Drawing;
-using ZenriTix.OBTATIX.FenteNor.Communication;
 using ZenriTix.OBTATIX.FenteNor.Settings;
-using ZenriTix.OBTATIX.FenteNor.Properties;
 
 namespace ZenriTix.OBTATIX.FenteNor.Manageres
 {

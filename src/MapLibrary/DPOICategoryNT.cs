@@ -3,8 +3,6 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 	using System;
 	using System.Windows.Forms;
 	using System.Runtime.InteropServices;
-	using Microsoft.WindowsCE.Forms;
-	using ZenriTix.OBTATIX.FenteNor.MapHandler;
 	using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 	using ZenriTix.OBTATIX.FenteNor.Localization;
 

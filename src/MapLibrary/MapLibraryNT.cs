@@ -11,7 +11,8 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
         UnknownResult = -2, 
         NotAvailable = -1,
         NotFound = 0,
-        Found = 1
+        Found = 1,
+        NotRequested = 2
     }
 
     public enum CitySizeNT

@@ -27,7 +27,7 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 			int ObjectIndex = 0;
 
 			// Outside the map window the count stays 0 and the list is empty.
-			if (Result == NTWrapper.cmErr.cmErr_OK) // Only if screen celected inside of the map window
+			if (Result == NTWrapper.cmErr.cm_NO_ERROR) // Only if screen celected inside of the map window
 			{
 				NTWrapper.NT_FindObjectsUnderCursor(ScreenX, ScreenY, ref ObjectIndex);
 			}

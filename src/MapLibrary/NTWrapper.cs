@@ -1903,7 +1903,10 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
         NIGHT_PALETTE_MODE,
         SUN_PALETTE_MODE,
         CLASSIC_PALETTE_MODE,
-        CLASSIC_AERO_PALETTE_MODE
+        CLASSIC_AERO_PALETTE_MODE,
+        Day = DEFAULT_PALETTE_MODE,
+        Night = NIGHT_PALETTE_MODE,
+        DAY_PALETTE_MODE = DEFAULT_PALETTE_MODE
     }
 
     /// <summary>

@@ -2,8 +2,6 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 {
 	using System;
 	using System.Windows.Forms;
-	using Microsoft.WindowsCE.Forms;
-	using ZenriTix.OBTATIX.FenteNor.MapHandler;
 	using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 	using ZenriTix.OBTATIX.FenteNor.Localization;
 

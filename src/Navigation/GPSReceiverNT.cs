@@ -6,7 +6,6 @@ using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix;
-using LocalOpenNETCF.WindowsCE;
 using LocalOpenNETCF.Drawing;
 
 

@@ -2,13 +2,6 @@ using System;
 
 namespace ZenriTix.OBTATIX.FenteNor.Navigation
 {
-    public enum FixStateNT
-    {
-        NotSet, 
-        Mode2D, 
-        Mode3D
-    }
-
     public delegate void OnNewGPSInformationHandlerNT(object Sender);
 
     /// <summary>

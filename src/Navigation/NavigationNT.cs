@@ -250,8 +250,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
         {
             // With no start point set yet and a usable fix, the nearest road to the accepted
             // position becomes the start, so a route can start from the vehicle.
-            if (m_Routing.StartPoint.Mode == RoutingPointModeNT.Undefined &&
-                    CurrentGPSInformation.FixState != GPSInformationNT.GPSFixStateNT.NoFix)
+            if (m_Routing.StartPoint.Mode == TargetPointModeNT.NotAssigned &&
+                    CurrentGPSInformation.FixState != FixStateNT.NoFix)
                 m_Routing.AssignStartPoint(m_Routing.FindNearestRoad(
                     new LocationNT(CurrentGPSInformation.Latitude, CurrentGPSInformation.Longitude)));
 
@@ -309,7 +309,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
         public void ActivateRoute()
         {
             // Activation and deactivation are ignored while no stop point is defined.
-            if (Routing.StopPoint.Mode == RoutingPointModeNT.Undefined)
+            if (Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
                 return;
 
             m_Routing.ActivateRoute();
@@ -319,7 +319,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
         /// </summary>
         public void DeactivateRoute()
         {
-            if (Routing.StopPoint.Mode == RoutingPointModeNT.Undefined)
+            if (Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
                 return;
 
             m_Routing.DeactivateRoute();

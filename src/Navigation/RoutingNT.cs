@@ -319,7 +319,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
 		{
 			// Nothing is requested until both the start and the stop point have a destination. The
 			// call returns silently otherwise.
-			if (StartPoint.Mode == TargetPointModeNT.NoDestination || StopPoint.Mode == TargetPointModeNT.NoDestination ) return;
+			if (StartPoint.Mode == TargetPointModeNT.NotAssigned || StopPoint.Mode == TargetPointModeNT.NotAssigned ) return;
 
 			LocationNT[] Locations = new LocationNT[2];
 
@@ -462,7 +462,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
 
 				if(m_IsDestinationComplete == false &&
                     m_IsActivated == false &&
-					StopPoint.Mode != TargetPointModeNT.NoDestination)
+					StopPoint.Mode != TargetPointModeNT.NotAssigned)
 				{
                     m_IsActivated = true;
 				}
@@ -759,7 +759,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
 			}
 			// The activation state is restored only when a stop point was loaded. The
 			// TargetPointList tag must therefore be read first.
-			if (ElemName.ToString() == ROUTING_NODE_NAME && StopPoint.Mode != TargetPointModeNT.NoDestination)
+			if (ElemName.ToString() == ROUTING_NODE_NAME && StopPoint.Mode != TargetPointModeNT.NotAssigned)
 			{
 				// *** Route ***
 
@@ -779,7 +779,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
 						TmpStructIterator = NTWrapper.NT_XMLReadTag( ElemName, ElemName.Capacity, StrValue, StrValue.Capacity, ref iIsSimple );
 						if (TmpStructIterator == 0) break;
 	
-						if (ElemName.ToString() == IS_ACTIVATED_NODE_NAME && StopPoint.Mode != TargetPointModeNT.NoDestination) 
+						if (ElemName.ToString() == IS_ACTIVATED_NODE_NAME && StopPoint.Mode != TargetPointModeNT.NotAssigned) 
 						{
 							int Tmp = Int32.Parse(StrValue.ToString());
 							m_IsActivated = (Tmp > 0) ? true : false;

@@ -298,7 +298,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels {
             int PanelY;
 
             int tmpSpecialDelt = 1;
-            if (ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN || ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
+            if (m_IRealApplication.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN || m_IRealApplication.ScreenType == HardwareScreenTypeNT.SQUARE_SCREEN)
                 tmpSpecialDelt = 45;
             else
                 tmpSpecialDelt = 1;

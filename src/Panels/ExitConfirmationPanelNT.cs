@@ -3,8 +3,6 @@ using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-using ZenriTix.OBTATIX.FenteNor.RouteObjects;
-using ZenriTix.OBTATIX.FenteNor.VectorMap;
 
 namespace ZenriTix.OBTATIX.FenteNor.Panels
 {

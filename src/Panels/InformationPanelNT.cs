@@ -339,7 +339,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 
 			// If the map cannot project the location, no cross is drawn and no error is raised;
 			// the buttons are unaffected.
-			if (error != NTWrapper.cmErr.cmErrNone)
+			if (error != NTWrapper.cmErr.cm_NO_ERROR)
 			{
 				return;
 			}

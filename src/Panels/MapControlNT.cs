@@ -1,7 +1,6 @@
 using System.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-using ZenriTix.OBTATIX.FenteNor.WindowsCE.Graphics;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
@@ -217,8 +216,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
         {
             // With either route end undefined there is no route to show; the click is swallowed
             // and only a redraw is requested, so subscribers never see it.
-            if (m_Navigation.Routing.StartPoint.Mode == RoutePointModeNT.NotDefined ||
-                m_Navigation.Routing.StopPoint.Mode  == RoutePointModeNT.NotDefined)
+            if (m_Navigation.Routing.StartPoint.Mode == TargetPointModeNT.NotAssigned ||
+                m_Navigation.Routing.StopPoint.Mode  == TargetPointModeNT.NotAssigned)
             {
                 m_IRealApplication.OnInvalidate();
                 return;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Text;
 
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
-using ZenriTix.OBTATIX.FenteNor.WindowsCE.Graphics;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;

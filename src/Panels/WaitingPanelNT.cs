@@ -3,7 +3,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 	using System.Windows.Forms;
 	using System.Drawing;
 	using System.Threading;
-	using Microsoft.WindowsCE.Forms;
 	using LocalOpenNETCF.Drawing;
 	using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 	using ZenriTix.OBTATIX.FenteNor.BaseTypes;
@@ -315,7 +314,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 				m_CurrentBitmapCount = 0;
 			}
 
-			RealApplication.OnInvalidate();
+			m_IRealApplication.OnInvalidate();
 		}
 
 

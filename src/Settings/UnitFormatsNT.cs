@@ -3,7 +3,6 @@ using System.Text;
 
 using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Localization;
-using UtilitesNT;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 
 namespace ZenriTix.OBTATIX.FenteNor.Settings

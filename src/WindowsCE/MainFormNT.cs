@@ -256,6 +256,16 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 			}
 		}
 
+		void IRealApplicationNT.OnChangeWindowState(RealApplicationWindowStateNT WindowState)
+		{
+			switch (WindowState)
+			{
+				case RealApplicationWindowStateNT.Maximized: this.WindowState = FormWindowState.Maximized; break;
+				case RealApplicationWindowStateNT.Minimized: this.WindowState = FormWindowState.Minimized; break;
+				default: this.WindowState = FormWindowState.Normal; break;
+			}
+		}
+
 		void IRealApplicationNT.OnCloseApplication()
 		{
 			// This flag makes MainForm_Closing let the close through instead of showing exit

@@ -18,6 +18,11 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         }
         //=========================================================================
         //ENUMERATORI
+        public enum RasterOperation
+        {
+            SRCCOPY = 0x00CC0020
+        }
+
         //=========================================================================
         public enum PenStyle
         {
