@@ -329,6 +329,18 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             m_Bitmap.ReleaseGraphics(gxTmp);
         }
 
+        /// <summary>
+        /// Copies the part of this image inside SourceRectangle into a new image of that size.
+        /// </summary>
+        public amBitmap ExtractImage(Rectangle SourceRectangle)
+        {
+            BitmapNT Part = new BitmapNT(SourceRectangle.Width, SourceRectangle.Height);
+            LocalOpenNETCF.Drawing.GraphicsEx gxTmp = Part.CreateGraphics();
+            AlgorithmsNT.DrawImage(gxTmp, Bitmap, new Point(0, 0), SourceRectangle, Color.Empty);
+            Part.ReleaseGraphics(gxTmp);
+            return new amBitmap(Part);
+        }
+
         public void Fill(Color FillColor)
         {
             // Detaches a private copy before filling, for the same reason as DrawOn.

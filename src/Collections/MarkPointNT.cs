@@ -86,7 +86,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 		/// <summary>
 		/// Default folder is the marked points directory under the path separator root.
 		/// </summary>
-		public static readonly string 	MARK_POINT_DEFAULT_FOLDER = Path.PATH_SEPARATOR + Path.MARKED_POINTS_DIRECTORY;
+		public static readonly string 	MARK_POINT_DEFAULT_FOLDER = PathNT.PATH_SEPARATOR + PathNT.MARKED_POINTS_DIRECTORY;
 
 		#region Private Static Fields
 
@@ -197,7 +197,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 		static MarkPointNT()
 		{
 			// Transparency color
-			m_IconTransparentColor = amBitmap.DEFAULT_TRANSPARENT_COLOR;
+			m_IconTransparentColor = amBitmap.IMAGE_TRANSPARENT_COLOR;
 
             // various
             m_MarkPointBoundingRectangles = new Rectangle[33];
@@ -239,7 +239,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
             m_HomePointBoundingRectangle.Height = 36;
             m_HomePointIcon = MarkPointIconsMosaicBitmap.ExtractImage(m_HomePointBoundingRectangle);
 
-            m_TextFont = FontNT.ListFont;
+            m_TextFont = FontNT.ListItemFont;
         }
 
 		#region Constructors
@@ -563,8 +563,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
             int ScreenY = 0;
 
 			//NOTE: cmMerc2Screen needs the longitude first and then the latitude
-			NTWrapper.cmErr MapErr = NTWrapper.cmMerc2Screen(Longitude, Latitude, out ScreenX, out ScreenY);
-			if (MapErr != NTWrapper.cmErr.Success)
+			NTWrapper.cmErr MapErr = NTWrapper.cmMerc2Screen(Longitude, Latitude, ref ScreenX, ref ScreenY);
+			if (MapErr != NTWrapper.cmErr.cm_NO_ERROR)
 			{
 				// for some reason we can't convert from geographic to cartesian coordinates
 				return;
@@ -658,7 +658,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
                     // Read the item
                     xmlResultCode = NTWrapper.NT_XMLReadTag(xmlReadName, xmlReadName.Capacity,
                         xmlReadValue, xmlReadValue.Capacity,
-                        out xmlBytesToSkip);
+                        ref xmlBytesToSkip);
                     if (0 == xmlResultCode)
                     {
                         // something is wrong, but what do we do with it?

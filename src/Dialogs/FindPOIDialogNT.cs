@@ -307,7 +307,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
 			// Searching near the destination is allowed only when a stop point is set, which means
 			// its mode is anything other than Off.
-			if (m_Navigation.Routing.StopPoint.Mode != TargetPointModeNT.NotAssigned)
+			if (m_Navigation.Routing.StopPoint.Mode != Collections.TargetPointModeNT.NotAssigned)
 				m_DestinationButton.Enable = true;
 			else
 				m_DestinationButton.Enable = false;

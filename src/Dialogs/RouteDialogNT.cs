@@ -379,7 +379,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 
         // Without a route, Clear is disabled only when neither start nor stop point is set and the
         // target list holds exactly two entries. Any other combination leaves something to clear.
-        if((m_Navigation.Routing.StartPoint.Mode == TargetPointModeNT.NotAssigned) && (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned))
+        if((m_Navigation.Routing.StartPoint.Mode == Collections.TargetPointModeNT.NotAssigned) && (m_Navigation.Routing.StopPoint.Mode == Collections.TargetPointModeNT.NotAssigned))
         {
           if(m_Navigation.Routing.TargetPointList.Count == 2)
             m_ClearRouteButton.Enable = false;
@@ -391,9 +391,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       }
       // Recalculation needs a stop point. It also needs either an explicit start point or a
       // current GPS fix to start from. With no stop point it is disabled even if GPS has a fix.
-      if(m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
+      if(m_Navigation.Routing.StopPoint.Mode == Collections.TargetPointModeNT.NotAssigned)
         m_RecalculateRouteButton.Enable = false;
-      else if((m_Navigation.Routing.StartPoint.Mode != TargetPointModeNT.NotAssigned) || (m_Navigation.CurrentGPSInformation.Fix == true))
+      else if((m_Navigation.Routing.StartPoint.Mode != Collections.TargetPointModeNT.NotAssigned) || (m_Navigation.CurrentGPSInformation.Fix == true))
         m_RecalculateRouteButton.Enable = true;
       else
         m_RecalculateRouteButton.Enable = false;
@@ -445,7 +445,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     {
       // Checks the stop point again at click time, so the event never fires without a stop point,
       // whatever the button's enabled state.
-      if (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
+      if (m_Navigation.Routing.StopPoint.Mode == Collections.TargetPointModeNT.NotAssigned)
         return;
       
       OnRecalculateClickedEvent.Fire(this,Location,LongClick);

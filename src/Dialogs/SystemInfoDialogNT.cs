@@ -96,9 +96,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_StringSw[3] = "V " + swVersion + "." + swRevision + "." + swMods + "." + swPatches + " [" + buildDate.ToShortDateString() + "]";											
 													
 
-			m_SettingElementSw = new CommonSettingsDialogNT.SettingElementNT(AlgorithmsNT, this, "SYSTEM_INFO_SOFTWARE", Rectangle.Empty);
+			m_SettingElementSw = new CommonSettingsDialogNT.SettingElementNT(m_IRealApplication, this, "SYSTEM_INFO_SOFTWARE", Rectangle.Empty);
 
-			m_SettingElementChrt = new CommonSettingsDialogNT.SettingElementNT(AlgorithmsNT, this, "SYSTEM_INFO_PRESENT_CHARTS", Rectangle.Empty);
+			m_SettingElementChrt = new CommonSettingsDialogNT.SettingElementNT(m_IRealApplication, this, "SYSTEM_INFO_PRESENT_CHARTS", Rectangle.Empty);
 
 			m_LeftButton = new ButtonNT(this, ImageResourceNT.IDR_PNG_ARR_BK_1, ImageResourceNT.IDR_PNG_ARR_BK_3,
 										ImageResourceNT.IDR_PNG_ARR_BK_4);

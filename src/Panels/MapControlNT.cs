@@ -216,8 +216,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
         {
             // With either route end undefined there is no route to show; the click is swallowed
             // and only a redraw is requested, so subscribers never see it.
-            if (m_Navigation.Routing.StartPoint.Mode == TargetPointModeNT.NotAssigned ||
-                m_Navigation.Routing.StopPoint.Mode  == TargetPointModeNT.NotAssigned)
+            if (m_Navigation.Routing.StartPoint.Mode == Collections.TargetPointModeNT.NotAssigned ||
+                m_Navigation.Routing.StopPoint.Mode  == Collections.TargetPointModeNT.NotAssigned)
             {
                 m_IRealApplication.OnInvalidate();
                 return;

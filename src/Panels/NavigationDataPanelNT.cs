@@ -288,14 +288,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
                 {
                     // A stop point in Normal mode is treated as having no destination. Any other
                     // mode counts as a destination being set.
-                    State = (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned) ? NavigationDataPanelStateNT.NoDestination:NavigationDataPanelStateNT.DestinationSet;
+                    State = (m_Navigation.Routing.StopPoint.Mode == Collections.TargetPointModeNT.NotAssigned) ? NavigationDataPanelStateNT.NoDestination:NavigationDataPanelStateNT.DestinationSet;
                     CalculateChildLayout();
                 }
             }
             else
             if (State == NavigationDataPanelStateNT.NoDestination)
             {
-                if (m_Navigation.Routing.StopPoint.Mode != TargetPointModeNT.NotAssigned)
+                if (m_Navigation.Routing.StopPoint.Mode != Collections.TargetPointModeNT.NotAssigned)
                 { 
                     State = NavigationDataPanelStateNT.DestinationSet;
                     CalculateChildLayout();
@@ -314,7 +314,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
             else
             if (State == NavigationDataPanelStateNT.DestinationSet)
             {
-                if (m_Navigation.Routing.StopPoint.Mode == TargetPointModeNT.NotAssigned)
+                if (m_Navigation.Routing.StopPoint.Mode == Collections.TargetPointModeNT.NotAssigned)
                 { 
                     State = NavigationDataPanelStateNT.NoDestination;
                     CalculateChildLayout();

@@ -82,6 +82,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 		{
 			SystemConfigFileNT SysFile = new SystemConfigFileNT();
 			SysFile.Parse();
+			ConstantsNT.CHARTS_PATH = SysFile.GetPathString("chartpath");
+			ConstantsNT.CARD_ROOT_DIRECTORY = SysFile.GetPathString("rootpath");
 
 			// The screen shape comes from the aspect. Sides that differ by less than 40 pixels
 			// count as square, for example 240x240 or 320x290 (difference 30). A 240x320 screen is

@@ -13,6 +13,13 @@ namespace LocalOpenNETCF.Drawing.Imaging {
     /// </summary>
     public class BitmapData
     {
+        #region Constants
+
+        /// <summary>
+        /// The lock mode BitmapEx.LockBits is called with.
+        /// </summary>
+        public const ImageLockMode ReadWrite = ImageLockMode.ReadWrite;
+        #endregion
         #region Data fields
 
         private Int32 width;

@@ -1,0 +1,98 @@
+#region
+
+using System;
+using System.Drawing;
+using LocalOpenNETCF.Drawing;
+using ZenriTix.OBTATIX.FenteNor.BaseTypes;
+
+#endregion
+
+namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
+{
+    /// <summary>
+    /// The image loader. The image resource library is art that does not ship, so every image is
+    /// a blank placeholder made at run time: a plain bitmap filled with one flat colour.
+    /// </summary>
+    public class ImageWrapperNT
+    {
+        #region Fields
+
+        /// <summary>
+        /// Side of a placeholder image at the art's base resolution, before stretching. It is about
+        /// the size of a button image on a 240 pixel wide screen.
+        /// </summary>
+        private const int PLACEHOLDER_BASE_SIZE = 32;
+
+        /// <summary>
+        /// The flat colour of a placeholder. It is not amBitmap's transparent colour, so the
+        /// placeholder stays visible when drawn with the colour key.
+        /// </summary>
+        private static readonly Color PLACEHOLDER_COLOR = Color.FromArgb(192, 192, 192);
+
+        private static ImageWrapperNT m_Instance = null;
+
+        #endregion
+
+        #region Construction
+
+        private ImageWrapperNT()
+        {
+        }
+
+        /// <summary>
+        /// The single loader, made on first use.
+        /// </summary>
+        public static ImageWrapperNT Instance
+        {
+            get
+            {
+                if (m_Instance == null)
+                {
+                    m_Instance = new ImageWrapperNT();
+                }
+                return m_Instance;
+            }
+        }
+
+        #endregion
+
+        #region Loading
+
+        /// <summary>
+        /// Makes the image for a native resource ID. The art is scaled on load by the stretch
+        /// factors of its base resolution, so the placeholder is too; it is at least one pixel
+        /// each way, so amBitmap's resource selection counts it as loaded.
+        /// </summary>
+        public BitmapNT LoadFromResource(int ResourceID, double StretchX, double StretchY)
+        {
+            int iWidth = Math.Max(1, (int)(PLACEHOLDER_BASE_SIZE * StretchX));
+            int iHeight = Math.Max(1, (int)(PLACEHOLDER_BASE_SIZE * StretchY));
+
+            return CreatePlaceholder(iWidth, iHeight);
+        }
+
+        /// <summary>
+        /// Makes a placeholder image of the given size, filled with the flat placeholder colour.
+        /// </summary>
+        internal static BitmapNT CreatePlaceholder(int Width, int Height)
+        {
+            BitmapNT Result = new BitmapNT(Width, Height);
+            GraphicsEx gxTmp = Result.CreateGraphics();
+            gxTmp.FillRectangle(PLACEHOLDER_COLOR, new Rectangle(0, 0, Width, Height));
+            Result.ReleaseGraphics(gxTmp);
+
+            return Result;
+        }
+
+        /// <summary>
+        /// The image of a slot of amBitmap's resource table. It loads through the table, on first
+        /// use, for the current resource mode.
+        /// </summary>
+        public amBitmap LoadFromResource(ImageResourceNT ResourceID)
+        {
+            return new amBitmap(ResourceID);
+        }
+
+        #endregion
+    }
+}
