@@ -84,6 +84,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 			SysFile.Parse();
 			ConstantsNT.CHARTS_PATH = SysFile.GetPathString("chartpath");
 			ConstantsNT.CARD_ROOT_DIRECTORY = SysFile.GetPathString("rootpath");
+			// A Windows CE form covers the screen from its creation; elsewhere it is given the screen's size here.
+			this.ClientSize = Screen.PrimaryScreen.Bounds.Size;
 
 			// The screen shape comes from the aspect. Sides that differ by less than 40 pixels
 			// count as square, for example 240x240 or 320x290 (difference 30). A 240x320 screen is
@@ -136,6 +138,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 			this.ClientSize = new System.Drawing.Size(240, 320);
 			this.Font = new Font("Tahoma", 9F, FontStyle.Regular);
 			this.Text = "PelriVo Spirit";
+			this.StartPosition = FormStartPosition.Manual;
 			this.WindowState = FormWindowState.Maximized;
 			this.KeyDown += new KeyEventHandler(this.MainForm_KeyDown);
 			this.Resize += new EventHandler(this.MainFormNT_Resize);
