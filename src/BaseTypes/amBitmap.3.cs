@@ -129,6 +129,14 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
                 m_Resources[0] = new amResource(DefaultResourceID, DEFAULT_RESOURCE_MODE);
             }
             public BitmapNT Bitmap { get { return m_Bitmap; } }
+            public bool Lists(int ResourceID)
+            {
+                foreach (amResource Resource in m_Resources)
+                {
+                    if (Resource.ResourceID == ResourceID) return true;
+                }
+                return false;
+            }
             /// <summary>
             /// Loads the best resource for the mode. If it decodes to a zero-sized bitmap, that
             /// candidate is removed and the choice is made again among the rest. Each retry shrinks

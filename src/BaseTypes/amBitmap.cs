@@ -341,6 +341,18 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             return new amBitmap(Part);
         }
 
+        /// <summary>
+        /// The table slot that lists the native resource ResourceID, or IDR_FAKE_BITMAP when none does.
+        /// </summary>
+        internal static ImageResourceNT FindResourceSlot(int ResourceID)
+        {
+            for (int i = 0; i < m_ResourceBitmap.Length; i++)
+            {
+                if (m_ResourceBitmap[i].Lists(ResourceID)) return (ImageResourceNT)i;
+            }
+            return ImageResourceNT.IDR_FAKE_BITMAP;
+        }
+
         public void Fill(Color FillColor)
         {
             // Detaches a private copy before filling, for the same reason as DrawOn.

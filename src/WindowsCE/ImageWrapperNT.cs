@@ -29,6 +29,11 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         /// </summary>
         private static readonly Color PLACEHOLDER_COLOR = Color.FromArgb(192, 192, 192);
 
+        /// <summary>
+        /// Screen backgrounds are darker, so the buttons drawn on them stand out.
+        /// </summary>
+        private static readonly Color BACKGROUND_COLOR = Color.FromArgb(72, 80, 96);
+
         private static ImageWrapperNT m_Instance = null;
 
         #endregion
@@ -65,10 +70,20 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         /// </summary>
         public BitmapNT LoadFromResource(int ResourceID, double StretchX, double StretchY)
         {
-            int iWidth = Math.Max(1, (int)(PLACEHOLDER_BASE_SIZE * StretchX));
-            int iHeight = Math.Max(1, (int)(PLACEHOLDER_BASE_SIZE * StretchY));
+            ImageResourceNT Slot = amBitmap.FindResourceSlot(ResourceID);
+            Size BaseSize = IsBackground(Slot) ? new Size(320, 240) : new Size(PLACEHOLDER_BASE_SIZE, PLACEHOLDER_BASE_SIZE);
+            int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
+            int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 
-            return CreatePlaceholder(iWidth, iHeight);
+            return CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : PLACEHOLDER_COLOR);
+        }
+
+        /// <summary>
+        /// Screen backgrounds cover the base screen; every other image is a button-sized square.
+        /// </summary>
+        private static bool IsBackground(ImageResourceNT Slot)
+        {
+            return Slot.ToString().EndsWith("_BG") && Slot != ImageResourceNT.IDR_PNG_CITY_BG && Slot != ImageResourceNT.IDR_PNG_PG_BG;
         }
 
         /// <summary>
@@ -76,9 +91,14 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         /// </summary>
         internal static BitmapNT CreatePlaceholder(int Width, int Height)
         {
+            return CreatePlaceholder(Width, Height, PLACEHOLDER_COLOR);
+        }
+
+        private static BitmapNT CreatePlaceholder(int Width, int Height, Color FillColor)
+        {
             BitmapNT Result = new BitmapNT(Width, Height);
             GraphicsEx gxTmp = Result.CreateGraphics();
-            gxTmp.FillRectangle(PLACEHOLDER_COLOR, new Rectangle(0, 0, Width, Height));
+            gxTmp.FillRectangle(FillColor, new Rectangle(0, 0, Width, Height));
             Result.ReleaseGraphics(gxTmp);
 
             return Result;
