@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using LocalOpenNETCF.Drawing;
 
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
@@ -91,7 +92,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 			}
 
 			NTWrapper.NT_DrawMapNew(m_MapBitmap.GetHbitmap());
-			SurfaceBitmap.DrawImage(m_MapBitmap, m_Rectangle.Location);
+			GraphicsEx g = SurfaceBitmap.CreateGraphics();
+			AlgorithmsNT.DrawImage(g, m_MapBitmap, m_Rectangle.Location, Color.Empty);
+			SurfaceBitmap.ReleaseGraphics(g);
 		}
 
 		public void Dispose()

@@ -671,7 +671,7 @@ static void nmea_sentence(char *s)
     if (!strcmp(type, "RMC") && n >= 10)
     {
         if (strlen(f[1]) >= 6) { g->Hour = (f[1][0] - '0') * 10 + f[1][1] - '0'; g->Min = (f[1][2] - '0') * 10 + f[1][3] - '0'; g->Sec = (f[1][4] - '0') * 10 + f[1][5] - '0'; }
-        if (strlen(f[9]) >= 6) { g->Day = (f[9][0] - '0') * 10 + f[9][1] - '0'; g->Month = (f[9][2] - '0') * 10 + f[9][3] - '0'; g->Year = 2000 + (f[9][4] - '0') * 10 + f[9][5] - '0'; }
+        if (strlen(f[9]) >= 6) { g->Day = (f[9][0] - '0') * 10 + f[9][1] - '0'; g->Month = (f[9][2] - '0') * 10 + f[9][3] - '0'; g->Year = (f[9][4] - '0') * 10 + f[9][5] - '0'; g->Year += g->Year < 80 ? 2000 : 1900; }
         if (f[2][0] == 'A' && f[3][0] && f[5][0])
         {
             g->Lat = deg2merc_y(nmea_deg(f[3], f[4])); g->Lon = deg2merc_x(nmea_deg(f[5], f[6]));
@@ -714,6 +714,7 @@ static void nmea_sentence(char *s)
 /* Reads what the device has now (a regular file gives one RMC epoch a poll and starts again at its end). */
 static void gps_poll(void)
 {
+    int rewound = 0;
     if (g_gps.fd < 0) return;
     for (;;)
     {
@@ -726,14 +727,15 @@ static void gps_poll(void)
             g_gps.len -= (int)(nl - g_gps.buf + 1);
             memmove(g_gps.buf, nl + 1, g_gps.len);
             line[strcspn(line, "\r")] = 0;
+            int epoch = strstr(line, "RMC,") != NULL;
             if (line[0] == '$') nmea_sentence(line);
-            if (g_gps.regular && strstr(line, "RMC,")) return;
+            if (g_gps.regular && epoch) return;
             continue;
         }
         if (g_gps.len >= (int)sizeof g_gps.buf - 1) g_gps.len = 0;
         ssize_t r = read(g_gps.fd, g_gps.buf + g_gps.len, g_gps.regular ? 256 : sizeof g_gps.buf - 1 - g_gps.len);
         if (r > 0) { g_gps.len += (int)r; continue; }
-        if (r == 0 && g_gps.regular && lseek(g_gps.fd, 0, SEEK_CUR) > 0) { lseek(g_gps.fd, 0, SEEK_SET); g_gps.len = 0; continue; }
+        if (r == 0 && g_gps.regular && !rewound++ && lseek(g_gps.fd, 0, SEEK_CUR) > 0) { lseek(g_gps.fd, 0, SEEK_SET); g_gps.len = 0; continue; }
         return;
     }
 }
