@@ -279,8 +279,15 @@ int nearest_road(MPoint p, double maxm, MPoint *out, int *seg)
 /* ---------- init, version, cartridges, debug, device ---------- */
 EXPORT void NT_InitializeWithPath(int Mode, int SoftVersion, const u16 *Charts, const u16 *Root, const u16 *App, const u16 *DebugDir)
 {
-    (void)Mode; (void)SoftVersion; (void)Root; (void)App; (void)DebugDir;
+    char rel[1024];
+    (void)Mode; (void)SoftVersion; (void)Root; (void)DebugDir;
     u16_to_utf8(Charts, g_charts, sizeof g_charts);
+    if (g_charts[0] != '/' && App)  /* a relative charts path is taken from the program's folder */
+    {
+        snprintf(rel, sizeof rel, "%s", g_charts);
+        u16_to_utf8(App, g_charts, sizeof g_charts);
+        snprintf(g_charts + strlen(g_charts), sizeof g_charts - strlen(g_charts), "/%s", rel);
+    }
     for (int i = 0; i < g_map.nroads; i++) free(g_map.roads[i].pts);
     memset(&g_map, 0, sizeof g_map);
     eng_ensure_loaded();
