@@ -97,6 +97,9 @@ namespace ZenriTix.OBTATIX.FenteNor
                                             ConstantsNT.CHARTS_PATH, ConstantsNT.CARD_ROOT_DIRECTORY,
                                             ConstantsNT.APPLICATION_DIRECTORY, ConstantsNT.DEBUG_LOG_PATH);
 
+            // <exe>.ini gives the GPS port defaults before the settings are first built from them.
+            new UserConfigFileNT().Parse();
+
             m_Navigation = new NavigationNT();
             m_Navigation.Initialize(m_IRealApplication);
             m_MarkList = new MarkListNT();
@@ -333,7 +336,7 @@ namespace ZenriTix.OBTATIX.FenteNor
             // StorageNT keeps these references, so its SaveUserData (called by the settings
             // dialogs and by OnStop) writes the same objects back. Without a file yet, the
             // defaults stay.
-            StorageNT.Instance.Initialize(m_Navigation, m_MarkList, m_MapInfo, m_RecentlyUsedCategoryList);
+            StorageNT.Instance.Initialize(m_Navigation, m_MarkList, m_MapInfo, m_RecentlyUsedCategoryList, m_RecentlyUsedAddressList);
             StorageNT.Instance.LoadUserData();
         }
 
@@ -482,6 +485,8 @@ namespace ZenriTix.OBTATIX.FenteNor
             {
                 m_Managers[i].OnStart(RealGraphics, RealRectangle);
             }
+            // The program starts in the Navigation state: its manager shows the data box.
+            ActiveManager.OnEnter(m_BaseState, m_NavigationManager.State);
         }
 
         /// <summary>
@@ -726,7 +731,7 @@ namespace ZenriTix.OBTATIX.FenteNor
             else if (m_AlarmPanel.MouseClick(MousePoint, LongClick))
             {
             }
-            else if (ActiveManager.IntersectsWith(MousePoint) && ActiveManager.OnClick(MousePoint, LongClick))
+            else if (ActiveManager.OnClick(MousePoint, LongClick))
             {
             }
             else if (m_IndicationsPanel.MouseClick(MousePoint, LongClick) || m_MapControl.MouseClick(MousePoint, LongClick) ||

@@ -9,8 +9,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         /// Tells which kind of dialog started the asynchronous operation whose cursor is shown.
         /// </summary>
         KEYBOARD_DIALOG,
-        LIST_DIALOG,
-        VISIBLE_DIALOG
+        LIST_DIALOG
     }
 
     /// <summary>

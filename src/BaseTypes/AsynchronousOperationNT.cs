@@ -97,7 +97,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             
             /* Draw the picture on our main surface */
             Point LocationInWindow = new Point(0, 0);
-            if(CursorMode == AsynchronousOperationCursorModeNT.VISIBLE_DIALOG)
+            if(CursorMode == AsynchronousOperationCursorModeNT.LIST_DIALOG)
             {
                 LocationInWindow = LayoutNT.GetPosition(LayoutPositionsNT.ASYNCHRONOUS_OPERATION_CURSOR_POSITION);
             }
@@ -107,6 +107,9 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
                 // example, a 240 by 320 area and a 32 by 32 frame give the point (104, 144).
                 LocationInWindow = new Point((RealRectangle.Width - TimerBitmap.Width) / 2, (RealRectangle.Height - TimerBitmap.Height) / 2);
             }
+
+            /* The picture is the stop button: a tap on it reaches MouseClick */
+            m_ButtonRectangle = new Rectangle(LocationInWindow.X, LocationInWindow.Y, TimerBitmap.Width, TimerBitmap.Height);
 
             /* Draw the picture on surface */
             AlgorithmsNT.DrawImage(RealGraphics, TimerBitmap.Bitmap, LocationInWindow, Color.FromArgb(255, 10, 255));

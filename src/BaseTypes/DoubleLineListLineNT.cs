@@ -123,6 +123,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 
     /// <summary>
     /// The first line names the address at the level of AddressType, the second the place it lies in.
+    /// AddressType None (the recent-address list) takes the address's own level.
     /// </summary>
     public MapAddressValueNT(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
       : base(FirstLine(AddressType, MapAddress), SecondLine(AddressType, MapAddress))
@@ -132,7 +133,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 
     private static string FirstLine(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
     {
-      switch (AddressType)
+      switch (AddressType == MapAddressTypeNT.None ? MapAddress.Type : AddressType)
       {
         case MapAddressTypeNT.Country: return MapAddress.CountryName;
         case MapAddressTypeNT.City: return MapAddress.CityName;
@@ -145,7 +146,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 
     private static string SecondLine(MapAddressTypeNT AddressType, MapAddressNT MapAddress)
     {
-      switch (AddressType)
+      switch (AddressType == MapAddressTypeNT.None ? MapAddress.Type : AddressType)
       {
         case MapAddressTypeNT.City: return MapAddress.RegionName;
         case MapAddressTypeNT.Zip: return MapAddress.CityName;

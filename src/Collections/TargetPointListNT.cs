@@ -116,7 +116,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 
 		/// <summary>
 		/// Start and stop points overwrite the existing ends. Intermediate points go just before
-		/// the stop point, and that index (Count-1 before the insert) is returned.
+		/// the stop point, and that index (Count-1 before the insert) is returned; -1 when the list
+		/// is full.
 		/// </summary>
 		public int  Add(TargetPointNT  value)
 		{
@@ -135,6 +136,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 					this[InsertIndex].AssignLocation( value, value.Mode );
 					break;
 				default:
+					if ( Count >= TARGET_POINT_LIST_MAX_SIZE ) return -1;
 					InsertIndex = Count-1;
 					InternalInsert( InsertIndex, value );
 					break;

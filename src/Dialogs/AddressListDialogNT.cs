@@ -393,7 +393,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				int StreetId = 0;
 
 				// The two country code buffers are not filled by the native call, so both codes
-				// reach CreateStreet as empty strings.
+				// reach CreateStreet as empty strings. The last native buffer (AdditionalName)
+				// holds the ZIP code, so it goes into CreateStreet's ZIP place.
 				StringBuilder Country2Code = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 				StringBuilder Country3Code = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 
@@ -413,8 +414,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				MapAddressNT MapTmpAddress = MapAddressNT.CreateStreet(CityFlags, StreetFlags,
 					                                                   CommonName.ToString(), StreetName.ToString(), ZipCode.ToString(),
 																	   CountryName.ToString(), RegionName.ToString(), ProvinceName.ToString(),
-																	   Country2Code.ToString(), Country3Code.ToString(),
-																	   CityName.ToString(), Country2Name.ToString(), Country3Name.ToString(), AdditionalName.ToString());
+																	   AdditionalName.ToString(), Country2Code.ToString(),
+																	   CityName.ToString(), Country2Name.ToString(), Country3Name.ToString(), Country3Code.ToString());
 
 				// The street is turned into a building by its street id, and the result is copied
 				// back into the street object. The list then holds the building data.

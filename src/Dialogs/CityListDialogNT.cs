@@ -379,7 +379,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			
 			// Every click is swallowed while the background search is not stopped. This keeps the
 			// list from being touched while its values are being replaced.
-			if(m_ThreadFindCities.CurrentState != AsynchronousOperationStateNT.FINISH_OPERATION)
+			if(m_ThreadFindCities.CurrentState != AsynchronousOperationStateNT.IDLE_OPERATION)
 			{
 				return true;
 			}

@@ -1821,7 +1821,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             {
                 Values[0] = 0;
             }
-            else if (m_ApplicationSettings.VoiceEnabled == ZenriTix.OBTATIX.FenteNor.Sound.VoiceSettingsNT.Disabled)
+            else if (m_ApplicationSettings.VoiceEnabled == ZenriTix.OBTATIX.FenteNor.Sound.VoiceSettingsNT.Detailed)
             {
                 Values[0] = 1;
             }
@@ -2983,6 +2983,24 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                     double currentValue = m_OnSliderInitializeHandler();
                     m_SliderValue = currentValue;
                     CalculateChildLayout();
+                }
+            }
+            /// <summary>
+            /// The slider takes the row under the element's label: the left arrow, the bar and
+            /// the right arrow side by side, with the value text centred over the bar.
+            /// </summary>
+            public override void CalculateChildLayout()
+            {
+                base.CalculateChildLayout();
+
+                int nY = m_Rectangle.Y + COMMON_SETTINGS_ELEM1_SY + COMMON_SETTINGS_BETWEEN_ELEM_SY;
+                m_LeftButton.RelativeLocation = new Point(m_Rectangle.X, nY);
+                m_SliderBarLocation = new Point(m_Rectangle.X + m_LeftButton.Width, nY + (m_LeftButton.Height - SLIDER_HEIGHT) / 2);
+                m_RightButton.RelativeLocation = new Point(m_SliderBarLocation.X + SLIDER_WIDTH, nY);
+                m_Label.Location = new Point(m_SliderBarLocation.X + (SLIDER_WIDTH - m_Label.Width) / 2, m_SliderBarLocation.Y);
+                if (m_OnSliderGetStringHandler != null)
+                {
+                    m_Label.Text = m_OnSliderGetStringHandler(m_SliderValue);
                 }
             }
             public override void Draw(BitmapNT SurfaceBitmap, Rectangle ScreenRectangle)

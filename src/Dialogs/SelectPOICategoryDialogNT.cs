@@ -383,6 +383,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			m_CategoryGroupView.Visible = true;
 			m_CategoryView.Visible = false;
 			m_PointOfInterestTable.Visible = false;
+			m_ByNameButton.Visible = true;
 		}
 		#endregion
 		

@@ -627,12 +627,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				m_TurnDetailsList = null;
 			}
 			
-			// The dialog disposes the navigation object it was given in Initialize.
-			if(m_Navigation != null)
-			{
-				m_Navigation.Dispose();
-				m_Navigation = null;
-			}
+			// The navigation object given in Initialize is shared with the application, which
+			// disposes it; the dialog only lets go of it.
+			m_Navigation = null;
 
 			// dispose the base class
 			base.Dispose();

@@ -416,11 +416,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         }
 
         /// <summary>
-        /// Accepted is never changed from 0, so AcceptedText is always an empty string.
+        /// The engine has no accept call for ZIP codes, so the whole entered text is accepted.
         /// </summary>
         public void OnCalculateAutoCompleteAccept(string EnteredText, out string AcceptedText)
         {
-            int Accepted = 0;
+            int Accepted = EnteredText.Length;
             AcceptedText = EnteredText.Substring(0, Accepted);
         }
 

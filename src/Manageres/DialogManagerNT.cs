@@ -1517,6 +1517,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
 		/// </summary>
 		private void Common_OnBackClicked(Object Sender, Point Location, bool LongClick)
 		{
+			// A language chosen there shows at once: every dialog takes the new texts.
+			if (m_StateStack.Current == DialogManagerStateNT.LanguageDialog)
+			{
+				((IContentPanelManager)this).OnSettingsChanged();
+			}
 			CloseCurrentState();
 			m_StateStack.Pop();
 			OpenCurrentState();

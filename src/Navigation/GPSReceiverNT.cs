@@ -313,7 +313,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
             IsGPSConnected = false; DelayFromLastSentenceFromGPS = 0;
             m_GPSReceiver = null;
 
-            m_Initialized = true;
+            m_Initialized = false;
         }
 
         public void Dispose()

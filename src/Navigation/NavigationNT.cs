@@ -5,6 +5,7 @@ using ZenriTix.OBTATIX.FenteNor.BaseTypes;
 using ZenriTix.OBTATIX.FenteNor.Collections;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Panels;
+using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.Sound;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 
@@ -130,6 +131,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
             m_GPSReceiver.CopyTo(gpsInformation);
 
             int integerTickCounter = OSWrapperNT.GetTickCount();
+            // The simulation, once switched on in the settings, is started (seeded at the start
+            // point, route activated) when a calculated route waits to be driven; Update then
+            // drives it and switches it off again when no route is active.
+            if (ApplicationSettingsNT.Instance.SimulationEnabled && m_Routing.IsCalculated && !m_Routing.IsActivated)
+                m_Simulation.Start();
             m_Simulation.Update(gpsInformation);
             int integerElapsed = OSWrapperNT.GetTickCount() - integerTickCounter;
 

@@ -14,7 +14,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
     /// Command bar along the bottom of the map, ConstantsNT.COMMAND_BAR_HEIGHT high. It shows the
     /// next turn and road (or the current road), the GPS status and the power status, and holds
     /// the main menu button. The areas come from the INDICATION_PANEL_* layout entries, clipped
-    /// to the bar.
+    /// to the bar; the power status sits above the GPS status in its column.
     /// </summary>
     public class IndicationsPanelNT : ContentPanelNT
     {
@@ -121,12 +121,15 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 
             m_MainMenuRectangle = new Rectangle(ParentRectangle.X + MainMenuPosition.X, Rectangle.Y,
                                                 Rectangle.Right - (ParentRectangle.X + MainMenuPosition.X), Rectangle.Height);
-            m_GPSStatusRectangle = new Rectangle(ParentRectangle.X + GPSStatusPosition.X, Rectangle.Y,
-                                                 MainMenuPosition.X - GPSStatusPosition.X, Rectangle.Height);
+            // The GPS status takes its layout row at the bottom of its column, the power status
+            // the rest of the column above it.
+            int GPSStatusTop = Math.Max(Rectangle.Y, ParentRectangle.Y + GPSStatusPosition.Y);
+            m_GPSStatusRectangle = new Rectangle(ParentRectangle.X + GPSStatusPosition.X, GPSStatusTop,
+                                                 MainMenuPosition.X - GPSStatusPosition.X, Rectangle.Bottom - GPSStatusTop);
 
             m_NextTurnDistanceRectangle = ClipToBar(LayoutNT.GetRectangle(LayoutRectanglesNT.INDICATION_PANEL_NEXT_TURN_DIST_RECTANGLE));
             m_NextRoadNameRectangle = ClipToBar(LayoutNT.GetRectangle(LayoutRectanglesNT.INDICATION_PANEL_NEXT_ROAD_NAME_RECTANGLE));
-            m_PowerStatusRectangle = ClipToBar(LayoutNT.GetRectangle(LayoutRectanglesNT.INDICATION_PANEL_POWER_STATUS_RECTANGLE));
+            m_PowerStatusRectangle = new Rectangle(m_GPSStatusRectangle.X, Rectangle.Y, m_GPSStatusRectangle.Width, GPSStatusTop - Rectangle.Y);
 
             // The road name must not run under the GPS status and the menu button.
             if (m_NextRoadNameRectangle.Right > m_GPSStatusRectangle.Left && m_NextRoadNameRectangle != Rectangle.Empty)
@@ -223,8 +226,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
                 {
                     if (m_NextTurnDistanceRectangle != Rectangle.Empty)
                     {
-                        // NextExitDistance is in kilometres, the formatter takes metres.
-                        string DistanceText = UnitFormatsNT.MakeDistancePresentattion(m_Navigation.Routing.NextExitDistance * 1000,
+                        // NextExitDistance is in metres, as the formatter takes it.
+                        string DistanceText = UnitFormatsNT.MakeDistancePresentattion(m_Navigation.Routing.NextExitDistance,
                                                                                     ApplicationSettingsNT.Instance.UnitFormats.DistanceFormat);
                         AlgorithmsNT.DrawTextIntoRectangle(g, m_TextFont, DistanceText, m_NextTurnDistanceRectangle,
                                                            ColorNT.MapPanelsTextColor, TextPositionNT.StandardCenter);

@@ -19,10 +19,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
         public  const NTWrapper.PaletteMode		PALETTE_MODE_DEFAULT		= NTWrapper.PaletteMode.SUN_PALETTE_MODE;
 
 		/// <summary>
-		/// Coordinates are integers scaled by 100000, so 52.0 degrees is stored as 5200000.
+		/// Coordinates are Mercator metres, as everywhere in the map engine: 52.517 N, 13.389 E.
 		/// </summary>
-		private const int						DEFAULT_LATITUDE  = (int)(52.0 * 100000.0);
-		private const int						DEFAULT_LONGITUDE = (int)(11.0 * 100000.0);
+		private const int						DEFAULT_LATITUDE  = 6894151;
+		private const int						DEFAULT_LONGITUDE = 1490457;
 		private static readonly Rectangle		DEFAULT_RECTANGLE = new Rectangle();
 		private static readonly int				DEFAULT_LEVEL     = 0;
 		private const int						DEFAULT_ANGLE     = 0;

@@ -33,7 +33,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         /// </summary>
         public const string DYNAMIC_POI_NODE_NAME = "DynamicPOICategoryGroup";
 
-        public const bool AUTO_DISCOVERY_DEFAULT = true;
         public const ChartRotationModeNT CHART_ROTATION_MODE_DEFAULT = ChartRotationModeNT.NorthUp;
         public const ChartPerspectiveModeNT PERSPECTIVE_DEFAULT = ChartPerspectiveModeNT.Traditional;
         public const bool AUTO_ZOOM_DEFAULT = false;
@@ -81,7 +80,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         private VoiceSettingsNT m_VoiceEnabled = VOICE_DEFAULT;
         private int m_SoundVolume = SOUND_VOLUME_DEFAULT;
 
-        private bool m_AutoDiscovery = AUTO_DISCOVERY_DEFAULT;
+        private bool m_AutoDiscovery = GPSReceiverNT.AUTODISCOVERY_DEFAULT;
         private int m_COMPort = GPSReceiverNT.COM_PORT_DEFAULT;
         private BaudRates m_BaudRate = GPSReceiverNT.BAUD_RATE_DEFAULT;
 
@@ -151,7 +150,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         private string m_CityListLastSearch = string.Empty;
         private string m_CountryListLastSearch = string.Empty;
         private string m_ZipListLastSearch = string.Empty;
-        private MapAddressNT m_SearchAddressLastUsed = null;
+        private MapAddressNT m_SearchAddressLastUsed = new MapAddressNT();
 
         #endregion
 
@@ -594,7 +593,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         }
 
         /// <summary>
-        /// The address the search dialog starts from; null means none yet.
+        /// The address the search dialog starts from; an empty address (type None) means none yet.
         /// </summary>
         public MapAddressNT SearchAddressLastUsed
         {
@@ -610,7 +609,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             m_CityListLastSearch = string.Empty;
             m_CountryListLastSearch = string.Empty;
             m_ZipListLastSearch = string.Empty;
-            m_SearchAddressLastUsed = null;
+            m_SearchAddressLastUsed = new MapAddressNT();
         }
 
         #endregion
@@ -637,7 +636,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             m_VoiceEnabled = VOICE_DEFAULT;
             SoundVolume = SOUND_VOLUME_DEFAULT;
 
-            m_AutoDiscovery = AUTO_DISCOVERY_DEFAULT;
+            m_AutoDiscovery = GPSReceiverNT.AUTODISCOVERY_DEFAULT;
             m_COMPort = GPSReceiverNT.COM_PORT_DEFAULT;
             m_BaudRate = GPSReceiverNT.BAUD_RATE_DEFAULT;
 
@@ -662,8 +661,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         #region XML work
 
         /// <summary>
-        /// Writes an ApplicationSettings element: one simple tag per value, then the unit formats
-        /// and the selected dynamic POI files as child elements.
+        /// Writes an ApplicationSettings element: one simple tag per value, then the last used
+        /// address, the unit formats and the selected dynamic POI files as child elements.
         /// </summary>
         public void SaveIntoXml()
         {
@@ -701,6 +700,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             SaveItem("SimulationSlowDownOnTurns", m_SimulationSlowDownOnTurns);
             SaveItem("DemoEnabled", m_DemoEnabled);
 
+            SaveItem("TrackPointStoringEnabled", m_TrackPointStoringEnabled);
+            SaveItem("TrackShow", m_TrackShow);
+
             SaveItem("MarksTracked", m_MarksTracked);
             SaveItem("MarksDistance", m_MarksDistance);
             SaveItem("NoGPSFixAlarmEnabled", m_NoGPSFixAlarmEnabled);
@@ -730,6 +732,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             SaveItem("CityListLastSearch", m_CityListLastSearch);
             SaveItem("CountryListLastSearch", m_CountryListLastSearch);
             SaveItem("ZipListLastSearch", m_ZipListLastSearch);
+            m_SearchAddressLastUsed.SaveIntoXml();
 
             m_UnitFormats.SaveIntoXml();
             DynamicPOICategoryGroup.SaveIntoXml(DYNAMIC_POI_NODE_NAME);
@@ -774,13 +777,18 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
                 string Name = TagName.ToString();
                 if (IsSimple == 0)
                 {
-                    // Child elements: the unit formats and the dynamic POI selection.
-                    if (Name == UnitFormatsNT.UNIT_FORMATS_NODE_NAME || Name == DYNAMIC_POI_NODE_NAME)
+                    // Child elements: the unit formats, the dynamic POI selection and the last used address.
+                    if (Name == UnitFormatsNT.UNIT_FORMATS_NODE_NAME || Name == DYNAMIC_POI_NODE_NAME || Name == MapAddressNT.MAP_ADDRESS_NODE_NAME)
                     {
                         NTWrapper.NT_XMLEnterCurrentComlexTag();
                         if (Name == UnitFormatsNT.UNIT_FORMATS_NODE_NAME)
                         {
                             m_UnitFormats.LoadFromXml();
+                        }
+                        else if (Name == MapAddressNT.MAP_ADDRESS_NODE_NAME)
+                        {
+                            m_SearchAddressLastUsed = new MapAddressNT();
+                            m_SearchAddressLastUsed.LoadFromXml();
                         }
                         else
                         {
@@ -850,6 +858,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
                 case "SimulationSpeedOnRoute": m_SimulationSpeedOnRoute = int.Parse(Value); break;
                 case "SimulationSlowDownOnTurns": m_SimulationSlowDownOnTurns = ParseBool(Value); break;
                 case "DemoEnabled": m_DemoEnabled = ParseBool(Value); break;
+
+                case "TrackPointStoringEnabled": m_TrackPointStoringEnabled = ParseBool(Value); break;
+                case "TrackShow": m_TrackShow = ParseBool(Value); break;
 
                 case "MarksTracked": m_MarksTracked = ParseBool(Value); break;
                 case "MarksDistance": m_MarksDistance = int.Parse(Value); break;

@@ -14,9 +14,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
     /// Keeps the settings and the user's data in one XML file written through the engine's XML
     /// store. The file holds one UserData element whose children are the elements the objects
     /// write themselves: ApplicationSettings, Navigation (routing, target points, blocked roads),
-    /// MarkList, MapInfo and RecentlyUsedCategoryList. The data objects belong to the application
-    /// core, which hands them in with Initialize; an object not handed in is neither saved nor
-    /// loaded.
+    /// MarkList, MapInfo, RecentlyUsedCategoryList and RecentlyUsedAddressList. The data objects
+    /// belong to the application core, which hands them in with Initialize; an object not handed
+    /// in is neither saved nor loaded.
     /// </summary>
     public class StorageNT
     {
@@ -43,6 +43,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
         private MarkListNT m_MarkList = null;
         private MapInfoNT m_MapInfo = null;
         private RecentlyUsedCategoryListNT m_RecentlyUsedCategoryList = null;
+        private RecentlyUsedAddressListNT m_RecentlyUsedAddressList = null;
 
         #endregion
 
@@ -93,12 +94,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
         /// Hands in the core's data objects that are kept in the file. Any of them may be null.
         /// </summary>
         public void Initialize(NavigationNT Navigation, MarkListNT MarkList, MapInfoNT MapInfo,
-            RecentlyUsedCategoryListNT RecentlyUsedCategoryList)
+            RecentlyUsedCategoryListNT RecentlyUsedCategoryList, RecentlyUsedAddressListNT RecentlyUsedAddressList)
         {
             m_Navigation = Navigation;
             m_MarkList = MarkList;
             m_MapInfo = MapInfo;
             m_RecentlyUsedCategoryList = RecentlyUsedCategoryList;
+            m_RecentlyUsedAddressList = RecentlyUsedAddressList;
         }
 
         /// <summary>
@@ -128,6 +130,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
             if (m_RecentlyUsedCategoryList != null)
             {
                 m_RecentlyUsedCategoryList.SaveIntoXml();
+            }
+            if (m_RecentlyUsedAddressList != null)
+            {
+                m_RecentlyUsedAddressList.SaveIntoXml();
             }
 
             NTWrapper.NT_XMLStopWriteTag();
@@ -221,6 +227,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
                 else if (Name == RecentlyUsedCategoryListNT.RECENTLY_USED_CATEGORY_LIST_NODE_NAME && m_RecentlyUsedCategoryList != null)
                 {
                     m_RecentlyUsedCategoryList.LoadFromXml();
+                }
+                else if (Name == RecentlyUsedAddressListNT.RECENTLY_USED_ADDRESS_LIST_NODE_NAME && m_RecentlyUsedAddressList != null)
+                {
+                    m_RecentlyUsedAddressList.LoadFromXml();
                 }
 
                 NTWrapper.NT_XMLExitCurrentComlexTag();

@@ -72,6 +72,11 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         {
             ImageResourceNT Slot = amBitmap.FindResourceSlot(ResourceID);
             Size BaseSize = IsBackground(Slot) ? new Size(320, 240) : new Size(PLACEHOLDER_BASE_SIZE, PLACEHOLDER_BASE_SIZE);
+            // The settings label background is a strip one row high behind a label, not a screen.
+            if (Slot == ImageResourceNT.IDR_PNG_TT_BG)
+            {
+                BaseSize = new Size(320, PLACEHOLDER_BASE_SIZE);
+            }
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 

@@ -84,6 +84,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 			SysFile.Parse();
 			ConstantsNT.CHARTS_PATH = SysFile.GetPathString("chartpath");
 			ConstantsNT.CARD_ROOT_DIRECTORY = SysFile.GetPathString("rootpath");
+			// "debugpanel=1" turns the debug overlay on over the map.
+			ZenriTix.OBTATIX.FenteNor.Panels.DebugPanelNT.SetDebugVisibility(SysFile.GetPathString("debugpanel") == "1");
 			// A Windows CE form covers the screen from its creation; elsewhere it is given the screen's size here.
 			this.ClientSize = Screen.PrimaryScreen.Bounds.Size;
 

@@ -369,7 +369,8 @@ EXPORT void NT_WrireDebugString(const u16 *s)
     u16_to_utf8(s, g_debug[0], sizeof g_debug[0]);
 }
 
-static int g_backlight_mode = 0, g_backlight_value = 80;
+/* the backlight level is a step 0..10, 0 the brightest, as the display options page shows it */
+static int g_backlight_mode = 0, g_backlight_value = 0;
 EXPORT void NT_GetBackLightValue(int *Mode, int *Value, int *Status) { *Mode = g_backlight_mode; *Value = g_backlight_value; *Status = 1; }
 EXPORT void NT_SetBackLightValue(int Mode, int Value) { g_backlight_mode = Mode; g_backlight_value = Value; }
 EXPORT void NT_GetSystemPowerStatus(int *Source, int *Percent) { *Source = 1; *Percent = 100; }

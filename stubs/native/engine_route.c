@@ -191,24 +191,38 @@ static int turn_action(double in, double out)
     return d < 0 ? 8 : 9;
 }
 
-static void calculate(void)
+/* instruction string of a turn action: straight, bear, turn, sharp (the turn list's RoutingActionStringNT) */
+static int turn_string(int action) { return action == 1 ? 18 : action >= 4 && action <= 9 ? action + 17 : 0; }
+
+/* The calculation runs one leg per step, as a worker would between the caller's progress polls:
+   calc_begin clears the route (g_pending = 3 while it runs), calc_step adds the next leg or ends it. */
+static int g_leg;
+
+static void calc_begin(void)
 {
     eng_ensure_loaded();
     build_graph();
-    g_rn = 0; g_nturns = 0; g_stop = 0; g_progress = 0;
-    for (int i = 0; i + 1 < g_ntp && !g_stop; i++)
+    g_rn = 0; g_nturns = 0; g_stop = 0; g_progress = 0; g_leg = 0; g_pending = 3;
+}
+
+static void calc_step(void)
+{
+    int i = g_leg;
+    if (i + 1 < g_ntp && !g_stop)
     {
         MPoint a = { g_tp[i].lon, g_tp[i].lat }, b = { g_tp[i + 1].lon, g_tp[i + 1].lat };
         int leg_start = g_rn;
         route_leg(a, b);
-        if (g_nturns < 255) { g_turns[g_nturns].action = i == 0 ? 32 : 34; g_turns[g_nturns].main = i == 0 ? 1 : 0; g_turns[g_nturns++].point = leg_start ? leg_start - 1 : 0; }
+        if (g_nturns < 255) { g_turns[g_nturns].action = i == 0 ? 32 : 34; g_turns[g_nturns].main = i == 0 ? 1 : 2; g_turns[g_nturns++].point = leg_start ? leg_start - 1 : 0; }
         for (int k = leg_start + 1; k + 1 < g_rn && g_nturns < 255; k++)
             if (g_rroad[k] != g_rroad[k - 1] && g_rroad[k] >= 0 && g_rroad[k - 1] >= 0)
             {
                 g_turns[g_nturns].action = turn_action(bearing_deg(g_rp[k - 1], g_rp[k]), bearing_deg(g_rp[k], g_rp[k + 1]));
-                g_turns[g_nturns].main = 0; g_turns[g_nturns++].point = k;
+                g_turns[g_nturns].main = turn_string(g_turns[g_nturns].action); g_turns[g_nturns++].point = k;
             }
-        g_progress = (i + 1) * 100 / (g_ntp - 1);
+        g_leg++;
+        g_progress = g_leg * 100 / (g_ntp - 1);
+        return;
     }
     if (g_rn > 1 && g_nturns < 256) { g_turns[g_nturns].action = 12; g_turns[g_nturns].main = 2; g_turns[g_nturns++].point = g_rn - 1; }
     g_success = !g_stop && g_rn > 1;
@@ -217,19 +231,26 @@ static void calculate(void)
     view_request_redraw();
 }
 
+static void calculate(void)
+{
+    calc_begin();
+    while (g_pending == 3) calc_step();
+}
+
 int route_polyline(MPoint **pts) { *pts = g_rp; return g_rn; }
 int route_is_blocked(int road) { return road >= 0 && road < 512 && g_blocked[road]; }
 
 /* ---------- route calculation calls ---------- */
 EXPORT void NT_SetCurrentRoutingSettings(int Mode) { g_mode = Mode; }
 EXPORT void NT_RequestRouteCalculation(int RebuildMode) { (void)RebuildMode; g_pending = 1; g_finished = 0; g_success = 0; g_progress = 0; }
-EXPORT void NT_StartRouteCalculation(void) { if (g_pending) calculate(); }
+EXPORT void NT_StartRouteCalculation(void) { if (g_pending) calc_begin(); }
 EXPORT void NT_StopRouteCalculation(void) { g_stop = 1; if (g_pending) { g_pending = 0; g_finished = 1; g_success = 0; } }
-EXPORT int NT_IsRouteCalculationStopped(void) { if (g_pending) calculate(); return 1; }
+EXPORT int NT_IsRouteCalculationStopped(void) { while (g_pending == 3) calc_step(); if (g_pending) calculate(); return 1; }
 
 EXPORT int NT_GetRouteCalculationProgress(int *Finished, int *Success)
 {
-    if (g_pending) calculate();
+    if (g_pending == 3) calc_step();
+    else if (g_pending) calculate();
     *Finished = g_finished; *Success = g_success;
     return g_progress;
 }
@@ -271,6 +292,7 @@ EXPORT int NT_CalculateRoutePosition(int *Lat, int *Lon, int Activated, int Fix,
     int result = 0, old_turn = next_turn(), old_road = g_cur_road;
     MPoint p = { *Lon, *Lat }, q;
     (void)Speed; (void)Course; *T1 = *T2 = 0;
+    if (g_pending == 3) return Fix ? 512 : 0;   /* no route position while the calculation runs */
     if (g_pending == 1) { g_pending = 2; return 8; }
     if (g_pending == 2) calculate();
     if (Fix) result |= 512;
@@ -300,16 +322,24 @@ EXPORT int NT_CalculateRoutePositionWithHighestPriority(int *Lat, int *Lon, int 
     return NT_CalculateRoutePosition(Lat, Lon, Activated, Fix, Speed, Course, T1, T2);
 }
 
+/* seconds from the route's start to the point km along it, each piece at its own speed */
+static double sec_at(double km)
+{
+    int i = 0;
+    while (i + 2 < g_rn && g_rkm[i + 1] <= km) i++;
+    double len = g_rkm[i + 1] - g_rkm[i];
+    return g_rsec[i] + (len > 0 ? fmin(1, fmax(0, (km - g_rkm[i]) / len)) : 0) * (g_rsec[i + 1] - g_rsec[i]);
+}
+
 EXPORT void NT_GetNextExitParameters(u16 *Name, int Len, int *Type, double *Time, double *Dist)
 {
     int t = next_turn();
     if (t < 0 || g_rn < 2) { put_str(Name, Len, ""); *Type = -1; *Time = 0; *Dist = 0; return; }
     int k = g_turns[t].point;
-    double frac = g_rkm[k] > 0 ? fmin(1, g_pos_km / g_rkm[k]) : 1;
     put_str(Name, Len, road_name(g_rroad[k]));
     *Type = g_turns[t].action;
     *Dist = fmax(0, g_rkm[k] - g_pos_km) * 1000;
-    *Time = g_rsec[k] * (1 - frac);
+    *Time = fmax(0, g_rsec[k] - sec_at(g_pos_km));
 }
 
 EXPORT void NT_GetRemainingTimeDistance(double *Time, double *Dist)
@@ -324,6 +354,8 @@ EXPORT void NT_GetRemainingTimeDistance(double *Time, double *Dist)
 EXPORT void NT_GetTotalTimeDistance(double *Time, double *Dist) { *Time = g_rn > 1 ? g_rsec[g_rn - 1] : 0; *Dist = g_rn > 1 ? g_rkm[g_rn - 1] : 0; }
 EXPORT void NT_GetCurrentRoadName(u16 *Name, int Len) { put_str(Name, Len, g_cur_road >= 0 ? road_name(g_cur_road) : ""); }
 EXPORT void NT_CalculateSpeakInstructions(int Speed, int Course, int Fix, int Voice) { (void)Speed; (void)Course; (void)Fix; (void)Voice; }
+/* the next prompt queued by NT_CalculateSpeakInstructions: none, as that queues nothing */
+EXPORT int NT_GetSpeakMessage(int *Message) { *Message = 0; return 0; }
 
 EXPORT int NT_GetTurnListSize(void) { return g_nturns; }
 
@@ -332,7 +364,7 @@ EXPORT void NT_GetTurnListData(int i, int *Action, int *Main, int *Add, u16 *Roa
     if (i < 0 || i >= g_nturns) return;
     int k = g_turns[i].point, r = g_rroad[k < g_rn - 1 ? k : g_rn - 1];
     *Action = g_turns[i].action; *Main = g_turns[i].main; *Add = 0;
-    put_str(Road1, L1, road_name(r)); put_str(Road2, L2, r >= 0 ? g_map.roads[r].kind : "");
+    put_str(Road1, L1, road_name(r)); put_str(Road2, L2, r >= 0 && !g_map.roads[r].name[0] ? g_map.roads[r].kind : "");   /* the kind describes an unnamed road */
     *RoadId = r >= 0 ? (!strcmp(g_map.roads[r].kind, "motorway") ? 0 : 3) : 5;
     *Dist = fmax(0, g_rkm[k] - g_pos_km); *Lat = g_rp[k].y; *Lon = g_rp[k].x;
     *Active = i == next_turn();

@@ -1,0 +1,57 @@
+using System.Drawing;
+using ZenriTix.OBTATIX.FenteNor.Collections;
+using ZenriTix.OBTATIX.FenteNor.Manageres;
+using Xunit;
+
+namespace FenteNor.Tests
+{
+    /// <summary>
+    /// Contacts and marks from the program's start: a mark made from a long press on the map and set as home,
+    /// and a folder added in Where to go, Contact.
+    /// </summary>
+    public class MarkTests
+    {
+        private static readonly Point MenuButton = new Point(295, 228);
+        private static readonly Point WhereToGoButton = new Point(32, 62);
+        private static readonly Point ContactButton = new Point(180, 130);
+        private static readonly Point AddFolderButton = new Point(263, 100);
+        private static readonly Point KeyboardAcceptButton = new Point(263, 210);
+        private static readonly Point EditorSetHomeButton = new Point(263, 172);
+        private static readonly Point EditorAcceptButton = new Point(263, 216);
+
+        [Fact]
+        public void AMarkFromTheMapBecomesHomeAndAFolderIsAddedUnderANewName()
+        {
+            using (MapScreen screen = new MapScreen())
+            {
+                screen.Tap(MapScreen.AcceptButton);
+                DialogManagerNT dialogs = screen.Part<DialogManagerNT>("m_DialogManager");
+                MarkListNT marks = screen.Part<MarkListNT>("m_MarkList");
+
+                MapPointTests.LongPress(screen, MapPointTests.EmptyMap);
+                screen.Tap(MapPointTests.MarkButton);
+                Assert.Equal(DialogManagerStateNT.MarkEditorDialog, dialogs.State);
+                Assert.True(dialogs.IsMarkEditorDialogMarkPointNew);
+
+                screen.Tap(EditorSetHomeButton);
+                screen.Tap(EditorAcceptButton);
+
+                Assert.Single(marks);
+                Assert.Same(marks[0], marks.HomeMark);
+                Assert.True(marks.HomeMark.IsHome);
+
+                screen.Tap(MapPointTests.CloseButton);
+                screen.Tap(MenuButton);
+                screen.Tap(WhereToGoButton);
+                screen.Tap(ContactButton);
+                Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
+
+                screen.Tap(AddFolderButton);
+                screen.Tap(KeyboardAcceptButton);
+
+                Assert.Equal(2, marks.FolderList.Count);
+                Assert.EndsWith(" 1", marks.FolderList[1].FolderName);
+            }
+        }
+    }
+}

@@ -1,0 +1,286 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using ZenriTix.OBTATIX.FenteNor;
+using ZenriTix.OBTATIX.FenteNor.BaseTypes;
+using ZenriTix.OBTATIX.FenteNor.Dialogs;
+using ZenriTix.OBTATIX.FenteNor.Localization;
+using ZenriTix.OBTATIX.FenteNor.MapLibrary;
+using ZenriTix.OBTATIX.FenteNor.Panels;
+using ZenriTix.OBTATIX.FenteNor.Settings;
+using ZenriTix.OBTATIX.FenteNor.Sound;
+using ZenriTix.OBTATIX.FenteNor.Storage;
+using ZenriTix.OBTATIX.FenteNor.WindowsCE;
+using Xunit;
+
+namespace FenteNor.Tests
+{
+    /// <summary>
+    /// The settings pages as the user works them: a tap on an item of a page, then OK.
+    /// </summary>
+    public class SettingsTests : IDisposable
+    {
+        private class Window : IRealApplicationNT
+        {
+            public void OnInvalidate() { }
+            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
+            public void OnChangeWindowText(string WindowText) { }
+            public void OnCloseApplication() { }
+            public bool IsMapVisible() { return false; }
+            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
+            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
+            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
+        }
+
+        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private readonly ApplicationSettingsNT m_Settings = ApplicationSettingsNT.Instance;
+        private readonly string m_File = Path.Combine(Path.GetTempPath(), "settings1516_" + Path.GetRandomFileName() + ".xml");
+
+        public SettingsTests()
+        {
+            StorageNT.Instance.FileName = m_File;
+            m_Settings.ResetToDefaultOptions();
+            CommonSettingsDialogNT.OnResize();
+        }
+
+        public void Dispose()
+        {
+            m_Settings.ResetToDefaultOptions();
+            m_Settings.Culture = string.Empty;
+            StorageNT.Instance.FileName = null;
+            File.Delete(m_File);
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private static Point Centre(ButtonNT p)
+        {
+            Rectangle r = p.AbsoluteRectangle;
+            return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+        }
+
+        private static CommonSettingsDialogNT Open(CommonSettingsTypeNT type)
+        {
+            CommonSettingsDialogNT dialog = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
+            dialog.Visible = true;
+            dialog.StartUsing(type);
+            return dialog;
+        }
+
+        /// <summary>The item button of element Element on page Page, as the page lays it out.</summary>
+        private static ButtonNT Item(CommonSettingsDialogNT dialog, int Page, int Element, int Index, string Array = "m_ButtonArray")
+        {
+            while (dialog.CurrentPage != Page)
+            {
+                dialog.MouseClick(Centre((ButtonNT)Field(dialog, "m_RightButton")), false);
+            }
+            Array pages = (Array)Field(dialog, "m_Pages");
+            object element = ((Array)pages.GetValue(Page).GetType().GetProperty("ElementArray").GetValue(pages.GetValue(Page))).GetValue(Element);
+            object buttons = Field(element, Array);
+            return (ButtonNT)(buttons is Array ? ((Array)buttons).GetValue(Index) : buttons);
+        }
+
+        private static void Tap(CommonSettingsDialogNT dialog, ButtonNT button)
+        {
+            Assert.True(dialog.MouseClick(Centre(button), false));
+        }
+
+        private static bool Ok(CommonSettingsDialogNT dialog)
+        {
+            bool back = false;
+            dialog.OnBackEvent += (s, l, c) => back = true;
+            dialog.MouseClick(Centre((ButtonNT)Field(dialog, "m_OkButton")), false);
+            return back;
+        }
+
+        [Fact] // J29: OK applies the pages, saves through StorageNT and goes back.
+        public void OkAppliesSavesAndGoesBack()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Routing);
+            Tap(dialog, Item(dialog, 1, 0, 0));
+            Assert.False(m_Settings.RoutingOffRoad);
+            Assert.False(File.Exists(m_File));
+
+            Assert.True(Ok(dialog));
+            Assert.True(m_Settings.RoutingOffRoad);
+            Assert.True(File.Exists(m_File));
+        }
+
+        [Fact] // J30: one choice sets distance, speed and altitude; this build shows only that page.
+        public void MilesSetDistanceSpeedAndAltitudeTogether()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.GeneralSettings);
+            Assert.Equal(1, ((Array)Field(dialog, "m_Pages")).Length);
+
+            Tap(dialog, Item(dialog, 0, 0, 0));
+            Ok(dialog);
+
+            Assert.Equal(UnitFormatsNT.DISTANCE_FORMAT.STATUE_MILES, m_Settings.UnitFormats.DistanceFormat);
+            Assert.Equal(UnitFormatsNT.SPEED_FORMAT.MILES_PER_HOUR, m_Settings.UnitFormats.SpeedFormat);
+            Assert.Equal(UnitFormatsNT.ALTITUDE_FORMAT.STATUE_MILES, m_Settings.UnitFormats.AltitudeFormat);
+        }
+
+        [Fact] // J31: a language from locals/*Strings.<culture>.resources is listed and its texts are used.
+        public void LanguageFileInLocalsIsListedAndUsed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "settings1516_locals_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            using (System.Resources.ResourceWriter writer = new System.Resources.ResourceWriter(Path.Combine(folder, "Strings.de-DE.resources")))
+            {
+                writer.AddResource("SETTINGS_LANGUAGE_LANGUAGE", "Deutsch");
+                writer.AddResource("MAIN_MENU_DIALOG_TITLE", "Hauptmenue");
+            }
+            ConstantsNT.LOCALIZATION_PATH = folder;
+            LanguageNT[] before = LocalizerNT.AvailableLanguages;
+            try
+            {
+                // What LocalizerNT finds at start in the locals folder, English being built in.
+                System.Collections.ArrayList found = new System.Collections.ArrayList(before);
+                typeof(LocalizerNT).GetMethod("GetTextResources", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { found });
+                LanguageNT german = (LanguageNT)found[found.Count - 1];
+                Assert.Equal("de-DE", german.CultureID);
+                Assert.Equal("Deutsch", german.CultureLocalizedName);
+
+                LocalizerNT.AvailableLanguages = (LanguageNT[])found.ToArray(typeof(LanguageNT));
+                m_Settings.Culture = "de-DE";
+                Assert.Equal("Hauptmenue", LocalizerNT.Localize("MAIN_MENU_DIALOG_TITLE"));
+            }
+            finally
+            {
+                m_Settings.Culture = string.Empty;
+                LocalizerNT.Localize("MAIN_MENU_DIALOG_TITLE");
+                LocalizerNT.AvailableLanguages = before;
+                ConstantsNT.LOCALIZATION_PATH = string.Empty;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact] // J32: avoid toll roads and prefer the shortest route.
+        public void RoutePreferencesAreStored()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Routing);
+            Tap(dialog, Item(dialog, 0, 0, 0));
+            Tap(dialog, Item(dialog, 1, 0, 2));
+            Ok(dialog);
+
+            Assert.True(m_Settings.RoutingAvoidTollRoad);
+            Assert.True(m_Settings.RoutingShorterDistance);
+            Assert.False(m_Settings.RoutingFastTime);
+        }
+
+        [Fact] // J33: the brightness arrow reaches the backlight at once; night is stored as the palette.
+        public void BrightnessArrowAndNightPalette()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.DisplayOptions);
+            int mode = 0, before = 0, status = 0, after = 0;
+            NTWrapper.NT_GetBackLightValue(ref mode, ref before, ref status);
+            try
+            {
+                Tap(dialog, Item(dialog, 0, 0, 0, "m_RightButton"));
+                NTWrapper.NT_GetBackLightValue(ref mode, ref after, ref status);
+                Assert.Equal(before + 1, after);
+
+                Tap(dialog, Item(dialog, 0, 1, 1));
+                Ok(dialog);
+                Assert.Equal(NTWrapper.PaletteMode.NIGHT_PALETTE_MODE, m_Settings.PaletteMode);
+            }
+            finally
+            {
+                NTWrapper.NT_SetBackLightValue(mode, before);
+            }
+        }
+
+        [Fact] // J34: the stored voice-prompt mode shows selected and a change is written back.
+        public void StoredDetailedPromptShowsSelected()
+        {
+            m_Settings.VoiceEnabled = VoiceSettingsNT.Detailed;
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Instructions);
+            Assert.True(Item(dialog, 0, 1, 1).Selected);
+            Assert.False(Item(dialog, 0, 1, 0).Selected);
+
+            Tap(dialog, Item(dialog, 0, 1, 0));
+            Ok(dialog);
+            Assert.Equal(VoiceSettingsNT.Simplified, m_Settings.VoiceEnabled);
+        }
+
+        [Fact] // J37: the speed alarm slider sets the limit, and turns the alarm on.
+        public void SpeedAlarmSliderSetsTheLimit()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Alarms);
+            ButtonNT right = Item(dialog, 1, 0, 0, "m_RightButton");
+            for (int i = 0; i < 20; i++)
+            {
+                Tap(dialog, right);
+            }
+            Ok(dialog);
+
+            // From off the first step lands on 10 km/h, each further step adds 1 km/h.
+            Assert.True(m_Settings.SpeedAlarmEnabled);
+            Assert.Equal(29, m_Settings.SpeedAlarmLimit);
+        }
+
+        [Fact] // J38: restore defaults resets a changed setting and saves.
+        public void ResetRestoresDefaults()
+        {
+            m_Settings.VoiceEnabled = VoiceSettingsNT.Simplified;
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Reset);
+            Tap(dialog, Item(dialog, 0, 1, 0, "m_Button"));
+
+            Assert.Equal(ApplicationSettingsNT.VOICE_DEFAULT, m_Settings.VoiceEnabled);
+            Assert.True(File.Exists(m_File));
+        }
+
+        [Fact] // J39: map direction and vision from the map settings page.
+        public void MapSettingsTrackUpAndPerspective()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.MapSettings);
+            Tap(dialog, Item(dialog, 0, 0, 1));
+            Tap(dialog, Item(dialog, 0, 1, 1));
+            Ok(dialog);
+
+            Assert.Equal(ChartRotationModeNT.TrackUp, m_Settings.ChartRotationMode);
+            Assert.Equal(ChartPerspectiveModeNT.Perspective, m_Settings.PerspectiveEnabled);
+        }
+
+        [Fact] // J40: the last POI row is "Others" and edits the Others flag, not the RV flag.
+        public void OthersRowEditsTheOthersFlag()
+        {
+            MapIconsDialogNT dialog = new MapIconsDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
+            dialog.Visible = true;
+            dialog.StartUsing();
+            dialog.CalculateChildLayout();
+            TableViewNT rows = (TableViewNT)Field(dialog, "m_CategoryGroupView");
+            int last = rows.Values.Length - 1;
+            Assert.Same(POICategoryGroupNT.POI_GROUP_OTHERS, ((CategoryValueNT)rows.Values[last]).CategoryGroup);
+
+            rows.Values[last].Selected = false;
+            dialog.MouseClick(Centre((ButtonNT)Field(dialog, "m_OkButton")), false);
+
+            Assert.False(m_Settings.POI_OthersEnabled);
+            Assert.True(m_Settings.POI_RecreationalVehiclesEnabled);
+        }
+
+        [Fact] // J46: settings saved with OK are read back by a fresh start.
+        public void ConfirmedSettingsSurviveARestart()
+        {
+            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.GeneralSettings);
+            Tap(dialog, Item(dialog, 0, 0, 0));
+            Ok(dialog);
+            dialog = Open(CommonSettingsTypeNT.DisplayOptions);
+            Tap(dialog, Item(dialog, 0, 1, 1));
+            Ok(dialog);
+
+            m_Settings.ResetToDefaultOptions();
+            Assert.True(StorageNT.Instance.LoadUserData());
+
+            Assert.Equal(UnitFormatsNT.DISTANCE_FORMAT.STATUE_MILES, m_Settings.UnitFormats.DistanceFormat);
+            Assert.Equal(NTWrapper.PaletteMode.NIGHT_PALETTE_MODE, m_Settings.PaletteMode);
+        }
+    }
+}
