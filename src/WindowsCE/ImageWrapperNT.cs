@@ -77,6 +77,11 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             {
                 BaseSize = new Size(320, PLACEHOLDER_BASE_SIZE);
             }
+            // The navigation data box sizes itself from its picture, which holds three lines of values.
+            else if (Slot == ImageResourceNT.IDR_PNG_DAT_BOX)
+            {
+                BaseSize = new Size(80, 110);
+            }
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 
