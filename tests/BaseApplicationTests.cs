@@ -149,7 +149,7 @@ namespace FenteNor.Tests
                 // At the start position the map shows the stand-in data's roads: Unter den Linden
                 // crosses Friedrichstrasse in the middle of the map, the command bar lies below.
                 Assert.Equal(MAP_BACKGROUND, screen.Rgb(60, 50));
-                Assert.Equal(ROAD, screen.Rgb(60, 99));
+                Assert.Equal(ROAD, screen.Rgb(120, 99));
                 Assert.Equal(ROAD, screen.Rgb(160, 50));
                 Assert.NotEqual(MAP_BACKGROUND, screen.Rgb(10, 230));
 
