@@ -39,6 +39,7 @@ namespace FenteNor.Tests
             Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_ZOOM_IN, Press(Keys.Add));
             Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_ZOOM_OUT, Press(Keys.Subtract));
             Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_LEFT, Press(Keys.Left));
+            Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU, Press(Keys.F1));
             Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_VOLUME_UP, Press(Keys.VolumeUp));
 
             ApplicationSettingsNT.Instance.SoundVolume = 2;

@@ -102,7 +102,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         #region Key table
 
         /// <summary>
-        /// Arrows pan, App1 opens the main menu, App2 and App3 (and + and - on a keyboard) zoom,
+        /// Arrows pan, App1 (and F1, the first soft key, on a keyboard) opens the main menu, App2 and App3
+        /// (and + and - on a keyboard) zoom,
         /// and the volume keys change the volume.
         /// </summary>
         private void AssignDefaultKeys()
@@ -113,6 +114,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             m_Keys.Add(new KeyInfoNT((byte)Keys.Left, KeyAction.ACTION_LEFT, true));
             m_Keys.Add(new KeyInfoNT((byte)Keys.Right, KeyAction.ACTION_RIGHT, true));
             m_Keys.Add(new KeyInfoNT(0xC1, KeyAction.ACTION_MAIN_MENU, true));
+            m_Keys.Add(new KeyInfoNT((byte)Keys.F1, KeyAction.ACTION_MAIN_MENU, true));
             m_Keys.Add(new KeyInfoNT(0xC2, KeyAction.ACTION_ZOOM_IN, true));
             m_Keys.Add(new KeyInfoNT(0xC3, KeyAction.ACTION_ZOOM_OUT, true));
             m_Keys.Add(new KeyInfoNT((byte)Keys.Add, KeyAction.ACTION_ZOOM_IN, true));
