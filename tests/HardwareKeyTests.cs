@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using Xunit;
@@ -10,7 +11,6 @@ namespace FenteNor.Tests
         public void MappedKeyPressGivesItsAction()
         {
             HardwareKeyWrapperNT keys = HardwareKeyWrapperNT.Instance;
-            KeyInfoNT old = keys.GetAssignKey(HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU);
             try
             {
                 keys.AddKey(new KeyScanCodeNT((byte)Keys.F5, 0, 0, 0), HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU);
@@ -24,7 +24,7 @@ namespace FenteNor.Tests
             }
             finally
             {
-                keys.AddKey(old.KeyScanCode, HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU);
+                typeof(HardwareKeyWrapperNT).GetMethod("AssignDefaultKeys", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keys, null);
             }
         }
     }
