@@ -22,18 +22,6 @@ namespace FenteNor.Tests
     /// </summary>
     public class EngineTests
     {
-        /// <summary>Only the window calls the dialogs make; nothing of it is tested.</summary>
-        private class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return false; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
         /// <summary>As MainFormNT and BaseApplicationNT start the engine: paths from project.info.</summary>
         private static void StartEngine()
@@ -66,27 +54,14 @@ namespace FenteNor.Tests
             Dialog.CalculateChildLayout();
         }
 
-        private static LocationNT At(double Latitude, double Longitude)
-        {
-            int MercatorLatitude = 0, MercatorLongitude = 0;
-            NTWrapper.NT_DegreeToMercator(ref Latitude, ref Longitude, ref MercatorLatitude, ref MercatorLongitude);
-            return new LocationNT(MercatorLatitude, MercatorLongitude);
-        }
-
-        private static GPSInformationNT FixAt(LocationNT Location)
-        {
-            return new GPSInformationNT(FixStateNT.Mode3D, DateTime.UtcNow, Location.Latitude, Location.Longitude,
-                                        0, 0, 0, 1, 1, 1, true, new SatelliteNT[0]);
-        }
-
         /// <summary>
         /// Two position updates at the start, as the navigation timer gives them: the first starts the
         /// requested calculation through the waiting panel, the second reads the guidance.
         /// </summary>
         private static void Drive(RoutingNT Routing, LocationNT Start)
         {
-            Assert.True(Routing.UpdateCurrentLocation(FixAt(Start)));
-            Assert.False(Routing.UpdateCurrentLocation(FixAt(Start)));
+            Assert.True(Routing.UpdateCurrentLocation(RouteBench.FixAt(Start)));
+            Assert.False(Routing.UpdateCurrentLocation(RouteBench.FixAt(Start)));
             Assert.True(Routing.IsCalculated);
             Assert.True(Routing.IsOnRoute);
         }
@@ -104,7 +79,7 @@ namespace FenteNor.Tests
             NavigationNT Navigation = new NavigationNT();
             try
             {
-                DebugPanelNT.Initialize(new Window(), new Rectangle(0, 0, 320, 240));
+                DebugPanelNT.Initialize(new MapScreen.Window(), new Rectangle(0, 0, 320, 240));
                 Navigation.Routing.OnWaitingPanelEvent += (Title, Normal, Failed, NormalButton, FailedButton, Starting, Progress, Terminated) =>
                 {
                     bool IsFinished = false, IsSuccess = false;
@@ -135,16 +110,16 @@ namespace FenteNor.Tests
                 RoutingNT Routing = Navigation.Routing;
                 // From Ebertstrasse to Friedrichstrasse, both 100 m south of Unter den Linden; Behrenstrasse
                 // runs 170 m south of the two points.
-                LocationNT Start = At(52.5160, 13.3770);
+                LocationNT Start = RouteBench.At(52.5160, 13.3770);
                 Navigation.AssignStartPoint(Routing.FindNearestRoad(Start, 0, 0, 0.05, false));
-                Navigation.AssignStopPoint(Routing.FindNearestRoad(At(52.5160, 13.3890), 0, 0, 0.05, false));
+                Navigation.AssignStopPoint(Routing.FindNearestRoad(RouteBench.At(52.5160, 13.3890), 0, 0, 0.05, false));
                 Assert.Equal(2, Routing.TargetPointList.Count);
 
                 Drive(Routing, Start);
                 Assert.Equal("Unter den Linden", Routing.NextExitRoadName);
                 Assert.InRange(Routing.RemainingDistance, 1.00, 1.07);   // 0.11 + 0.81 + 0.11 km
 
-                LocationNT OnLinden = At(52.5170, 13.3860);
+                LocationNT OnLinden = RouteBench.At(52.5170, 13.3860);
                 Assert.True(Navigation.AddBlockedRoad(OnLinden));
                 Assert.True(Navigation.IsBlockedRoad(OnLinden));
                 Drive(Routing, Start);
@@ -166,13 +141,13 @@ namespace FenteNor.Tests
             {
                 RoutingNT Routing = Navigation.Routing;
                 // Along the A115 motorway (110 km/h), then Kaiserdamm and Strasse des 17. Juni (60 km/h).
-                LocationNT Start = At(52.4700, 13.2000);
+                LocationNT Start = RouteBench.At(52.4700, 13.2000);
                 Navigation.AssignStartPoint(Routing.FindNearestRoad(Start, 0, 0, 0.05, false));
-                Navigation.AssignStopPoint(Routing.FindNearestRoad(At(52.5150, 13.3500), 0, 0, 0.05, false));
+                Navigation.AssignStopPoint(Routing.FindNearestRoad(RouteBench.At(52.5150, 13.3500), 0, 0, 0.05, false));
                 Drive(Routing, Start);
 
                 // Halfway along Kaiserdamm, only 60 km/h roads are left to drive.
-                Assert.False(Routing.UpdateCurrentLocation(FixAt(At(52.5100, 13.2900))));
+                Assert.False(Routing.UpdateCurrentLocation(RouteBench.FixAt(RouteBench.At(52.5100, 13.2900))));
                 Assert.True(Routing.IsOnRoute);
                 Assert.Equal("Strasse des 17. Juni", Routing.NextExitRoadName);
                 double Expected = Routing.RemainingDistance / 60 * 3600;
@@ -187,7 +162,7 @@ namespace FenteNor.Tests
             TargetPointListNT.NT_ClearTargetPointList();
             try
             {
-                Window Window = new Window();
+                MapScreen.Window Window = new MapScreen.Window();
                 Rectangle Screen = new Rectangle(0, 0, 320, 240);
 
                 // The city box with the keyboard: "Ber" leaves Berlin and Bernau to choose from, "Berl"

@@ -10,23 +10,11 @@ namespace FenteNor.Tests
 {
     public class KeyboardTests
     {
-        /// <summary>Only the window calls the dialog makes; nothing of it is tested.</summary>
-        private class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return false; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
         [Fact]
         public void AutoCompleteEnablesOnlyTheReportedKeys()
         {
-            KeyboardDialogNT keyboard = new KeyboardDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            KeyboardDialogNT keyboard = new KeyboardDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
             keyboard.Visible = true; // as the dialog manager shows it
             BitmapNT surface = new BitmapNT(320, 240);
             var g = surface.CreateGraphics();

@@ -11,17 +11,6 @@ namespace FenteNor.Tests
 {
     public class KeysTests
     {
-        private class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return true; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
         private static HardwareKeyWrapperNT.KeyAction Press(Keys key)
         {
@@ -46,7 +35,7 @@ namespace FenteNor.Tests
             try
             {
                 CommonSettingsDialogNT.OnResize();
-                CommonSettingsDialogNT settings = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+                CommonSettingsDialogNT settings = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
                 settings.IncreaseVolume();
                 Assert.Equal(3, SoundWrapperNT.Instance.Volume);
                 settings.ReduceVolume();

@@ -25,20 +25,8 @@ namespace FenteNor.Tests
     {
         public static readonly Rectangle Screen = new Rectangle(0, 0, 320, 240);
 
-        /// <summary>Only the window calls the dialogs make.</summary>
-        public class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return true; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
-        public readonly Window Win = new Window();
+        public readonly MapScreen.Window Win = new MapScreen.Window();
         public readonly NavigationNT Navigation;
         public readonly WaitingPanelNT WaitingPanel;
         public bool IsBackFromWaiting;
@@ -358,7 +346,7 @@ namespace FenteNor.Tests
             GraphicsEx Graphics = Surface.CreateGraphics();
             try
             {
-                Operation.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, new RouteBench.Window());
+                Operation.StartUsing(AsynchronousOperationModeNT.ASYNCHRONOUS_MODE, new MapScreen.Window());
                 Operation.OnTimer();
                 Assert.True(AsynchronousOperationNT.IsAnyThreadActive);
 

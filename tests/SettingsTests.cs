@@ -21,17 +21,6 @@ namespace FenteNor.Tests
     /// </summary>
     public class SettingsTests : IDisposable
     {
-        private class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return false; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private readonly ApplicationSettingsNT m_Settings = ApplicationSettingsNT.Instance;
@@ -65,7 +54,7 @@ namespace FenteNor.Tests
 
         private static CommonSettingsDialogNT Open(CommonSettingsTypeNT type)
         {
-            CommonSettingsDialogNT dialog = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            CommonSettingsDialogNT dialog = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
             dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
             dialog.Visible = true;
             dialog.StartUsing(type);
@@ -250,7 +239,7 @@ namespace FenteNor.Tests
         [Fact] // J40: the last POI row is "Others" and edits the Others flag, not the RV flag.
         public void OthersRowEditsTheOthersFlag()
         {
-            MapIconsDialogNT dialog = new MapIconsDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            MapIconsDialogNT dialog = new MapIconsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
             dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
             dialog.Visible = true;
             dialog.StartUsing();

@@ -12,17 +12,6 @@ namespace FenteNor.Tests
 {
     public class SystemInfoTests
     {
-        private class Window : IRealApplicationNT
-        {
-            public void OnInvalidate() { }
-            public void OnChangeWindowState(RealApplicationWindowStateNT WindowState) { }
-            public void OnChangeWindowText(string WindowText) { }
-            public void OnCloseApplication() { }
-            public bool IsMapVisible() { return false; }
-            public HardwareDeviceTypeNT DeviceType { get { return default(HardwareDeviceTypeNT); } }
-            public HardwareScreenTypeNT ScreenType { get { return default(HardwareScreenTypeNT); } }
-            public BaseScreenResolutionNT BaseScreenResolution { get { return BaseScreenResolutionNT.BSR_320x240; } }
-        }
 
         private static object Field(object o, string name)
         {
@@ -38,7 +27,7 @@ namespace FenteNor.Tests
         [Fact] // J41: product and engine versions shown; three left then three right hidden taps open the debug window.
         public void ShowsVersionsAndHiddenGestureOpensDebug()
         {
-            SystemInfoDialogNT info = new SystemInfoDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            SystemInfoDialogNT info = new SystemInfoDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
             info.ParentRectangle = new Rectangle(0, 0, 320, 240);
             info.Visible = true;
             info.CalculateChildLayout();
@@ -61,7 +50,7 @@ namespace FenteNor.Tests
         [Fact] // J41: a debug-window checkbox turns its engine channel on and off.
         public void DebugCheckboxTogglesTheEngineChannel()
         {
-            DebugDialogNT dialog = new DebugDialogNT(new Rectangle(0, 0, 320, 240), new Window());
+            DebugDialogNT dialog = new DebugDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
             dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
             dialog.Visible = true;
             dialog.Initialize(null);
