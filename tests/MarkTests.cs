@@ -18,6 +18,11 @@ namespace FenteNor.Tests
         private static readonly Point KeyboardAcceptButton = new Point(263, 210);
         private static readonly Point EditorSetHomeButton = new Point(263, 172);
         private static readonly Point EditorAcceptButton = new Point(263, 216);
+        private static readonly Point FirstRow = new Point(100, 60);
+        private static readonly Point InformationButton = new Point(263, 100);
+        private static readonly Point AcceptButton = new Point(263, 100);
+        private static readonly Point DeleteButton = new Point(263, 210);
+        private static readonly Point FullInfoCloseButton = new Point(304, 14);
 
         [Fact]
         public void AMarkFromTheMapBecomesHomeAndAFolderIsAddedUnderANewName()
@@ -51,6 +56,39 @@ namespace FenteNor.Tests
 
                 Assert.Equal(2, marks.FolderList.Count);
                 Assert.EndsWith(" 1", marks.FolderList[1].FolderName);
+            }
+        }
+
+        [Fact]
+        public void ALongPressInTheListOffersTheMarksButtonsAndDeleteAsksBeforeItRemoves()
+        {
+            using (MapScreen screen = new MapScreen())
+            {
+                screen.Tap(MapScreen.AcceptButton);
+                DialogManagerNT dialogs = screen.Part<DialogManagerNT>("m_DialogManager");
+                MarkListNT marks = screen.Part<MarkListNT>("m_MarkList");
+
+                MapPointTests.LongPress(screen, MapPointTests.EmptyMap);
+                screen.Tap(MapPointTests.MarkButton);
+                screen.Tap(EditorAcceptButton);
+                screen.Tap(MapPointTests.CloseButton);
+                screen.Tap(MenuButton);
+                screen.Tap(WhereToGoButton);
+                screen.Tap(ContactButton);
+                screen.Paint();
+                screen.Tap(FirstRow);
+                screen.Paint();
+                MapPointTests.LongPress(screen, FirstRow);
+                Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
+
+                screen.Tap(InformationButton);
+                Assert.Equal(DialogManagerStateNT.FullInfoDialog, dialogs.State);
+                screen.Tap(FullInfoCloseButton);
+
+                screen.Tap(DeleteButton);
+                Assert.Single(marks);
+                screen.Tap(AcceptButton);
+                Assert.Empty(marks);
             }
         }
     }

@@ -79,6 +79,17 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     private TextButtonNT m_EditFolderButton = null;
     private TextButtonNT m_DeleteFolderButton = null;
     private TextButtonNT m_AddContactButton = null;     
+
+    // The buttons that act on the mark selected by a long press, and their Delete confirmation.
+    private ButtonNT m_InformationButton = null;
+    private ButtonNT m_RecenterMapButton = null;
+    private ButtonNT m_ActivateRouteButton = null;
+    private ButtonNT m_EditButton = null;
+    private TextButtonNT m_DeleteButton = null;
+    private ButtonNT m_AcceptButton = null;
+    private ButtonNT m_DiscardButton = null;
+    private ButtonNT m_IncreaseButton = null;
+    private bool m_DeleteRequested = false;
     #endregion
 
     #region Labels
@@ -118,6 +129,26 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       m_AddContactButton     = new TextButtonNT          (this, ImageResourceNT.IDR_PNG_V_BUTT_1, ImageResourceNT.IDR_PNG_V_BUTT_3, ImageResourceNT.IDR_PNG_V_BUTT_4, string.Empty, FontNT.ButtonFont, ColorNT.ButtonEnabledTextColor);
       m_AddContactButton.OnClickedEvent   += new OnClickedHandlerNT(AddContactButton_OnClicked);
     #endregion
+
+      m_InformationButton    = new ButtonNT              (this, ImageResourceNT.IDR_PNG_INFO_1, ImageResourceNT.IDR_PNG_INFO_3);
+      m_InformationButton.OnClickedEvent  += new OnClickedHandlerNT(InformationEnabledButton_OnClicked);
+      m_RecenterMapButton    = new ButtonNT              (this, ImageResourceNT.IDR_PNG_SHOW_M_1, ImageResourceNT.IDR_PNG_SHOW_M_3);
+      m_RecenterMapButton.OnClickedEvent  += new OnClickedHandlerNT(RecenterMapEnabledButton_OnClicked);
+      m_ActivateRouteButton  = new ButtonNT              (this, ImageResourceNT.IDR_PNG_GO_1, ImageResourceNT.IDR_PNG_GO_3);
+      m_ActivateRouteButton.OnClickedEvent += new OnClickedHandlerNT(ActivateRouteEnabledButton_OnClicked);
+      m_EditButton           = new ButtonNT              (this, ImageResourceNT.IDR_PNG_EDMARK_1, ImageResourceNT.IDR_PNG_EDMARK_3);
+      m_EditButton.OnClickedEvent         += new OnClickedHandlerNT(EditButton_OnClicked);
+      m_DeleteButton         = new TextButtonNT          (this, ImageResourceNT.IDR_PNG_V_BUTT_1, ImageResourceNT.IDR_PNG_V_BUTT_3, string.Empty, FontNT.ButtonFont, ColorNT.ButtonEnabledTextColor);
+      m_DeleteButton.OnClickedEvent       += new OnClickedHandlerNT(DeleteButton_OnClicked);
+      m_AcceptButton         = new ButtonNT              (this, ImageResourceNT.IDR_PNG_YES_B_1, ImageResourceNT.IDR_PNG_YES_B_3);
+      m_AcceptButton.OnClickedEvent       += new OnClickedHandlerNT(AcceptButton_OnClicked);
+      m_DiscardButton        = new ButtonNT              (this, ImageResourceNT.IDR_PNG_NO_B_1, ImageResourceNT.IDR_PNG_NO_B_3);
+      m_DiscardButton.OnClickedEvent      += new OnClickedHandlerNT(DiscardButton_OnClicked);
+      m_IncreaseButton       = new ButtonNT              (this, ImageResourceNT.IDR_PNG_MARK_1, ImageResourceNT.IDR_PNG_MARK_3, ImageResourceNT.IDR_PNG_MARK_1);
+      m_IncreaseButton.OnClickedEvent     += new OnClickedHandlerNT(IncreaseButton_OnClicked);
+
+      // The base panel draws these and passes taps to them; UpdateVisualAppearance shows them.
+      ChildElements = new IGUIElement[] { m_InformationButton, m_RecenterMapButton, m_ActivateRouteButton, m_EditButton, m_DeleteButton, m_AcceptButton, m_DiscardButton, m_IncreaseButton };
       #endregion
 
     #region Labels
@@ -217,6 +248,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         m_MarksView.Dispose();
         m_MarksView = null;
       }
+
+      if (ChildElements != null)
+        foreach (IGUIElement Element in ChildElements)
+          ((IDisposable)Element).Dispose();
 
       base.Dispose();
     }
@@ -413,6 +448,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
     #region Update Visual Appearance
     private void UpdateVisualAppearance()
     {
+      // A Delete request holds for one pass: Accept or Discard answer it, any other redraw drops it.
+      bool DeleteRequested = m_DeleteRequested;
+      m_DeleteRequested = false;
+
       if (DialogMode == MarkListDialogModeNT.FoldersForOpen)
       {
         m_FoldersView.Visible = true;
@@ -449,7 +488,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
           m_AddContactButton.Visible = true;
           // Adding a mark needs a current position, so the button follows the fix state. OnTimer
           // keeps it in step while the folder is open.
-          m_AddContactButton.Enable = m_GPSInformation.Fix;
+          m_AddContactButton.Enable = m_IncreaseButton.Enable = m_GPSInformation.Fix;
 
           // The default folder can be edited but never deleted. Its Delete button is disabled
           // while every other folder may be removed.
@@ -464,6 +503,15 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             m_DeleteFolderButton.Enable = true;
           }
         }
+
+      // A mark selected by a long press swaps the folder buttons for the ones that act on it.
+      bool MarkSelected = DialogMode == MarkListDialogModeNT.MarksInFolder && SelectedMarkPoint != null;
+      if (MarkSelected)
+        m_EditFolderButton.Visible = m_DeleteFolderButton.Visible = m_AddContactButton.Visible = false;
+      m_BackButton.Visible = !MarkSelected;
+      m_IncreaseButton.Visible = DialogMode == MarkListDialogModeNT.MarksInFolder && !MarkSelected;
+      m_EditButton.Visible = m_InformationButton.Visible = m_RecenterMapButton.Visible = m_ActivateRouteButton.Visible = m_DeleteButton.Visible = MarkSelected && !DeleteRequested;
+      m_AcceptButton.Visible = m_DiscardButton.Visible = MarkSelected && DeleteRequested;
     }
     #endregion
 
@@ -505,6 +553,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       m_DeleteFolderButton.RelativeLocation = ListViewNT.AdditionalButtonLocation3;
 
       m_AddContactButton.RelativeLocation = ListViewNT.AdditionalButtonLocation4;
+
+      m_EditButton.RelativeLocation = m_DiscardButton.RelativeLocation = ListViewNT.AdditionalButtonLocation1;
+      m_InformationButton.RelativeLocation = m_AcceptButton.RelativeLocation = ListViewNT.AdditionalButtonLocation2;
+      m_RecenterMapButton.RelativeLocation = ListViewNT.AdditionalButtonLocation3;
+      m_ActivateRouteButton.RelativeLocation = ListViewNT.AdditionalButtonLocation4;
+      m_DeleteButton.RelativeLocation = m_IncreaseButton.RelativeLocation = ListViewNT.AdditionalButtonLocation5;
+      m_DeleteButton.Text = LocalizerNT.Localize("MARK_LIST_DIALOG_DELETE_CONTACT");
 
       // The base layout runs last, after all children have their rectangles and locations.
       base.CalculateChildLayout();
@@ -612,10 +667,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         return MouseStayingActionResultNT.None;
 
 
-      // A press held over either folder list is passed on to it as a long click. The first list
-      // that handles it ends the press; otherwise the base handler decides.
-      if (m_FoldersView.IntersectsWith(Location) == true || m_SelectFoldersView.IntersectsWith(Location) == true)
+      // A press held over a list is passed on to it as a long click. The first list that handles
+      // it ends the press; otherwise the base handler decides.
+      if (m_FoldersView.IntersectsWith(Location) == true || m_SelectFoldersView.IntersectsWith(Location) == true || m_MarksView.IntersectsWith(Location) == true)
       {
+        if (m_MarksView.MouseClick(Location, true) == true)
+          return MouseStayingActionResultNT.Terminate;
+
         if (m_FoldersView.MouseClick(Location, true) == true)
           return MouseStayingActionResultNT.Terminate;
 
@@ -708,6 +766,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
       if (SelectedMarkPoint == null)
         return;
 
+      // A long press only selects the mark for the buttons that act on it; a tap edits it.
+      if (LongClick)
+      {
+        MarksView_OnInvalidate(Sender, Location, LongClick);
+        return;
+      }
+
       OnMarkEditEvent.Fire(this, Location, LongClick);
     }    
 
@@ -777,6 +842,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
           if (SelectedMarkPoint == null)
             return;
 
+          m_DeleteRequested = true;
           UpdateVisualAppearance();
 		  m_IRealApplication.OnInvalidate();
         }
