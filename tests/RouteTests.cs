@@ -336,6 +336,28 @@ namespace FenteNor.Tests
         }
 
         [Fact]
+        public void AVehicleOffTheRoutePastItsEndHasNotArrivedAndTheRouteStartsAgainAtItsRoad()
+        {
+            using (RouteBench Bench = new RouteBench())
+            {
+                RoutingNT Routing = Bench.Navigation.Routing;
+                // A route left over from an earlier trip: the vehicle is 250 m west of its end, on the same road.
+                Bench.Navigation.AssignStartPoint(Routing.FindNearestRoad(RouteBench.At(52.5170, 13.3960), 0, 0, 0.05, false));
+                Bench.Navigation.AssignStopPoint(Routing.FindNearestRoad(RouteBench.At(52.5172, 13.3870), 0, 0, 0.05, false));
+                Bench.Calculate();
+                GPSInformationNT Vehicle = RouteBench.FixAt(RouteBench.At(52.5170, 13.3830));
+
+                // More than ROUTE_RECALCULATE_TIMEOUT off-route updates, then the rebuild from the vehicle's road.
+                for (int i = 0; i < 32; i++)
+                {
+                    Routing.UpdateCurrentLocation(Vehicle);
+                }
+                Assert.True(Routing.IsActivated);
+                Assert.True(Math.Abs(Routing.StartPoint.Longitude - Vehicle.Longitude) < 100);
+            }
+        }
+
+        [Fact]
         public void BusyIndicatorsStopButtonIsWhereItIsDrawn()
         {
             ManualResetEvent Release = new ManualResetEvent(false);

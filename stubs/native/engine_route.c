@@ -307,7 +307,7 @@ EXPORT int NT_CalculateRoutePosition(int *Lat, int *Lon, int Activated, int Fix,
             g_pos_km = locate(p, &off, &q);
             if (off <= 50) { result |= 2; *Lat = q.y; *Lon = q.x; }
             else result |= 16;
-            if (g_rkm[g_rn - 1] - g_pos_km < 0.03) result |= 4;
+            if (off <= 50 && g_rkm[g_rn - 1] - g_pos_km < 0.03) result |= 4;   /* only on the route */
             result |= 32;
             if (next_turn() != old_turn) result |= 256;
         }
