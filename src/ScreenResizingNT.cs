@@ -100,6 +100,17 @@ namespace ZenriTix.OBTATIX.FenteNor
             }
         }
 
+        /// <summary>
+        /// The screen shape given to the last SetStretch.
+        /// </summary>
+        public static HardwareScreenTypeNT ScreenType
+        {
+            get
+            {
+                return m_ScreenType;
+            }
+        }
+
         public static int Standard10FontSize
         {
             get

@@ -72,6 +72,11 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         {
             ImageResourceNT Slot = amBitmap.FindResourceSlot(ResourceID);
             Size BaseSize = IsBackground(Slot) ? new Size(320, 240) : new Size(PLACEHOLDER_BASE_SIZE, PLACEHOLDER_BASE_SIZE);
+            // A portrait screen's art is stretched from a 240x320 base, so its backgrounds are that shape.
+            if (IsBackground(Slot) && ScreenResizingNT.ScreenType == HardwareScreenTypeNT.VERTICAL_RECTANGLE_SCREEN)
+            {
+                BaseSize = new Size(240, 320);
+            }
             // The settings label background is a strip one row high behind a label, not a screen.
             if (Slot == ImageResourceNT.IDR_PNG_TT_BG)
             {

@@ -221,6 +221,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 				AppSize.Width = m_MainFormNT.Size.Height;
 				m_MainFormNT.Size = AppSize;
 			}
+			// Maximized does nothing without a window manager, so the form takes the screen's size after the settings above.
+			m_MainFormNT.ClientSize = Screen.PrimaryScreen.Bounds.Size;
 
 			// Collect to release all garbage (may be remains from splash or configuration screens
 			GC.Collect();
