@@ -117,15 +117,24 @@ namespace FenteNor.Tests
             ChartRotationModeNT OldRotation = Settings.ChartRotationMode;
             ChartPerspectiveModeNT OldPerspective = Settings.PerspectiveEnabled;
             Point Compass = new Point(18, 18);
+            string Gps = WriteGpsFile();
             try
             {
                 Settings.ChartRotationMode = ChartRotationModeNT.NorthUp;
-                using (MapScreen screen = new MapScreen())
+                using (MapScreen screen = new MapScreen(Gps))
                 {
                     screen.Tap(MapScreen.AcceptButton);
                     screen.Tap(Compass);
                     Assert.Equal(ChartRotationModeNT.TrackUp, Settings.ChartRotationMode);
                     Assert.Equal(0, NTWrapper.NT_IsNorthUpWork());
+                    // Heading east in track-up, the needle points north: to the left of the compass centre.
+                    screen.Seconds(3);
+                    screen.Paint();
+                    Rectangle Panel = screen.Part<RotationPanelNT>("m_RotationPanel").Rectangle;
+                    Point Centre = new Point(Panel.X + Panel.Width / 2, Panel.Y + Panel.Height / 2);
+                    int Needle = new ColorNT(InterfaceColorNT.RotationPanelColor).Color.ToArgb() & 0xFFFFFF;
+                    Assert.Equal(Needle, screen.Rgb(Centre.X - 8, Centre.Y));
+                    Assert.NotEqual(Needle, screen.Rgb(Centre.X + 8, Centre.Y));
                     screen.Tap(Compass);
                     Assert.Equal(ChartRotationModeNT.NorthUp, Settings.ChartRotationMode);
                     Assert.Equal(1, NTWrapper.NT_IsNorthUpWork());
@@ -143,6 +152,7 @@ namespace FenteNor.Tests
             {
                 Settings.ChartRotationMode = OldRotation;
                 Settings.PerspectiveEnabled = OldPerspective;
+                File.Delete(Gps);
             }
         }
 

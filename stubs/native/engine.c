@@ -397,7 +397,8 @@ static struct
 
 void view_request_redraw(void) { g_view.redraw = 1; }
 static double view_mpp(void) { return ldexp(1.0, g_view.level); }   /* Mercator metres per pixel: 2^level */
-static double view_rot(void) { return g_view.northup ? 0 : g_view.angle * PI / 180; }
+/* The map angle turns north clockwise on the screen, as the compass needle is turned: in track-up it is 360 less the course. */
+static double view_rot(void) { return g_view.northup ? 0 : -g_view.angle * PI / 180; }
 
 /* Map-panel pixels with Y counted from the top. */
 static void merc_to_px(int mx, int my, double *sx, double *sy)
@@ -475,8 +476,8 @@ EXPORT void NT_NavigationInfo(int Lat, int Lon, double *Speed, double *Course)
         g_view.poslat = Lat; g_view.poslon = Lon;
         if (g_view.autocenter && (g_view.cy != Lat || g_view.cx != Lon)) { g_view.cy = Lat; g_view.cx = Lon; g_view.redraw = 1; }
     }
-    if (!g_view.northup && g_view.angle != *Course) { g_view.angle = *Course; g_view.redraw = 1; }
-    if (g_view.northup) *Course = 0;
+    if (!g_view.northup && g_view.angle != fmod(360 - *Course, 360)) { g_view.angle = fmod(360 - *Course, 360); g_view.redraw = 1; }
+    *Course = g_view.northup ? 0 : g_view.angle;
     (void)Speed;
 }
 
