@@ -234,6 +234,9 @@ namespace FenteNor.Tests
                         .GetValue(screen.Part<NavigationManagerNT>("m_NavigationManager"));
                     Assert.True(DataBox.Visible);
                     Assert.Equal(NavigationDataPanelStateNT.NoGPS, DataBox.State);
+                    // The third value, the distance, lies inside the box, above the command bar.
+                    LabelNT Distance = (LabelNT)typeof(NavigationDataPanelNT).GetField("m_RangeValueLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DataBox);
+                    Assert.InRange(Distance.Rectangle.Bottom, DataBox.Rectangle.Top, DataBox.Rectangle.Bottom);
 
                     screen.Seconds(2);
                     screen.Paint();

@@ -85,7 +85,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             // The navigation data box sizes itself from its picture, which holds three lines of values.
             else if (Slot == ImageResourceNT.IDR_PNG_DAT_BOX)
             {
-                BaseSize = new Size(80, 110);
+                BaseSize = new Size(80, 130);
             }
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
