@@ -316,7 +316,7 @@ namespace ZenriTix.OBTATIX.FenteNor
         {
             ApplicationSettingsNT Settings = ApplicationSettingsNT.Instance;
 
-            NTWrapper.NT_MapSettings(1,
+            NTWrapper.NT_MapSettings((NTWrapper.NT_IsAutocenterWork() > 0) ? 1 : 0,
                                      Settings.AutoZoomEnabled ? 1 : 0,
                                      (Settings.ChartRotationMode == ChartRotationModeNT.NorthUp) ? 1 : 0,
                                      (Settings.PerspectiveEnabled == ChartPerspectiveModeNT.Perspective) ? 1 : 0,

@@ -118,6 +118,7 @@ namespace FenteNor.Tests
             // OnStop disposed the shared map panel's bitmap: an empty rectangle lets the next start make it anew.
             MapPanelNT.Instance.Rectangle = Rectangle.Empty;
             new MapInfoNT(Rectangle.Empty).CopyTo(MapPanelNT.Instance.Info);
+            NTWrapper.NT_BackToAuto();
             Environment.SetEnvironmentVariable("FENTENOR_GPS_DEVICE", null);
             StorageNT.Instance.FileName = null;
             File.Delete(m_UserDataFile);

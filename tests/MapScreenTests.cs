@@ -79,7 +79,8 @@ namespace FenteNor.Tests
         [Fact]
         public void DragZoomButtonsAndKeysMoveTheMap()
         {
-            using (MapScreen screen = new MapScreen())
+            string Gps = WriteGpsFile();
+            using (MapScreen screen = new MapScreen(Gps))
             {
                 screen.Tap(MapScreen.AcceptButton);
                 int Level, Lat, Lon, Level2, Lat2, Lon2;
@@ -93,6 +94,14 @@ namespace FenteNor.Tests
                 Assert.Equal(Lon - 40 * MetresPerPixel, Lon2);
                 Assert.Equal(Lat + 20 * MetresPerPixel, Lat2);
                 Lon = Lon2;
+
+                // Menu, then Map: the pan stays while the fixes come in.
+                screen.Tap(new Point(295, 228));
+                screen.Tap(new Point(16, 210));
+                Assert.True(screen.App.IsMapVisible());
+                screen.Seconds(2);
+                MapScreen.MapView(out Level2, out Lat2, out Lon2);
+                Assert.Equal(Lon, Lon2);
 
                 screen.Tap(new Point(294, 156));   // MapControlNT zoom out
                 MapScreen.MapView(out Level2, out Lat2, out Lon2);
@@ -108,6 +117,7 @@ namespace FenteNor.Tests
                 Assert.Equal(Level + 1, Level2);
                 Assert.Equal(Lon + 80 * 2 * MetresPerPixel, Lon2);
             }
+            File.Delete(Gps);
         }
 
         [Fact]
