@@ -67,6 +67,8 @@ namespace FenteNor.Tests
 
                     Assert.Equal(VEHICLE, screen.Rgb(160, 99));
                     Assert.Equal(NIGHT_BACKGROUND, screen.Rgb(60, 50));
+                    // The command bar's text, in the palette's map panel colour, stands out from the bar.
+                    Assert.InRange(Math.Abs(Color.FromArgb(screen.Rgb(2, 236)).GetBrightness() - ColorNT.MapPanelsTextColor.Color.GetBrightness()), 0.5f, 1f);
                 }
             }
             finally

@@ -48,7 +48,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
         private Rectangle m_PowerStatusRectangle = Rectangle.Empty;
 
         public IndicationsPanelNT(Rectangle Rectangle)
-            : base(true, Rectangle, PanelBaseBackgroundModeNT.CompletelyOpaque)
+            : base(true, Rectangle, ColorNT.MapPanelsTextColor, new ColorNT(InterfaceColorNT.MarkPointNameShadowColor), PanelBaseBackgroundModeNT.CompletelyOpaque)
         {
             m_TextFont = new FontNT(INDICATION_PANEL_TEXT_FONT_NAME, INDICATION_PANEL_TEXT_FONT_SIZE, INDICATION_PANEL_TEXT_FONT_STYLE);
         }
