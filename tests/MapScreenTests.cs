@@ -69,6 +69,15 @@ namespace FenteNor.Tests
                     Assert.Equal(NIGHT_BACKGROUND, screen.Rgb(60, 50));
                     // The command bar's text, in the palette's map panel colour, stands out from the bar.
                     Assert.InRange(Math.Abs(Color.FromArgb(screen.Rgb(2, 236)).GetBrightness() - ColorNT.MapPanelsTextColor.Color.GetBrightness()), 0.5f, 1f);
+                    int Ink = 0;
+                    for (int x = 272; x < 320; x++)
+                    {
+                        for (int y = 198; y < 240; y++)
+                        {
+                            Ink += (screen.Rgb(x, y) == (ColorNT.MapPanelsTextColor.Color.ToArgb() & 0xFFFFFF)) ? 1 : 0;
+                        }
+                    }
+                    Assert.True(Ink > 20, "the menu button's text is not drawn");
                 }
             }
             finally
