@@ -1,6 +1,7 @@
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.Collections;
 using ZenriTix.OBTATIX.FenteNor.Manageres;
+using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using Xunit;
 
 namespace FenteNor.Tests
@@ -20,6 +21,7 @@ namespace FenteNor.Tests
         private static readonly Point EditorAcceptButton = new Point(263, 216);
         private static readonly Point FirstRow = new Point(100, 60);
         private static readonly Point InformationButton = new Point(263, 100);
+        private static readonly Point GoButton = new Point(263, 172);
         private static readonly Point AcceptButton = new Point(263, 100);
         private static readonly Point DeleteButton = new Point(263, 210);
         private static readonly Point FullInfoCloseButton = new Point(304, 14);
@@ -68,6 +70,9 @@ namespace FenteNor.Tests
                 DialogManagerNT dialogs = screen.Part<DialogManagerNT>("m_DialogManager");
                 MarkListNT marks = screen.Part<MarkListNT>("m_MarkList");
 
+                // A mark far from any road.
+                for (int i = 0; i < 5; i++)
+                    screen.App.OnMapHardwareKeyEvent(HardwareKeyWrapperNT.KeyAction.ACTION_ZOOM_OUT);
                 MapPointTests.LongPress(screen, MapPointTests.EmptyMap);
                 screen.Tap(MapPointTests.MarkButton);
                 screen.Tap(EditorAcceptButton);
@@ -79,6 +84,10 @@ namespace FenteNor.Tests
                 screen.Tap(FirstRow);
                 screen.Paint();
                 MapPointTests.LongPress(screen, FirstRow);
+                Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
+
+                // Go finds no road near it and stays in the list.
+                screen.Tap(GoButton);
                 Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
 
                 screen.Tap(InformationButton);

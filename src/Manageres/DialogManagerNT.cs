@@ -2591,13 +2591,20 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
 		}
 
 		/// <summary>
-		/// Same walkway check and main-menu-versus-route-dialog rule as address search.
+		/// Same walkway check and main-menu-versus-route-dialog rule as address search. With no road
+		/// near the mark, it only repaints and stays in the list, as the editor's Go does.
 		/// </summary>
 		private void MarkListDialog_OnActivateRouteClicked				(Object Sender, System.Drawing.Point Location, bool LongClick)
 		{
 			ApplicationSettingsNT		SettingsInstance
 										=	ApplicationSettingsNT.Instance;
 			MapAddressNT				ma	=	m_MarkListDialog.SelectedMapAddress;
+
+			if (ma == null)
+			{
+				m_IRealApplication.OnInvalidate();
+				return;
+			}
 
 			if (ma.Type == MapAddressTypeNT.Street || ma.Type == MapAddressTypeNT.Building)
 			{
