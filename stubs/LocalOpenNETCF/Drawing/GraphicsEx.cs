@@ -15,7 +15,7 @@ namespace LocalOpenNETCF.Drawing
     {
         /// <summary>
         /// Text is laid out from the top-left corner of its rectangle, on one line, with no extra padding, and
-        /// measured the same way.
+        /// measured the same way. As in GDI, a line taller than its rectangle is still drawn.
         /// </summary>
         private static readonly StringFormat m_TextFormat = CreateTextFormat();
 
@@ -37,6 +37,7 @@ namespace LocalOpenNETCF.Drawing
         {
             StringFormat Format = (StringFormat)StringFormat.GenericTypographic.Clone();
             Format.FormatFlags |= StringFormatFlags.NoWrap | StringFormatFlags.MeasureTrailingSpaces;
+            Format.FormatFlags &= ~StringFormatFlags.LineLimit;
             return Format;
         }
 
