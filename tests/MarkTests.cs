@@ -47,7 +47,16 @@ namespace FenteNor.Tests
                 Assert.Same(marks[0], marks.HomeMark);
                 Assert.True(marks.HomeMark.IsHome);
 
+                // Its name is drawn just under its icon, centred on the mark.
                 screen.Tap(MapPointTests.CloseButton);
+                screen.Paint();
+                int Top = MapPointTests.EmptyMap.Y + marks.HomeMark.IconImage.Height / 2, Outline = 0;
+                for (int y = Top; y < Top + 16; y++)
+                    for (int x = MapPointTests.EmptyMap.X - 40; x < MapPointTests.EmptyMap.X + 40; x++)
+                        if (screen.Rgb(x, y) == 0)
+                            Outline++;
+                Assert.True(Outline > 50, "no name under the icon");
+
                 screen.Tap(MenuButton);
                 screen.Tap(WhereToGoButton);
                 screen.Tap(ContactButton);

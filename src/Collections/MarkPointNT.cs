@@ -614,17 +614,17 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 			Point TextPoint = Location;
 
 			// Offset by X
-			TextPoint.Offset( IconBoundingRectangle.Left,
-								// Offset by Y
-								IconBoundingRectangle.Bottom + OFFSET_TEXT_FROM_ICON_Y
+			TextPoint.Offset( 0,
+								// Offset by Y: just under the drawn icon
+								IconImage.Height + OFFSET_TEXT_FROM_ICON_Y
 								);
 
 			// Wide measuring limit so the name is measured as one line before it is centred.
 			int WidthOfText = 1000;
 			Rectangle TextBounds = AlgorithmsNT.MeasureText (SurfaceGraphics, m_TextFont, Name, TextPoint, WidthOfText);
 
-			// Center mark point name
-			TextBounds.X = TextBounds.X +( IconBoundingRectangle.Width - TextBounds.Width) / 2;
+			// Center mark point name on the drawn icon
+			TextBounds.X = TextBounds.X +( IconImage.Width - TextBounds.Width) / 2;
 
 			// Draws text with border on bitmap
 			AlgorithmsNT.DrawTextWithBorder( SurfaceGraphics, m_TextFont,
