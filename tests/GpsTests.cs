@@ -33,7 +33,7 @@ namespace FenteNor.Tests
             return "$" + Body + "*" + Sum.ToString("X2") + "\r\n";
         }
 
-        /// <summary>Epochs of a fix driving east on Unter den Linden at 26 knots, five satellites used.</summary>
+        /// <summary>Epochs of a fix driving east on Unter den Linden at 26 knots, five of six tracked satellites used.</summary>
         private static string WriteNmea(int Epochs)
         {
             StringBuilder Text = new StringBuilder();
@@ -43,9 +43,9 @@ namespace FenteNor.Tests
                 string Longitude = (1322.6800 + i * 0.012).ToString("00000.0000", System.Globalization.CultureInfo.InvariantCulture);
                 Text.Append(Sentence("GPRMC," + Time + ",A,5231.0200,N," + Longitude + ",E,26.2,90.0,170524,,,A"));
                 Text.Append(Sentence("GPGGA," + Time + ",5231.0200,N," + Longitude + ",E,1,05,1.2,34.5,M,39.0,M,,"));
-                Text.Append(Sentence("GPGSV,2,1,06,03,67,045,44,07,40,120,38,11,22,200,31,19,55,300,42"));
-                Text.Append(Sentence("GPGSV,2,2,06,24,12,030,20,28,08,250,"));
                 Text.Append(Sentence("GPGSA,A,3,03,07,11,19,24,,,,,,,,2.1,1.2,1.7"));
+                Text.Append(Sentence("GPGSV,2,1,06,03,67,045,44,07,40,120,38,11,22,200,31,19,55,300,42"));
+                Text.Append(Sentence("GPGSV,2,2,06,24,12,030,20,28,08,250,25"));
             }
             string FileName = Path.Combine(Path.GetTempPath(), "route1314_" + Path.GetRandomFileName() + ".nmea");
             File.WriteAllText(FileName, Text.ToString());
@@ -135,6 +135,9 @@ namespace FenteNor.Tests
                         LabelNT[] Numbers = (LabelNT[])typeof(GPSPageDialogNT).GetField("m_SatNumArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page);
                         Assert.Equal("3", Numbers[0].Text);
                         Assert.Equal("24", Numbers[4].Text);
+                        // GSA came before GSV: only the satellites it lists are used.
+                        Assert.True(Receiver.Satellites[23].Active);
+                        Assert.False(Receiver.Satellites[27].Active);
 
                         // The feed stops (the device is closed): after MAX_GPS_SENTENCES_TIMEOUT polls, no receiver.
                         NTWrapper.GPSStop();

@@ -653,6 +653,7 @@ typedef struct { int TimerTick, Fix, Lat, Lon, Speed, Course, Hour, Min, Sec, Da
 typedef struct __attribute__((packed)) { uint8_t Active, Channel; uint16_t Elevation, Azimuth; uint8_t SNR, pad; } SATDATA;
 
 static struct { int fd, regular, port, baud, autodetect, excluded[32], nexcluded; char buf[4096]; int len; GPSDATA data; SATDATA sats[32]; } g_gps = { .fd = -1, .port = 1, .baud = 4800 };
+static int64_t g_gsa_used = -1;   /* bit n: PRN n+1 listed by the last GSA; -1 until a GSA has come */
 
 static double nmea_deg(const char *v, const char *hemi)
 {
@@ -700,8 +701,9 @@ static void nmea_sentence(char *s)
     else if (!strcmp(type, "GSA") && n >= 18)
     {
         g->GPSMode = atoi(f[2]); g->PDOP = (int)lround(atof(f[15]) * 10); g->HDOP = (int)lround(atof(f[16]) * 10); g->VDOP = (int)lround(atof(f[17]) * 10);
-        for (int i = 0; i < 32; i++) g_gps.sats[i].Active = 0;
-        for (int k = 3; k < 15; k++) { int prn = atoi(f[k]); if (prn >= 1 && prn <= 32) g_gps.sats[prn - 1].Active = 1; }
+        g_gsa_used = 0;
+        for (int k = 3; k < 15; k++) { int prn = atoi(f[k]); if (prn >= 1 && prn <= 32) g_gsa_used |= 1LL << (prn - 1); }
+        for (int i = 0; i < 32; i++) g_gps.sats[i].Active = g_gsa_used >> i & 1;
     }
     else if (!strcmp(type, "GSV") && n >= 4)
     {
@@ -712,7 +714,7 @@ static void nmea_sentence(char *s)
             if (prn < 1 || prn > 32) continue;
             SATDATA *s = &g_gps.sats[prn - 1];
             s->Channel = (uint8_t)(prn - 1); s->Elevation = (uint16_t)atoi(f[k + 1]); s->Azimuth = (uint16_t)atoi(f[k + 2]);
-            s->SNR = (uint8_t)(k + 3 < n ? atoi(f[k + 3]) : 0); s->Active = s->SNR > 0;
+            s->SNR = (uint8_t)(k + 3 < n ? atoi(f[k + 3]) : 0); s->Active = g_gsa_used < 0 ? s->SNR > 0 : g_gsa_used >> (prn - 1) & 1;
         }
     }
     else return;
@@ -748,7 +750,7 @@ static void gps_poll(void)
     }
 }
 
-EXPORT void GPS_Initialise(void) { memset(&g_gps.data, 0, sizeof g_gps.data); memset(g_gps.sats, 0, sizeof g_gps.sats); }
+EXPORT void GPS_Initialise(void) { memset(&g_gps.data, 0, sizeof g_gps.data); memset(g_gps.sats, 0, sizeof g_gps.sats); g_gsa_used = -1; }
 EXPORT void GPS_UnInitialise(void) {}
 
 EXPORT void GPSStart(int Port, int Speed, int Autodetect)
