@@ -1,6 +1,7 @@
 using System.Drawing;
 using ZenriTix.OBTATIX.FenteNor.Collections;
 using ZenriTix.OBTATIX.FenteNor.Manageres;
+using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using Xunit;
 
 namespace FenteNor.Tests
@@ -20,6 +21,7 @@ namespace FenteNor.Tests
         private static readonly Point EditorAcceptButton = new Point(263, 216);
         private static readonly Point FirstRow = new Point(100, 60);
         private static readonly Point InformationButton = new Point(263, 100);
+        private static readonly Point GoButton = new Point(263, 172);
         private static readonly Point AcceptButton = new Point(263, 100);
         private static readonly Point DeleteButton = new Point(263, 210);
         private static readonly Point FullInfoCloseButton = new Point(304, 14);
@@ -45,7 +47,16 @@ namespace FenteNor.Tests
                 Assert.Same(marks[0], marks.HomeMark);
                 Assert.True(marks.HomeMark.IsHome);
 
+                // Its name is drawn just under its icon, centred on the mark.
                 screen.Tap(MapPointTests.CloseButton);
+                screen.Paint();
+                int Top = MapPointTests.EmptyMap.Y + marks.HomeMark.IconImage.Height / 2, Outline = 0;
+                for (int y = Top; y < Top + 16; y++)
+                    for (int x = MapPointTests.EmptyMap.X - 40; x < MapPointTests.EmptyMap.X + 40; x++)
+                        if (screen.Rgb(x, y) == 0)
+                            Outline++;
+                Assert.True(Outline > 50, "no name under the icon");
+
                 screen.Tap(MenuButton);
                 screen.Tap(WhereToGoButton);
                 screen.Tap(ContactButton);
@@ -68,6 +79,9 @@ namespace FenteNor.Tests
                 DialogManagerNT dialogs = screen.Part<DialogManagerNT>("m_DialogManager");
                 MarkListNT marks = screen.Part<MarkListNT>("m_MarkList");
 
+                // A mark far from any road.
+                for (int i = 0; i < 5; i++)
+                    screen.App.OnMapHardwareKeyEvent(HardwareKeyWrapperNT.KeyAction.ACTION_ZOOM_OUT);
                 MapPointTests.LongPress(screen, MapPointTests.EmptyMap);
                 screen.Tap(MapPointTests.MarkButton);
                 screen.Tap(EditorAcceptButton);
@@ -79,6 +93,10 @@ namespace FenteNor.Tests
                 screen.Tap(FirstRow);
                 screen.Paint();
                 MapPointTests.LongPress(screen, FirstRow);
+                Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
+
+                // Go finds no road near it and stays in the list.
+                screen.Tap(GoButton);
                 Assert.Equal(DialogManagerStateNT.MarkListDialog, dialogs.State);
 
                 screen.Tap(InformationButton);
