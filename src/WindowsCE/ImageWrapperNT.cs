@@ -34,6 +34,13 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         /// </summary>
         private static readonly Color BACKGROUND_COLOR = Color.FromArgb(72, 80, 96);
 
+        /// <summary>
+        /// Pressed or selected images (*_3) are darker and disabled images (*_4) nearer the
+        /// background, so those states show.
+        /// </summary>
+        private static readonly Color PRESSED_COLOR = Color.FromArgb(112, 112, 112);
+        private static readonly Color DISABLED_COLOR = Color.FromArgb(96, 104, 120);
+
         private static ImageWrapperNT m_Instance = null;
 
         #endregion
@@ -85,7 +92,15 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 
-            return CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : PLACEHOLDER_COLOR);
+            string Name = Slot.ToString();
+            BitmapNT Result = CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR);
+            // The hidden buttons of the system-info page draw nothing (alpha 0) and still take taps.
+            if (Slot == ImageResourceNT.IDR_PNG_HIDDEN_BUTTON)
+            {
+                Result.CreateAlphaChannel(iWidth * iHeight);
+                Result.SkipClickOverTransparentColor = false;
+            }
+            return Result;
         }
 
         /// <summary>
