@@ -138,6 +138,13 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
                 return false;
             }
             /// <summary>
+            /// Whether ResourceID is the resource Upload picks first for the mode.
+            /// </summary>
+            public bool Picks(int ResourceID, amResourceMode CurrentMode)
+            {
+                return m_Resources.Length > 0 && m_Resources[GetAvailableResource(m_Resources, CurrentMode)].ResourceID == ResourceID;
+            }
+            /// <summary>
             /// Loads the best resource for the mode. If it decodes to a zero-sized bitmap, that
             /// candidate is removed and the choice is made again among the rest. Each retry shrinks
             /// the array by one, and once one resource is left, its result is kept even if it is

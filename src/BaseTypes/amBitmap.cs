@@ -343,14 +343,18 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 
         /// <summary>
         /// The table slot that lists the native resource ResourceID, or IDR_FAKE_BITMAP when none does.
+        /// Several slots may list one picture; the slot that picks it for the current mode wins.
         /// </summary>
         internal static ImageResourceNT FindResourceSlot(int ResourceID)
         {
+            ImageResourceNT Listed = ImageResourceNT.IDR_FAKE_BITMAP;
             for (int i = 0; i < m_ResourceBitmap.Length; i++)
             {
-                if (m_ResourceBitmap[i].Lists(ResourceID)) return (ImageResourceNT)i;
+                if (!m_ResourceBitmap[i].Lists(ResourceID)) continue;
+                if (m_ResourceBitmap[i].Picks(ResourceID, m_ResourceMode)) return (ImageResourceNT)i;
+                if (Listed == ImageResourceNT.IDR_FAKE_BITMAP) Listed = (ImageResourceNT)i;
             }
-            return ImageResourceNT.IDR_FAKE_BITMAP;
+            return Listed;
         }
 
         public void Fill(Color FillColor)

@@ -92,8 +92,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 
-            string Name = Slot.ToString();
-            BitmapNT Result = CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR);
+            BitmapNT Result = CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : StateColor(Slot));
             // The hidden buttons of the system-info page draw nothing (alpha 0) and still take taps.
             if (Slot == ImageResourceNT.IDR_PNG_HIDDEN_BUTTON)
             {
@@ -109,6 +108,17 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         private static bool IsBackground(ImageResourceNT Slot)
         {
             return Slot.ToString().EndsWith("_BG") && Slot != ImageResourceNT.IDR_PNG_CITY_BG && Slot != ImageResourceNT.IDR_PNG_PG_BG;
+        }
+
+        /// <summary>
+        /// The fill of a button-sized image by the state it shows. The slider bar steps
+        /// (IDR_PNG_BAR_*) are no button states.
+        /// </summary>
+        private static Color StateColor(ImageResourceNT Slot)
+        {
+            string Name = Slot.ToString();
+            if (Name.StartsWith("IDR_PNG_BAR_")) return PLACEHOLDER_COLOR;
+            return Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR;
         }
 
         /// <summary>
