@@ -18,6 +18,7 @@
 
 MapData g_map;
 static char g_charts[1024] = "CHARTS/";
+static char g_app[1024] = ".";  /* the program's folder, where the backlight file is kept */
 static char g_debug[8][256];
 static int g_debug_levels[32];
 
@@ -282,6 +283,7 @@ EXPORT void NT_InitializeWithPath(int Mode, int SoftVersion, const u16 *Charts, 
     char rel[1024];
     (void)Mode; (void)SoftVersion; (void)Root; (void)DebugDir;
     u16_to_utf8(Charts, g_charts, sizeof g_charts);
+    if (App) u16_to_utf8(App, g_app, sizeof g_app);
     if (g_charts[0] != '/' && App)  /* a relative charts path is taken from the program's folder */
     {
         snprintf(rel, sizeof rel, "%s", g_charts);
@@ -369,10 +371,27 @@ EXPORT void NT_WrireDebugString(const u16 *s)
     u16_to_utf8(s, g_debug[0], sizeof g_debug[0]);
 }
 
-/* the backlight level is a step 0..10, 0 the brightest, as the display options page shows it */
+/* the backlight level is a step 0..10, 0 the brightest, as the display options page shows it; the device keeps it
+   across starts, as the file "backlight" ("mode value") in the program's folder does here */
 static int g_backlight_mode = 0, g_backlight_value = 0;
-EXPORT void NT_GetBackLightValue(int *Mode, int *Value, int *Status) { *Mode = g_backlight_mode; *Value = g_backlight_value; *Status = 1; }
-EXPORT void NT_SetBackLightValue(int Mode, int Value) { g_backlight_mode = Mode; g_backlight_value = Value; }
+static FILE *backlight_file(const char *How)
+{
+    char path[1100];
+    snprintf(path, sizeof path, "%s/backlight", g_app);
+    return fopen(path, How);
+}
+EXPORT void NT_GetBackLightValue(int *Mode, int *Value, int *Status)
+{
+    FILE *f = backlight_file("r");
+    if (f) { fscanf(f, "%d %d", &g_backlight_mode, &g_backlight_value); fclose(f); }
+    *Mode = g_backlight_mode; *Value = g_backlight_value; *Status = 1;
+}
+EXPORT void NT_SetBackLightValue(int Mode, int Value)
+{
+    FILE *f = backlight_file("w");
+    g_backlight_mode = Mode; g_backlight_value = Value;
+    if (f) { fprintf(f, "%d %d\n", Mode, Value); fclose(f); }
+}
 EXPORT void NT_GetSystemPowerStatus(int *Source, int *Percent) { *Source = 1; *Percent = 100; }
 EXPORT void Backlight_Initialize(void) {}
 EXPORT void Backlight_OnTimerEvent(void) {}
