@@ -35,8 +35,8 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         private static readonly Color BACKGROUND_COLOR = Color.FromArgb(72, 80, 96);
 
         /// <summary>
-        /// Pressed or selected images (*_3) are darker and disabled images (*_4) nearer the
-        /// background, so those states show.
+        /// Pressed or selected images (*_3, and *_2 of a selected list row) are darker and disabled
+        /// images (*_4) nearer the background, so those states show.
         /// </summary>
         private static readonly Color PRESSED_COLOR = Color.FromArgb(112, 112, 112);
         private static readonly Color DISABLED_COLOR = Color.FromArgb(96, 104, 120);
@@ -118,7 +118,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         {
             string Name = Slot.ToString();
             if (Name.StartsWith("IDR_PNG_BAR_")) return PLACEHOLDER_COLOR;
-            return Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR;
+            return Name.EndsWith("_2") || Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR;
         }
 
         /// <summary>
