@@ -576,6 +576,7 @@ static void draw_polyline(CeBitmap *b, const MPoint *p, int n, int width, uint32
     }
 }
 
+extern int eng_poi_shown(int category);
 /* Plain map: background, roads by kind, city and POI dots, the route line and the position. */
 EXPORT void NT_DrawMapNew(void *hBitmap)
 {
@@ -606,6 +607,7 @@ EXPORT void NT_DrawMapNew(void *hBitmap)
         for (int i = 0; i < g_map.npois; i++)
         {
             double x, y;
+            if (!eng_poi_shown(g_map.pois[i].category)) continue;
             merc_to_px(g_map.pois[i].pos.x, g_map.pois[i].pos.y, &x, &y);
             fill_rect(b, (int)(x * sx) - 2, (int)(y * sy) - 2, (int)(x * sx) + 2, (int)(y * sy) + 2, 0xFF2060C0u);
         }

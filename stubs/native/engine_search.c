@@ -382,6 +382,34 @@ EXPORT void NT_SetPOIGroupStatus(int Group, int Status) { if (Group >= 0 && Grou
 EXPORT int NT_GetPOIGroupStatus(int Group) { return Group >= 0 && Group < 31 ? (g_poi_groups >> Group) & 1 : 0; }
 EXPORT void NT_ReloadPOIGroup(void) { view_request_redraw(); }
 
+/* The categories of the European POI groups 9..23 (ePOI_EURO_*), as POICategoryGroupNT lists them. A category can be
+   in several groups; a POI is drawn while one of its groups is on. */
+static const char *const g_group_categories[15] = {
+    " 122 2 12 11 15 16 110 119 127 ",  /* car services */
+    " 0 1 110 111 4 21 5 65 23 27 29 22 26 24 10 11 28 12 117 15 16 17 98 14 25 106 ",  /* transport */
+    " 121 60 8 58 59 ",  /* emergency */
+    " 34 36 35 3 31 40 44 66 32 33 56 104 82 30 39 38 ",  /* attractions */
+    " 52 64 87 88 90 62 92 84 46 107 70 108 63 91 102 89 47 55 72 53 ",  /* entertainment */
+    " 93 100 18 115 ",  /* food and drink */
+    " 57 61 85 6 68 7 69 ",  /* government */
+    " 45 9 ",  /* lodging */
+    " 96 95 103 97 ",  /* medical services */
+    " 20 74 75 109 43 51 41 ",  /* natural attractions */
+    " 120 122 94 101 113 73 86 76 13 83 71 118 99 78 ",  /* services */
+    " 2 112 19 119 ",  /* shopping */
+    " 50 49 48 116 80 67 79 54 105 114 42 81 ",  /* sport facilities */
+    " 77 ",  /* others */
+    " 45 124 125 126 128 ",  /* recreational vehicles */
+};
+int eng_poi_shown(int category)
+{
+    char key[16];
+    snprintf(key, sizeof key, " %d ", category);
+    for (int g = 0; g < 15; g++)
+        if (((g_poi_groups >> (9 + g)) & 1) && strstr(g_group_categories[g], key)) return 1;
+    return 0;
+}
+
 /* ---------- objects under the cursor (map-panel pixels, Y from the bottom, as cmMerc2Screen gives them) ---------- */
 extern int cmScreen2Merc(short X, short Y, int *MX, int *MY);
 
