@@ -224,6 +224,30 @@ namespace FenteNor.Tests
             Assert.True(File.Exists(m_File));
         }
 
+        [Fact] // J38: clear recently used empties the recall list, and the file is saved with it empty.
+        public void ClearRecentEmptiesTheRecallList()
+        {
+            RecentlyUsedAddressListNT Recent = new RecentlyUsedAddressListNT(), Loaded = new RecentlyUsedAddressListNT();
+            Recent.AddMapAddress(MapAddressNT.CreateStreet(6894000, 1490000, "Deutschland", "Berlin", "Berlin", "Berlin",
+                "Berlin", "Behrenstrasse", "10117", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty));
+            StorageNT.Instance.Initialize(null, null, null, null, Recent);
+            try
+            {
+                StorageNT.Instance.SaveUserData();
+                CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Reset);
+                Tap(dialog, Item(dialog, 0, 0, 0, "m_Button"));
+                Assert.Equal(0, Recent.Count);
+
+                StorageNT.Instance.Initialize(null, null, null, null, Loaded);
+                Assert.True(StorageNT.Instance.LoadUserData());
+                Assert.Equal(0, Loaded.Count);
+            }
+            finally
+            {
+                StorageNT.Instance.Initialize(null, null, null, null, null);
+            }
+        }
+
         [Fact] // J39: map direction and vision from the map settings page.
         public void MapSettingsTrackUpAndPerspective()
         {

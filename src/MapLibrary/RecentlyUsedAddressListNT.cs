@@ -63,6 +63,14 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 			}
 		}
 
+		/// <summary>
+		/// Forgets every address.
+		/// </summary>
+		public void Clear()
+		{
+			m_Addresses.Clear();
+		}
+
 		//List of addresses
 		public int Count
 		{

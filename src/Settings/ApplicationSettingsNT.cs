@@ -602,7 +602,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         }
 
         /// <summary>
-        /// Forgets the last search texts and the last used address.
+        /// Forgets the last search texts, the last used address and the recently used addresses
+        /// kept in the user-data file; the caller saves.
         /// </summary>
         public void ClearLastUsed()
         {
@@ -610,6 +611,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             m_CountryListLastSearch = string.Empty;
             m_ZipListLastSearch = string.Empty;
             m_SearchAddressLastUsed = new MapAddressNT();
+            if (Storage.StorageNT.Instance.RecentlyUsedAddressList != null)
+            {
+                Storage.StorageNT.Instance.RecentlyUsedAddressList.Clear();
+            }
         }
 
         #endregion

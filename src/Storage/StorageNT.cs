@@ -86,6 +86,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
             set { m_FileName = (value == null) ? string.Empty : value; }
         }
 
+        /// <summary>
+        /// The recently used addresses kept in the file, or null until handed in.
+        /// </summary>
+        public RecentlyUsedAddressListNT RecentlyUsedAddressList
+        {
+            get { return m_RecentlyUsedAddressList; }
+        }
+
         #endregion
 
         #region Methods
