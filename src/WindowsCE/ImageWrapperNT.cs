@@ -34,6 +34,13 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         /// </summary>
         private static readonly Color BACKGROUND_COLOR = Color.FromArgb(72, 80, 96);
 
+        /// <summary>
+        /// Pressed or selected images (*_3, and *_2 of a selected list row) are darker and disabled
+        /// images (*_4) nearer the background, so those states show.
+        /// </summary>
+        private static readonly Color PRESSED_COLOR = Color.FromArgb(112, 112, 112);
+        private static readonly Color DISABLED_COLOR = Color.FromArgb(96, 104, 120);
+
         private static ImageWrapperNT m_Instance = null;
 
         #endregion
@@ -90,7 +97,14 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             int iWidth = Math.Max(1, (int)(BaseSize.Width * StretchX));
             int iHeight = Math.Max(1, (int)(BaseSize.Height * StretchY));
 
-            return CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : PLACEHOLDER_COLOR);
+            BitmapNT Result = CreatePlaceholder(iWidth, iHeight, IsBackground(Slot) ? BACKGROUND_COLOR : StateColor(Slot));
+            // The hidden buttons of the system-info page draw nothing (alpha 0) and still take taps.
+            if (Slot == ImageResourceNT.IDR_PNG_HIDDEN_BUTTON)
+            {
+                Result.CreateAlphaChannel(iWidth * iHeight);
+                Result.SkipClickOverTransparentColor = false;
+            }
+            return Result;
         }
 
         /// <summary>
@@ -99,6 +113,17 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         private static bool IsBackground(ImageResourceNT Slot)
         {
             return Slot.ToString().EndsWith("_BG") && Slot != ImageResourceNT.IDR_PNG_CITY_BG && Slot != ImageResourceNT.IDR_PNG_PG_BG;
+        }
+
+        /// <summary>
+        /// The fill of a button-sized image by the state it shows. The slider bar steps
+        /// (IDR_PNG_BAR_*) are no button states.
+        /// </summary>
+        private static Color StateColor(ImageResourceNT Slot)
+        {
+            string Name = Slot.ToString();
+            if (Name.StartsWith("IDR_PNG_BAR_")) return PLACEHOLDER_COLOR;
+            return Name.EndsWith("_2") || Name.EndsWith("_3") ? PRESSED_COLOR : Name.EndsWith("_4") ? DISABLED_COLOR : PLACEHOLDER_COLOR;
         }
 
         /// <summary>
