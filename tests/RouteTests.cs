@@ -10,6 +10,7 @@ using ZenriTix.OBTATIX.FenteNor.Dialogs;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.Panels;
+using ZenriTix.OBTATIX.FenteNor.Settings;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using Xunit;
 
@@ -222,8 +223,12 @@ namespace FenteNor.Tests
 
                 TurnDetailsDialogNT TurnList = Bench.Open(new TurnDetailsDialogNT(RouteBench.Screen, Bench.Win));
                 TurnList.Initialize(Bench.Navigation);
+                Bench.Navigation.Routing.UpdateCurrentLocation(RouteBench.FixAt(RouteBench.Start));
                 TurnList.StartUsing();
                 Bench.Paint(TurnList);
+                // The active turn is as far as the command bar says.
+                Assert.Equal((int)Math.Round(Bench.Navigation.Routing.NextExitDistance), UnitFormatsNT.ConvertDistanceIntoMeters(
+                    TurnList.SelectedTurnItem.TurnDistance, UnitFormatsNT.DISTANCE_FORMAT.NAUTICAL_MILES));
                 int Opened = 0;
                 TurnList.OnItemClickedEvent += (Sender, Location, LongClick) => Opened++;
                 TurnList.MouseClick(Row(2), false);
@@ -300,6 +305,10 @@ namespace FenteNor.Tests
 
                 Detour.StartUsing();
                 Bench.Paint(Detour);
+                int Closed = 0;
+                Detour.OnCloseAllEvent += (Sender, Location, LongClick) => Closed++;
+                Detour.MouseClick(ListSideButton1, false);   // nothing marked in the new list: Detour is off
+                Assert.Equal(0, Closed);
                 Detour.MouseClick(ListSideButton2, false);
                 Bench.Calculate();
                 Assert.True(RouteUses("Wilhelmstrasse"));

@@ -127,6 +127,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 					builder.ToString());
 			}
 			m_StreetsForDetourView.Values = values;
+			m_SelectedCount = 0;
 			m_StreetsForDetourView.CurrentPage = 1;
 			m_StreetsForDetourView.SelectedIndex = -1;
 			UpdateVisualAppearance();

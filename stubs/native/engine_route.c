@@ -366,7 +366,7 @@ EXPORT void NT_GetTurnListData(int i, int *Action, int *Main, int *Add, u16 *Roa
     *Action = g_turns[i].action; *Main = g_turns[i].main; *Add = 0;
     put_str(Road1, L1, road_name(r)); put_str(Road2, L2, r >= 0 && !g_map.roads[r].name[0] ? g_map.roads[r].kind : "");   /* the kind describes an unnamed road */
     *RoadId = r >= 0 ? (!strcmp(g_map.roads[r].kind, "motorway") ? 0 : 3) : 5;
-    *Dist = fmax(0, g_rkm[k] - g_pos_km); *Lat = g_rp[k].y; *Lon = g_rp[k].x;
+    *Dist = fmax(0, g_rkm[k] - g_pos_km) / 1.852; *Lat = g_rp[k].y; *Lon = g_rp[k].x;   /* nautical miles, as the turn list reads it */
     *Active = i == next_turn();
 }
 
