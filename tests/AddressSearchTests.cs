@@ -228,8 +228,10 @@ namespace FenteNor.Tests
                     TapAndSettle(Screen, KeyAccept);
                     Screen.Tap(ZipCityToggle);
                     TapAndSettle(Screen, CityBox);           // the ZIP box takes the city box's place
-                    Type(Screen, "14467");
+                    Type(Screen, "14");                      // 14467 and 14057: the list offers both
                     TapAndSettle(Screen, KeyAccept);
+                    Assert.Equal(DialogManagerStateNT.ZipListDialog, Top(Screen));
+                    TapAndSettle(Screen, FirstRow);
                     Assert.Equal(MapAddressTypeNT.Zip, Searched(Screen).Type);
                     Assert.Equal("14467", Searched(Screen).ZipCode);
 
@@ -364,6 +366,11 @@ namespace FenteNor.Tests
                     Type(Screen, "C");                       // Calle de Alcala, Calle Mayor, Calle de Preciados
                     TapAndSettle(Screen, KeyAccept);
                     TapAndSettle(Screen, ThirdRow);
+                    Assert.True(Searched(Screen).IsWalkway);
+                    TapAndSettle(Screen, NumberBox);
+                    Type(Screen, "20");
+                    TapAndSettle(Screen, KeyAccept);         // the building list takes its one match by itself
+                    Assert.Equal(20, Searched(Screen).BuildingNumber);
                     Assert.True(Searched(Screen).IsWalkway);
 
                     Screen.Tap(Go);

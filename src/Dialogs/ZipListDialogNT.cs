@@ -184,7 +184,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             // The criteria is stored before the search, so the parameterless StartUsing later
             // restores the last term that was searched.
             ApplicationSettingsNT.Instance.ZipListLastSearch = m_SearchCriteria;
-            NTWrapper.NT_FindZip(m_ParentAddress.CountryName, m_SearchCriteria, 1, ref m_NumberOfFoundZip);
+            NTWrapper.NT_FindZip(m_ParentAddress.CountryName, m_SearchCriteria, MAXIMAL_NUMBER_OF_ZIP, ref m_NumberOfFoundZip);
         }
 
         /// <summary>

@@ -147,7 +147,8 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 
 		/// <summary>
 		/// Country, region, province, common name, city, street and ZIP in the order the native
-		/// street searches use; the last five carry the street's extra parts.
+		/// street searches use; the last five carry the street's extra parts. The engine gives the
+		/// street's walkway flag, however the street was chosen.
 		/// </summary>
 		public static MapAddressNT CreateStreet(int Latitude, int Longitude, string CountryName, string RegionName,
 			string ProvinceName, string CommonName, string CityName, string StreetName, string ZipCode, string FullName,
@@ -163,6 +164,7 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 			MapAddress.m_StreetSuffix = StreetSuffix;
 			MapAddress.m_StreetSide = StreetSide;
 			MapAddress.m_AdditionalText = AdditionalText;
+			MapAddress.AcceptStreet(false);
 			return MapAddress;
 		}
 
@@ -419,6 +421,16 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 				return;
 			}
 
+			// A building keeps its own position; only a street takes the street's one.
+			AcceptStreet(m_Type == MapAddressTypeNT.Street);
+		}
+
+		/// <summary>
+		/// Asks the engine for the street by its names. A street it knows gives its walkway flag
+		/// and, when TakePosition is set, its position.
+		/// </summary>
+		private void AcceptStreet(bool TakePosition)
+		{
 			int IsAccepted = 0;
 			int AcceptedLatitude = 0;
 			int AcceptedLongitude = 0;
@@ -432,8 +444,7 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 			}
 
 			m_IsWalkway = (Walkway != 0);
-			// A building keeps its own position; only a street takes the street's one.
-			if (m_Type == MapAddressTypeNT.Street)
+			if (TakePosition)
 			{
 				Latitude = AcceptedLatitude;
 				Longitude = AcceptedLongitude;

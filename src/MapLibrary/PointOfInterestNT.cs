@@ -74,7 +74,7 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 					Information = Category.Name;
 				}
 			}
-			Information1 = this.Name;
+			Information1 = Phone.ToString().Trim();
 			Information2 = URL.ToString().Trim();
 			Information3 = Abstract.ToString().Trim();
 
