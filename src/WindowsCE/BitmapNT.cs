@@ -125,7 +125,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 					m_BitmapCopy = new BitmapNT (base.Width , base.Height);
 					// The scan pointer and stride from this lock are kept and used for every later
 					// shadow on this copy.
-					m_BitmapData = m_BitmapCopy.LockBits(new Rectangle(0, 0, 0, 0), BitmapData.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+					m_BitmapData = m_BitmapCopy.LockBits(new Rectangle(0, 0, 0, 0), BitmapData.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 					m_BitmapCopy.UnlockBits(m_BitmapData);
 				}
 
@@ -136,9 +136,9 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 				byte* Scan0 = (byte*) m_BitmapData.Scan0;
 				// Rows are addressed from the bottom up, so the start row is Height minus the
 				// bottom of the rectangle. For example, Height 240 with Y 200 and height 40 starts
-				// at row 0. Each 32-bit pixel is 4 bytes.
+				// at row 0. Each 24-bit pixel is 3 bytes.
 				Scan0 += (base.Height - ShadowRect.Y - ShadowRect.Height) * m_BitmapData.Stride;
-				Scan0 += ShadowRect.X * 4;
+				Scan0 += ShadowRect.X * 3;
 
 				byte DitheringColorB = DitheringColor.B;
 				byte DitheringColorG = DitheringColor.G;
@@ -151,14 +151,12 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
 					byte* LineScan0_2 = Scan0;
 
 					// Each channel is averaged with the dithering colour: (200 + 100) >> 1 = 150,
-					// a 50% blend. The bytes are in B, G, R order; the fourth (alpha) byte is skipped.
+					// a 50% blend. The bytes are in B, G, R order.
 					for (int X = 0; X < ShadowRect.Width; X++)
 					{
 						*(LineScan0++) = (byte) ((DitheringColorB + *LineScan0_2++) >> 1);
 						*(LineScan0++) = (byte) ((DitheringColorG + *LineScan0_2++) >> 1);
 						*(LineScan0++) = (byte) ((DitheringColorR + *LineScan0_2++) >> 1);
-						LineScan0++;
-						LineScan0_2++;
 					}
 					
 					Scan0 += m_BitmapData.Stride;

@@ -1,5 +1,5 @@
 /* Stand-in for Windows CE's coredll.dll (DllImport names "coredll.dll", "COREDLL.dll" and "coredll"): a small GDI over the
-   32-bpp top-down pixel buffers of gdi.h (shared with the managed LocalOpenNETCF stand-ins and the engine stand-in), the
+   top-down pixel buffers of gdi.h (shared with the managed LocalOpenNETCF stand-ins and the engine stand-in), the
    tick count, and the window, library, mutex and memory calls the program declares. Strings of these imports arrive as
    UTF-8 (default CharSet); handles are pointers. */
 #include <stdlib.h>
@@ -10,12 +10,11 @@
 #include "gdi.h"
 
 #define API __attribute__((visibility("default")))
-#define SRC_PIXELS(b) ((b)->stride / 4)
 
 /* ---- stock objects and handles ---- */
 
 static uint32_t s_StockBits = 0xFF000000u;
-static CeBitmap s_StockBitmap = { OBJ_BITMAP, 1, 1, 4, &s_StockBits };
+static CeBitmap s_StockBitmap = { OBJ_BITMAP, 1, 1, 4, &s_StockBits, 32 };
 static CeBrush s_StockBrushes[6] = {
     { OBJ_BRUSH, 0, 0xFFFFFF, 1 }, { OBJ_BRUSH, 0, 0xC0C0C0, 1 }, { OBJ_BRUSH, 0, 0x808080, 1 },
     { OBJ_BRUSH, 0, 0x404040, 1 }, { OBJ_BRUSH, 0, 0x000000, 1 }, { OBJ_BRUSH, 1, 0, 1 } };
@@ -34,9 +33,17 @@ static CeBitmap *target(void *h)
 
 static uint32_t colorref_from_pixel(uint32_t p) { return ((p >> 16) & 0xFF) | (p & 0xFF00) | ((p & 0xFF) << 16); }
 
+static uint8_t *at(CeBitmap *b, int x, int y) { return (uint8_t *)b->bits + (size_t)y * b->stride + (size_t)x * (b->bpp / 8); }
+
+static uint32_t get(CeBitmap *b, int x, int y) { uint8_t *q = at(b, x, y); return 0xFF000000u | q[2] << 16 | q[1] << 8 | q[0]; }
+
 static void put(CeBitmap *b, int x, int y, uint32_t p)
 {
-    if ((unsigned)x < (unsigned)b->width && (unsigned)y < (unsigned)b->height) b->bits[y * SRC_PIXELS(b) + x] = p;
+    uint8_t *q;
+    if ((unsigned)x >= (unsigned)b->width || (unsigned)y >= (unsigned)b->height) return;
+    q = at(b, x, y);
+    if (b->bpp == 32) *(uint32_t *)q = p;
+    else { q[0] = (uint8_t)p; q[1] = (uint8_t)(p >> 8); q[2] = (uint8_t)(p >> 16); }
 }
 
 /* ---- device contexts and objects ---- */
@@ -66,7 +73,7 @@ API void *CreateCompatibleBitmap(void *hDC, int w, int h)
     size_t i, n;
     if (w < 1) w = 1;
     if (h < 1) h = 1;
-    b->kind = OBJ_BITMAP; b->width = w; b->height = h; b->stride = w * 4;
+    b->kind = OBJ_BITMAP; b->width = w; b->height = h; b->stride = w * 4; b->bpp = 32;
     n = (size_t)w * h;
     b->bits = malloc(n * 4);
     for (i = 0; i < n; i++) b->bits[i] = 0xFF000000u;   /* a new bitmap is black */
@@ -132,7 +139,7 @@ API int GetPixel(void *hDC, int x, int y)
 {
     CeBitmap *b = target(hDC);
     if (!b || (unsigned)x >= (unsigned)b->width || (unsigned)y >= (unsigned)b->height) return -1;   /* CLR_INVALID */
-    return (int)colorref_from_pixel(b->bits[y * SRC_PIXELS(b) + x]);
+    return (int)colorref_from_pixel(get(b, x, y));
 }
 
 API int SetPixel(void *hDC, int x, int y, int color)
@@ -147,7 +154,7 @@ API int SetPixel(void *hDC, int x, int y, int color)
 API int BitBlt(void *hDst, int x, int y, int w, int h, void *hSrc, int sx, int sy, int rop)
 {
     CeBitmap *d = target(hDst), *s = target(hSrc);
-    int row;
+    int row, i;
     if (!d || !s) return 0;
     if (sx < 0) { x -= sx; w += sx; sx = 0; }
     if (sy < 0) { y -= sy; h += sy; sy = 0; }
@@ -161,7 +168,8 @@ API int BitBlt(void *hDst, int x, int y, int w, int h, void *hSrc, int sx, int s
     for (row = 0; row < h; row++)
     {
         int r = (s == d && y > sy) ? h - 1 - row : row;
-        memmove(d->bits + (size_t)(y + r) * SRC_PIXELS(d) + x, s->bits + (size_t)(sy + r) * SRC_PIXELS(s) + sx, (size_t)w * 4);
+        if (d->bpp == s->bpp) memmove(at(d, x, y + r), at(s, sx, sy + r), (size_t)w * (d->bpp / 8));
+        else for (i = 0; i < w; i++) put(d, x + i, y + r, get(s, sx + i, sy + r));
     }
     return 1;
 }
@@ -182,8 +190,8 @@ API int TransparentImage(void *hDst, int dx, int dy, int dw, int dh, void *hSrc,
             int tx = dx + i, sxx = sx + (int)((long long)i * sw / dw);
             uint32_t p;
             if ((unsigned)tx >= (unsigned)d->width || (unsigned)sxx >= (unsigned)s->width) continue;
-            p = s->bits[syy * SRC_PIXELS(s) + sxx];
-            if ((p & 0xFFFFFF) != k) d->bits[ty * SRC_PIXELS(d) + tx] = p | 0xFF000000u;
+            p = get(s, sxx, syy);
+            if ((p & 0xFFFFFF) != k) put(d, tx, ty, p);
         }
     }
     return 1;
@@ -373,11 +381,24 @@ API void GlobalMemoryStatus(MEMORYSTATUS *ms)
 
 /* ---- accessors for the managed stand-ins ---- */
 
-/* The pixels of a bitmap (or of the bitmap selected into a DC): 32 bpp, top-down, BGRA with A = 0xFF. */
-API void *CE_GetBitmapBits(void *h, int *width, int *height, int *stride)
+/* The pixels of a bitmap (or of the bitmap selected into a DC), top-down. A depth of 24 or 32 in *bpp first turns the
+   pixels to that depth; *bpp returns the depth. */
+API void *CE_GetBitmapBits(void *h, int *width, int *height, int *stride, int *bpp)
 {
-    CeBitmap *b = target(h);
+    CeBitmap *b = target(h), n;
+    int x, y;
     if (!b) return 0;
+    if ((*bpp == 24 || *bpp == 32) && *bpp != b->bpp && b != &s_StockBitmap)
+    {
+        n = *b;
+        n.bpp = *bpp; n.stride = (b->width * (n.bpp / 8) + 3) & ~3;
+        n.bits = malloc((size_t)n.stride * b->height);
+        for (y = 0; y < b->height; y++)
+            for (x = 0; x < b->width; x++) put(&n, x, y, get(b, x, y));
+        free(b->bits);
+        *b = n;
+    }
+    *bpp = b->bpp;
     if (width) *width = b->width;
     if (height) *height = b->height;
     if (stride) *stride = b->stride;

@@ -4,12 +4,14 @@
 #define CESTUB_GDI_H
 #include <stdint.h>
 
-/* HBITMAP: 32 bits a pixel, top-down rows, bytes B G R A with A always 0xFF. */
+/* HBITMAP: 32 bits a pixel, top-down rows, bytes B G R A with A always 0xFF; or 24 bits (B G R, rows padded to 4 bytes)
+   once BitmapEx.LockBits asked for that depth. The engine draws on 32-bit bitmaps only. */
 typedef struct CeBitmap
 {
     int kind;              /* OBJ_BITMAP */
     int width, height, stride;
     uint32_t *bits;
+    int bpp;               /* 32 or 24 */
 } CeBitmap;
 
 enum { OBJ_BITMAP = 1, OBJ_PEN = 2, OBJ_BRUSH = 3, OBJ_DC = 4 };

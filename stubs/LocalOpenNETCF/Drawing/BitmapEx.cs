@@ -8,8 +8,8 @@ using LocalOpenNETCF.Drawing.Imaging;
 namespace LocalOpenNETCF.Drawing
 {
     /// <summary>
-    /// A bitmap whose pixels live in a native HBITMAP (32 bpp, top-down, alpha byte 0xFF), so that native GDI and
-    /// GraphicsEx draw on the same memory.
+    /// A bitmap whose pixels live in a native HBITMAP (32 bpp, top-down, alpha byte 0xFF, or 24 bpp after LockBits asks
+    /// for it), so that native GDI and GraphicsEx draw on the same memory.
     /// </summary>
     public class BitmapEx
     {
@@ -72,17 +72,18 @@ namespace LocalOpenNETCF.Drawing
 
         /// <summary>
         /// Gives the pixels as a DIB section does: Scan0 is the bottom row and Stride is negative, so row arithmetic
-        /// that counts from the bottom works. The pixels are 4 bytes (B, G, R, A) whatever format is asked for, and the
-        /// pointer stays valid until the bitmap is disposed. The whole bitmap is given; Rect is not used.
+        /// that counts from the bottom works. The bitmap's pixels become the format asked for (24 bpp: B, G, R; otherwise
+        /// 32 bpp: B, G, R, A), and the pointer stays valid until the bitmap is disposed. The whole bitmap is given; Rect
+        /// is not used.
         /// </summary>
         public BitmapData LockBits(Rectangle Rect, ImageLockMode Flags, PixelFormat Format)
         {
-            int Width, Height, Stride;
-            IntPtr Bits = NativeGDI.CE_GetBitmapBits(GetHbitmap(), out Width, out Height, out Stride);
+            int Width, Height, Stride, Depth = Format == PixelFormat.Format24bppRgb ? 24 : 32;
+            IntPtr Bits = NativeGDI.CE_GetBitmapBits(GetHbitmap(), out Width, out Height, out Stride, ref Depth);
             BitmapData Data = new BitmapData();
             Data.Width = Width;
             Data.Height = Height;
-            Data.PixelFormat = PixelFormat.Format32bppRgb;
+            Data.PixelFormat = Depth == 24 ? PixelFormat.Format24bppRgb : PixelFormat.Format32bppRgb;
             Data.Stride = -Stride;
             Data.Scan0 = new IntPtr(Bits.ToInt64() + (long)(Height - 1) * Stride);
             return Data;

@@ -123,10 +123,16 @@ namespace LocalOpenNETCF.Drawing
         }
 
         /// <summary>
-        /// Copies (stretching when the sizes differ) a part of Image; the pixels are replaced, not blended.
+        /// Copies (stretching when the sizes differ) a part of Image; the pixels are replaced, not blended. An
+        /// unstretched copy is a native BitBlt, which also takes 24-bit bitmaps.
         /// </summary>
         public void DrawImage(BitmapEx Image, Rectangle DestRect, Rectangle SrcRect)
         {
+            if (DestRect.Size == SrcRect.Size)
+            {
+                NativeGDI.BitBlt(GetHdc(), DestRect.X, DestRect.Y, DestRect.Width, DestRect.Height, Image.GetHbitmap(), SrcRect.X, SrcRect.Y, NativeGDI.SRCCOPY);
+                return;
+            }
             using (Canvas Canvas = Open())
             using (Bitmap Source = NativeGDI.Wrap(Image.GetHbitmap()))
             {

@@ -9,7 +9,7 @@ namespace LocalOpenNETCF.Drawing
 {
     /// <summary>
     /// The native GDI calls used by GraphicsEx and BitmapEx, and the view of a native bitmap as a System.Drawing
-    /// bitmap that shares its 32-bpp pixels.
+    /// bitmap that shares its pixels.
     /// </summary>
     internal static class NativeGDI
     {
@@ -35,7 +35,7 @@ namespace LocalOpenNETCF.Drawing
         public static extern int BitBlt(IntPtr hDstDC, int DstX, int DstY, int Width, int Height, IntPtr hSrcDC, int SrcX, int SrcY, int Rop);
 
         [DllImport("coredll.dll")]
-        public static extern IntPtr CE_GetBitmapBits(IntPtr hBitmap, out int Width, out int Height, out int Stride);
+        public static extern IntPtr CE_GetBitmapBits(IntPtr hBitmap, out int Width, out int Height, out int Stride, ref int Depth);
 
         [DllImport("coredll.dll")]
         public static extern IntPtr CE_GetDCBitmap(IntPtr hDC);
@@ -59,9 +59,9 @@ namespace LocalOpenNETCF.Drawing
         /// </summary>
         public static Bitmap Wrap(IntPtr hBitmapOrDC)
         {
-            int Width, Height, Stride;
-            IntPtr Bits = CE_GetBitmapBits(hBitmapOrDC, out Width, out Height, out Stride);
-            return new Bitmap(Width, Height, Stride, PixelFormat.Format32bppRgb, Bits);
+            int Width, Height, Stride, Depth = 0;
+            IntPtr Bits = CE_GetBitmapBits(hBitmapOrDC, out Width, out Height, out Stride, ref Depth);
+            return new Bitmap(Width, Height, Stride, Depth == 24 ? PixelFormat.Format24bppRgb : PixelFormat.Format32bppRgb, Bits);
         }
     }
 }
