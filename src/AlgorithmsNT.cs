@@ -28,13 +28,11 @@ namespace ZenriTix.OBTATIX.FenteNor {
 		/// <summary>
 		/// Rotates the polygon about the origin by Angle degrees, clockwise on the screen.
 		/// </summary>
-		public static Point[] RotatePolygon(Point[] Polygon, int Angle)
-		{
+		public static Point[] RotatePolygon(Point[] Polygon, int Angle) {
 			double Radians = Angle * Math.PI / 180.0;
 			double Cos = Math.Cos(Radians), Sin = Math.Sin(Radians);
 			Point[] Result = new Point[Polygon.Length];
-			for (int i = 0; i < Polygon.Length; i++)
-			{
+			for (int i = 0; i < Polygon.Length; i++) {
 				Result[i] = new Point((int)Math.Round(Polygon[i].X * Cos - Polygon[i].Y * Sin), (int)Math.Round(Polygon[i].X * Sin + Polygon[i].Y * Cos));
 			}
 			return Result;
@@ -43,11 +41,9 @@ namespace ZenriTix.OBTATIX.FenteNor {
 		/// <summary>
 		/// Moves every point of the polygon by Offset.
 		/// </summary>
-		public static Point[] ShiftPolygon(Point[] Polygon, Point Offset)
-		{
+		public static Point[] ShiftPolygon(Point[] Polygon, Point Offset) {
 			Point[] Result = new Point[Polygon.Length];
-			for (int i = 0; i < Polygon.Length; i++)
-			{
+			for (int i = 0; i < Polygon.Length; i++) {
 				Result[i] = new Point(Polygon[i].X + Offset.X, Polygon[i].Y + Offset.Y);
 			}
 			return Result;

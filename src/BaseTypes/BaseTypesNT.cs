@@ -197,9 +197,6 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         CompletelyOpaqueAndClickTransparent
     }
 
-    /// <summary>
-    /// Explicit values 0 to 3 keep numeric conversions stable if members are reordered.
-    /// </summary>
     public enum TextAlignmentNT
     {
         Left,
@@ -213,10 +210,6 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         Center,
         Down
     }
-
-    /// <summary>
-    /// Explicit values 0 to 3 keep numeric conversions stable if members are reordered.
-    /// </summary>
 
 
     public enum amObjectIconType

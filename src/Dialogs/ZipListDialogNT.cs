@@ -366,7 +366,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             }
 
             // Every click is swallowed while the background search is in any state other than
-            // NONE, so the list can't be touched while it is being refilled.
+            // IDLE, so the list can't be touched while it is being refilled.
             if (m_ThreadFindZip.CurrentState != AsynchronousOperationStateNT.IDLE_OPERATION)
             {
                 return true;
