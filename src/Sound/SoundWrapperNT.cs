@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Media;
-using System.Runtime.InteropServices;
-using System.Threading;
 
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 using ZenriTix.OBTATIX.FenteNor.Navigation;
@@ -12,24 +9,11 @@ using ZenriTix.OBTATIX.FenteNor.Settings;
 namespace ZenriTix.OBTATIX.FenteNor.Sound
 {
     /// <summary>
-    /// Voice guidance. It lists the voice languages found in the voices folder, asks the engine
-    /// which prompts to say for each GPS fix and plays them, one after the other, on a worker
-    /// thread. The volume is a step 0..5 that scales the played samples.
+    /// Voice guidance. It lists the voice languages found in the voices folder and hands each GPS
+    /// fix to the engine, which says the prompts. The volume is a step 0..5.
     /// </summary>
     public class SoundWrapperNT
     {
-        #region Engine functions
-
-        /// <summary>
-        /// Takes the next prompt the engine queued in NT_CalculateSpeakInstructions. Returns a
-        /// value greater than 0 and a SpeakMessageNT value in Message while prompts are queued,
-        /// 0 when none is left.
-        /// </summary>
-        [DllImport("NTWrapperMAX.dll", CharSet = CharSet.Unicode)]
-        private static extern int NT_GetSpeakMessage(ref int Message);
-
-        #endregion
-
         #region Constants
 
         public const int VOLUME_STEPS = 5;
@@ -43,10 +27,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
         private ArrayList m_VoiceFiles = null;
         private bool m_IsStarted = false;
         private int m_Volume = ApplicationSettingsNT.SOUND_VOLUME_DEFAULT;
-
-        private Queue m_Queue = new Queue();
-        private Thread m_PlayThread = null;
-        private AutoResetEvent m_QueueEvent = new AutoResetEvent(false);
 
         #endregion
 
@@ -157,17 +137,16 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
         #region Speaking
 
         /// <summary>
-        /// Starts voice guidance once the start-up warning is accepted and greets the user.
+        /// Starts voice guidance once the start-up warning is accepted.
         /// </summary>
         public void StartUsing()
         {
             m_IsStarted = true;
-            Speak(SpeakMessageNT.SPEAK_MSG_WELCOME);
         }
 
         /// <summary>
-        /// Lets the engine work out what to say for this fix and plays every prompt it queued.
-        /// Nothing happens before StartUsing, with voice disabled or with no voice language.
+        /// Hands the fix and the voice mode to the engine, which says what is due. Nothing happens
+        /// before StartUsing, with voice disabled or with no voice language.
         /// </summary>
         public void RetrieveSpeakInstructions(GPSInformationNT GPSInformation)
         {
@@ -179,107 +158,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
 
             NTWrapper.NT_CalculateSpeakInstructions((int)GPSInformation.Speed, (int)GPSInformation.Course,
                 GPSInformation.Fix ? 1 : 0, Settings.VoiceEnabled);
-
-            int Message = 0;
-            while (NT_GetSpeakMessage(ref Message) > 0)
-            {
-                Speak((SpeakMessageNT)Message);
-            }
-        }
-
-        /// <summary>
-        /// Queues the sound of one prompt in the chosen voice language, if it has one.
-        /// </summary>
-        private void Speak(SpeakMessageNT Message)
-        {
-            VoiceFileInfoNT Voice = ApplicationSettingsNT.Instance.VoiceLanguage;
-            if (Voice == null || m_Volume == 0)
-            {
-                return;
-            }
-            byte[] Sound = Voice.GetMessageSound(Message);
-            if (Sound == null)
-            {
-                return;
-            }
-
-            lock (m_Queue)
-            {
-                m_Queue.Enqueue(Sound);
-            }
-            if (m_PlayThread == null)
-            {
-                m_PlayThread = new Thread(new ThreadStart(PlayThread));
-                m_PlayThread.IsBackground = true;
-                m_PlayThread.Start();
-            }
-            m_QueueEvent.Set();
-        }
-
-        /// <summary>
-        /// Plays the queued sounds in order, each to its end before the next.
-        /// </summary>
-        private void PlayThread()
-        {
-            while (true)
-            {
-                m_QueueEvent.WaitOne();
-                while (true)
-                {
-                    byte[] Sound = null;
-                    lock (m_Queue)
-                    {
-                        if (m_Queue.Count == 0)
-                        {
-                            break;
-                        }
-                        Sound = (byte[])m_Queue.Dequeue();
-                    }
-                    using (SoundPlayer Player = new SoundPlayer(new MemoryStream(ApplyVolume(Sound))))
-                    {
-                        Player.PlaySync();
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Returns a copy of a WAV file with its 16-bit PCM samples scaled by the volume step.
-        /// Other sample formats are played as they are.
-        /// </summary>
-        private byte[] ApplyVolume(byte[] Wave)
-        {
-            byte[] Result = (byte[])Wave.Clone();
-            int Steps = m_Volume;
-            if (Steps == VOLUME_STEPS)
-            {
-                return Result;
-            }
-
-            int BitsPerSample = 0;
-            int Position = 12;
-            while (Position + 8 <= Result.Length)
-            {
-                string ChunkId = System.Text.Encoding.ASCII.GetString(Result, Position, 4);
-                int ChunkSize = BitConverter.ToInt32(Result, Position + 4);
-                if (ChunkId == "fmt ")
-                {
-                    BitsPerSample = BitConverter.ToInt16(Result, Position + 22);
-                }
-                else if (ChunkId == "data" && BitsPerSample == 16)
-                {
-                    int End = Math.Min(Result.Length, Position + 8 + ChunkSize);
-                    for (int i = Position + 8; i + 1 < End; i += 2)
-                    {
-                        short Sample = (short)(BitConverter.ToInt16(Result, i) * Steps / VOLUME_STEPS);
-                        Result[i] = (byte)(Sample & 0xFF);
-                        Result[i + 1] = (byte)((Sample >> 8) & 0xFF);
-                    }
-                    break;
-                }
-                Position += 8 + ChunkSize + (ChunkSize & 1);
-            }
-            return Result;
         }
 
         #endregion

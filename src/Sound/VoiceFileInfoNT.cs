@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
 using System.Globalization;
-using System.IO;
-using System.Resources;
 
 using ZenriTix.OBTATIX.FenteNor.Localization;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
@@ -10,9 +7,7 @@ using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 namespace ZenriTix.OBTATIX.FenteNor.Sound
 {
     /// <summary>
-    /// One voice language: a file Voice.&lt;culture&gt;.resources in the voices folder. It is a
-    /// binary .NET resources file whose entries are named after the SpeakMessageNT values and hold
-    /// the WAV sound of each prompt (as a byte array or a stream).
+    /// One voice language: a file Voice.&lt;culture&gt;.resources in the voices folder.
     /// </summary>
     public class VoiceFileInfoNT
     {
@@ -27,7 +22,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
 
         private string m_FullPath = string.Empty;
         private string m_CultureID = string.Empty;
-        private Hashtable m_Sounds = null;
 
         #endregion
 
@@ -79,37 +73,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
             {
                 return m_CultureID;
             }
-        }
-
-        /// <summary>
-        /// WAV data of a prompt, or null when the file has none for it. The file is read once, on
-        /// the first request.
-        /// </summary>
-        public byte[] GetMessageSound(SpeakMessageNT Message)
-        {
-            if (m_Sounds == null)
-            {
-                m_Sounds = new Hashtable();
-                using (ResourceSet Set = new ResourceSet(m_FullPath))
-                {
-                    foreach (DictionaryEntry Entry in Set)
-                    {
-                        byte[] Data = Entry.Value as byte[];
-                        Stream SoundStream = Entry.Value as Stream;
-                        if (Data == null && SoundStream != null)
-                        {
-                            MemoryStream Copy = new MemoryStream();
-                            SoundStream.CopyTo(Copy);
-                            Data = Copy.ToArray();
-                        }
-                        if (Data != null)
-                        {
-                            m_Sounds[(string)Entry.Key] = Data;
-                        }
-                    }
-                }
-            }
-            return (byte[])m_Sounds[Message.ToString()];
         }
 
         #endregion

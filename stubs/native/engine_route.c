@@ -353,9 +353,8 @@ EXPORT void NT_GetRemainingTimeDistance(double *Time, double *Dist)
 
 EXPORT void NT_GetTotalTimeDistance(double *Time, double *Dist) { *Time = g_rn > 1 ? g_rsec[g_rn - 1] : 0; *Dist = g_rn > 1 ? g_rkm[g_rn - 1] : 0; }
 EXPORT void NT_GetCurrentRoadName(u16 *Name, int Len) { put_str(Name, Len, g_cur_road >= 0 ? road_name(g_cur_road) : ""); }
+/* The engine says the due prompts itself; this stand-in has no sound device, so it says nothing. */
 EXPORT void NT_CalculateSpeakInstructions(int Speed, int Course, int Fix, int Voice) { (void)Speed; (void)Course; (void)Fix; (void)Voice; }
-/* the next prompt queued by NT_CalculateSpeakInstructions: none, as that queues nothing */
-EXPORT int NT_GetSpeakMessage(int *Message) { *Message = 0; return 0; }
 
 EXPORT int NT_GetTurnListSize(void) { return g_nturns; }
 
