@@ -1,23 +1,16 @@
 using System;
 using System.Collections;
-using System.IO.Ports;
+using System.Text;
+
+using ZenriTix.OBTATIX.FenteNor.MapLibrary;
 
 namespace ZenriTix.OBTATIX.FenteNor.Navigation
 {
     /// <summary>
-    /// The serial ports of this machine, sorted by port number, for the GPS port setting. A port
-    /// named COMn has number n. On Linux /dev/ttySn is number n + 1 (as COM1 is ttyS0),
-    /// /dev/ttyUSBn is 101 + n and /dev/ttyACMn is 201 + n; the description is the device name.
+    /// The serial ports the engine reports, sorted by port number, for the GPS port setting.
     /// </summary>
     public class SerialPortsNT
     {
-        #region Constants
-
-        private const int USB_PORT_NUMBER_BASE = 101;
-        private const int ACM_PORT_NUMBER_BASE = 201;
-
-        #endregion
-
         #region Fields
 
         private static SerialPortsNT m_Instance = null;
@@ -69,14 +62,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
         public void Initialize()
         {
             m_Ports.Clear();
-            string[] Names = SerialPort.GetPortNames();
-            for (int i = 0; i < Names.Length; i++)
+            int PortNumber = 0;
+            StringBuilder PortName = new StringBuilder(AlgorithmsNT.MAX_PATH);
+            for (int i = 0; NTWrapper.GPS_GetAvailableCOMPorts(i, ref PortNumber, PortName, PortName.Capacity) != 0; i++)
             {
-                int PortNumber = PortNumberOf(Names[i]);
-                if (PortNumber > 0 && IndexOf(PortNumber) < 0)
-                {
-                    m_Ports.Add(new SerialPortNT(PortNumber, Names[i]));
-                }
+                m_Ports.Add(new SerialPortNT(PortNumber, PortName.ToString()));
             }
             m_Ports.Sort();
         }
@@ -100,40 +90,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
                 }
             }
             return -1;
-        }
-
-        /// <summary>
-        /// Port number of a port name, or 0 for a name of another kind.
-        /// </summary>
-        private static int PortNumberOf(string Name)
-        {
-            if (Name.StartsWith("COM"))
-            {
-                return ParseNumber(Name.Substring(3), 0);
-            }
-            if (Name.StartsWith("/dev/ttyS"))
-            {
-                return ParseNumber(Name.Substring(9), 1);
-            }
-            if (Name.StartsWith("/dev/ttyUSB"))
-            {
-                return ParseNumber(Name.Substring(11), USB_PORT_NUMBER_BASE);
-            }
-            if (Name.StartsWith("/dev/ttyACM"))
-            {
-                return ParseNumber(Name.Substring(11), ACM_PORT_NUMBER_BASE);
-            }
-            return 0;
-        }
-
-        private static int ParseNumber(string Text, int Base)
-        {
-            int Number;
-            if (!int.TryParse(Text, out Number))
-            {
-                return 0;
-            }
-            return Number + Base;
         }
 
         #endregion
