@@ -1,12 +1,11 @@
 /* Stand-in for Windows CE's coredll.dll (DllImport names "coredll.dll", "COREDLL.dll" and "coredll"): a small GDI over the
    top-down pixel buffers of gdi.h (shared with the managed LocalOpenNETCF stand-ins and the engine stand-in), the
-   tick count, and the window, library, mutex and memory calls the program declares. Strings of these imports arrive as
+   tick count, and the window, library and mutex calls the program declares. Strings of these imports arrive as
    UTF-8 (default CharSet); handles are pointers. */
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
 #include <dlfcn.h>
-#include <sys/sysinfo.h>
 #include "gdi.h"
 
 #define API __attribute__((visibility("default")))
@@ -315,7 +314,7 @@ API int Polyline(void *hDC, const int *pts, int n)
     return 1;
 }
 
-/* ---- time, windows, libraries, mutexes, memory ---- */
+/* ---- time, windows, libraries, mutexes ---- */
 
 API int GetTickCount(void)
 {
@@ -354,30 +353,6 @@ API void *CreateMutex(void *attributes, int initialOwner, const char *name)
 }
 
 API int GetLastError(void) { return s_LastError; }
-
-typedef struct
-{
-    uint32_t dwLength, dwMemoryLoad, dwTotalPhys, dwAvailPhys, dwTotalPageFile, dwAvailPageFile, dwTotalVirtual, dwAvailVirtual;
-} MEMORYSTATUS;
-
-static uint32_t clamp32(unsigned long long v) { return v > 0xFFFFFFFFull ? 0xFFFFFFFFu : (uint32_t)v; }
-
-API void GlobalMemoryStatus(MEMORYSTATUS *ms)
-{
-    struct sysinfo si;
-    unsigned long long total, avail;
-    sysinfo(&si);
-    total = (unsigned long long)si.totalram * si.mem_unit;
-    avail = (unsigned long long)si.freeram * si.mem_unit;
-    ms->dwLength = sizeof *ms;
-    ms->dwMemoryLoad = total ? (uint32_t)(100 - avail * 100 / total) : 0;
-    ms->dwTotalPhys = clamp32(total);
-    ms->dwAvailPhys = clamp32(avail);
-    ms->dwTotalPageFile = clamp32((unsigned long long)si.totalswap * si.mem_unit);
-    ms->dwAvailPageFile = clamp32((unsigned long long)si.freeswap * si.mem_unit);
-    ms->dwTotalVirtual = 0x7FFFFFFFu;
-    ms->dwAvailVirtual = clamp32((unsigned long long)(si.freeram + si.freeswap) * si.mem_unit);
-}
 
 /* ---- accessors for the managed stand-ins ---- */
 

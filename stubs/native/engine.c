@@ -294,8 +294,6 @@ EXPORT void NT_InitializeWithPath(int Mode, int SoftVersion, const u16 *Charts, 
 }
 
 EXPORT void NT_Uninitialize(void) {}
-EXPORT int NT_GetPalette(void) { return 0; }
-EXPORT void NT_SetPalette(int p) { (void)p; }
 
 static void release_info(int *v, int *sv, int *b, int *st, int *d, int *m, int *y)
 {
@@ -306,22 +304,12 @@ static void release_info(int *v, int *sv, int *b, int *st, int *d, int *m, int *
     if (!stat(path, &s)) { struct tm *t = gmtime(&s.st_mtime); *d = t->tm_mday; *m = t->tm_mon + 1; *y = t->tm_year + 1900; }
 }
 
-EXPORT void NT_GetWraperReleaseInfo(int *Version, int *SubVersion, int *Build, int *Status, int *Day, int *Month, int *Year, u16 *Text, int Len)
-{
-    char s[64];
-    release_info(Version, SubVersion, Build, Status, Day, Month, Year);
-    snprintf(s, sizeof s, "%02d.%02d.%04d", *Day, *Month, *Year);
-    put_str(Text, Len, s);
-}
-
 EXPORT void NT_GetLibraryReleaseInfo(int *Version, int *SubVersion, int *Build, int *Branch, int *Status, int *Day, int *Month, int *Year, u16 *Project, int Len)
 {
     release_info(Version, SubVersion, Build, Status, Day, Month, Year);
     *Branch = 0;
     put_str(Project, Len, "mapdata.txt");
 }
-
-EXPORT void NT_GetRoyalty(int Cart, int Roy, u16 *Name, int Len, short *Result) { (void)Cart; (void)Roy; put_str(Name, Len, ""); *Result = 0; }
 
 /* Cartridge 0 is the base chart (the countries), cartridge 1 the detailed one (the streets). */
 static void map_bounds(int detailed, MPoint *lo, MPoint *hi)
@@ -356,13 +344,11 @@ EXPORT void NT_GetCdgInfo(short No, int *CheckSum, int *Length, uint8_t *Type, s
 }
 
 EXPORT short cmGetNumOfCartridges(void) { eng_ensure_loaded(); return g_map.loaded ? 2 : 0; }
-EXPORT short cmGetNumOfRoyalties(short c) { (void)c; return 0; }
 EXPORT int NT_BackUpSynchronize(void *Backup, int *Len) { (void)Backup; if (Len) *Len = 16; return 1; }
 
 EXPORT void NT_GetDebugString(int Index, u16 *Text, int Len) { put_str(Text, Len, Index >= 0 && Index < 8 ? g_debug[Index] : ""); }
 EXPORT void NT_SetDebugLevel(int Level, int Value) { if (Level >= 0 && Level < 32) g_debug_levels[Level] = Value; }
 EXPORT int NT_GetDebugLevel(int Level) { return Level >= 0 && Level < 32 ? g_debug_levels[Level] : 0; }
-EXPORT void NT_SetAllDebugLevels(int Level) { for (int i = 0; i < 32; i++) g_debug_levels[i] = Level; }
 EXPORT void NT_WrireDebugString(const u16 *s)
 {
     for (int i = 7; i > 0; i--) memcpy(g_debug[i], g_debug[i - 1], sizeof g_debug[0]);
@@ -425,7 +411,6 @@ EXPORT int cmMerc2Screen(int MX, int MY, int *X, int *Y)
     return 0;
 }
 
-EXPORT int cmGetHome(int *Lat, int *Lon) { *Lat = g_view.cy; *Lon = g_view.cx; return 0; }
 EXPORT void cmSetSoundgDepthUnit(short Unit, uint8_t Mode) { (void)Unit; (void)Mode; }
 EXPORT void cmSetSoundgDecimalMode(int Mode) { (void)Mode; }
 EXPORT uint8_t cmSetMeasuringUnitConversion(short G, short M) { (void)G; (void)M; return 1; }
@@ -486,12 +471,6 @@ EXPORT void NT_UpdateMapLocation(int Lat, int Lon, int Level)
     g_view.autocenter = 0; g_view.redraw = 1;
 }
 
-EXPORT void NT_ClickMapLocation(int X, int Y, int Level)
-{
-    px_to_merc(X, Y, &g_view.cx, &g_view.cy);
-    g_view.level = Level < 0 ? 0 : Level > 20 ? 20 : Level; g_view.autocenter = 0; g_view.redraw = 1;
-}
-
 EXPORT void NT_DragMap(int X0, int Y0, int X1, int Y1)
 {
     int ax, ay, bx, by;
@@ -522,9 +501,7 @@ EXPORT int NT_IsAutocenterWork(void) { return g_view.autocenter; }
 EXPORT int NT_IsPerspectiveWork(void) { return g_view.perspective; }
 EXPORT int NT_IsNorthUpWork(void) { return g_view.northup; }
 EXPORT int NT_IsPerspectiveEnabled(void) { return g_view.perspective; }
-EXPORT int NT_PerspectiveModeSuspend(int LeaveDirectionUp) { int was = g_view.perspective; g_view.perspective = 0; if (!LeaveDirectionUp) g_view.northup = 1; g_view.redraw = 1; return was; }
 EXPORT int NT_PerspectiveModeResume(void) { g_view.perspective = 1; g_view.redraw = 1; return 1; }
-EXPORT void NT_MapRefresh(void) { g_view.redraw = 1; }
 EXPORT int NT_IsRedrawNeeded(void) { int r = g_view.redraw; g_view.redraw = 0; return r; }
 
 /* ---------- drawing ---------- */
@@ -624,17 +601,6 @@ EXPORT void NT_DrawDPOIIconByIndex(int Index, void *hBitmap, int Key, int SX, in
 EXPORT void NT_DrawObjectIconByIndex(int Index, void *hBitmap, int Key, int SX, int SY) { (void)Key; draw_icon(hBitmap, eng_object_type(Index), SX, SY); }
 
 /* ---------- images ---------- */
-EXPORT int Images_CopyData(uint8_t *Dst, uint8_t *Src, uint8_t *Alpha, int W, int H, int Stride)
-{
-    for (int y = 0; y < H; y++)
-        for (int x = 0; x < W; x++)
-        {
-            int a = Alpha[y * W + x];
-            for (int k = 0; k < 3; k++) { uint8_t *d = Dst + y * Stride + x * 3 + k; *d = (uint8_t)((Src[y * Stride + x * 3 + k] * a + *d * (255 - a)) / 255); }
-        }
-    return 1;
-}
-
 EXPORT void Images_CopyBitmapData(void *hSrc, void *hDst, uint8_t *Alpha, int W, int H)
 {
     CeBitmap *s = ce_bitmap(hSrc), *d = ce_bitmap(hDst);
@@ -782,8 +748,6 @@ EXPORT int GPS_GetAvailableCOMPorts(int Index, int *Port, u16 *Name, int Len)
     *Port = g_gps.port; put_str(Name, Len, dev);
     return 1;
 }
-
-EXPORT void GPS_GetOpenedPortNumberBaudRate(int *Port, int *Speed) { *Port = g_gps.fd >= 0 ? g_gps.port : 0; *Speed = g_gps.fd >= 0 ? g_gps.baud : 0; }
 
 EXPORT void GPS_SetExcludedComPorts(const int *Ports, int Count)
 {

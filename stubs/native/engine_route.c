@@ -42,7 +42,6 @@ EXPORT void NT_RemoveTargetPointAt(int i)
     memmove(&g_tp[i], &g_tp[i + 1], (g_ntp - i - 1) * sizeof(Target)); g_ntp--;
 }
 
-EXPORT void NT_RemoveTargetPoint(int Lat, int Lon) { for (int i = g_ntp - 1; i >= 0; i--) if (g_tp[i].lat == Lat && g_tp[i].lon == Lon) NT_RemoveTargetPointAt(i); }
 EXPORT void NT_ClearTargetPointList(void) { g_ntp = 0; }
 EXPORT int NT_TargetPointListLength(void) { return g_ntp; }
 
@@ -484,9 +483,3 @@ EXPORT int NT_AngDistAlgoCheckCoord(int Lon, int Lat, int RLon, int RLat, double
     if (km * 1000 > 5 && d > (*AnglePar > 0 ? *AnglePar : 20)) { *RefBrg = brg; *Ext1 = *Ext2 = brg; return 1; }
     return 0;
 }
-
-/* ---------- speed camera alarms: none in the data set ---------- */
-EXPORT void NT_POCCancel(void) {}
-EXPORT int NT_IsPOCAlarm(void) { return 0; }
-EXPORT int NT_POCGetInfo(double *Speed, double *Dist, double *Time, int *Type, u16 *Road) { *Speed = *Dist = *Time = 0; *Type = 0; if (Road) Road[0] = 0; return 0; }
-EXPORT void NT_SetPOCParams(double *Radius, int Icon) { (void)Radius; (void)Icon; }

@@ -52,16 +52,6 @@ EXPORT void NT_AutoCompleteCountry(const u16 *Search, const u16 *Allowed, int *F
 
 EXPORT void NT_AutoCompleteCountryAccept(const u16 *Search, int *Remaining) { accept_len(g_names, country_names(), Search, Remaining); }
 
-EXPORT void NT_GetCountryCenterByName(const u16 *Name, int *Lat, int *Lon)
-{
-    char q[256]; long long x = 0, y = 0; int n = 0;
-    str(Name, q, sizeof q);
-    eng_ensure_loaded();
-    int c = country_of(q);
-    for (int i = 0; i < g_map.ncities; i++) if (g_map.cities[i].country == c) { x += g_map.cities[i].pos.x; y += g_map.cities[i].pos.y; n++; }
-    *Lat = n ? (int)(y / n) : 0; *Lon = n ? (int)(x / n) : 0;
-}
-
 /* ---------- cities ---------- */
 EXPORT void NT_FindCities(const u16 *Country, const u16 *Search, int Max, int *Count)
 {
@@ -306,14 +296,6 @@ EXPORT void NT_AcceptStreetInformation(const u16 *State, const u16 *Region, cons
     *Lat = p.y; *Lon = p.x; *Walkway = !strcmp(g_map.roads[r].kind, "walkway");
 }
 
-EXPORT void NT_HighlightStreetOnMap(const u16 *State, const u16 *Region, const u16 *Province, const u16 *Common, const u16 *Street,
-                                    const u16 *A1, const u16 *A2, int *Result)
-{
-    (void)State; (void)Region; (void)Province; (void)A1; (void)A2;
-    *Result = street_by_name(Common, NULL, Street) >= 0;
-    view_request_redraw();
-}
-
 static void building(const u16 *Common, const u16 *City, const u16 *Street, int *Number, int *Result, int *Lat, int *Lon)
 {
     int r = street_by_name(Common, City, Street);
@@ -421,9 +403,6 @@ EXPORT void NT_GetObjectShortAttributeInfoByIndex(int i, u16 *A0, int L0, u16 *A
     else { const CityRec *c = &g_map.cities[o->index]; put_str(A0, L0, c->name); put_str(A1, L1, c->region); put_str(A2, L2, c->zip); put_str(A3, L3, c->province); }
 }
 
-EXPORT void NT_FindObjectAttributesByIndex(int i, int *Count) { *Count = i >= 0 && i < g_nobjs ? 4 : 0; }
-EXPORT void NT_GetAttributeInfoByIndex(int i, u16 *Name, int NL, u16 *Value, int VL) { (void)i; put_str(Name, NL, ""); put_str(Value, VL, ""); }
-
 EXPORT void NT_GetLatLonByIndex(int i, int *Lat, int *Lon)
 {
     if (i < 0 || i >= g_nobjs) return;
@@ -436,9 +415,4 @@ EXPORT void NT_GetLatLonByIndex(int i, int *Lat, int *Lon)
 EXPORT void NT_DPOIGetPresentFiles(int *Files, int *MaxSelect) { *Files = 0; *MaxSelect = 0; }
 EXPORT void NT_DPOIGetFileInfoByIndex(int i, int *Id, u16 *Name, int Len) { (void)i; *Id = 0; put_str(Name, Len, ""); }
 EXPORT void NT_DPOISelectFileByIndex(int i, int Status, int *Result) { (void)i; (void)Status; *Result = 0; }
-EXPORT void NT_DPOICancel(void) {}
-EXPORT int NT_IsDPOIAlarm(void) { return 0; }
-EXPORT int NT_DPOIGetInfo(u16 *Name, int Len, double *Dist, int *Type) { put_str(Name, Len, ""); *Dist = 0; *Type = 0; return 0; }
-static int g_dpoi_alarm[64];
-EXPORT void NT_SetDPOIAlarmMode(int Type, int On) { if (Type >= 0 && Type < 64) g_dpoi_alarm[Type] = On; }
-EXPORT int NT_GetDPOIAlarmMode(int Type) { return Type >= 0 && Type < 64 ? g_dpoi_alarm[Type] : 0; }
+EXPORT void NT_SetDPOIAlarmMode(int Type, int On) { (void)Type; (void)On; }
