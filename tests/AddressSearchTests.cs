@@ -254,7 +254,6 @@ namespace FenteNor.Tests
         [Fact]
         public void TheRecentAddressSurvivesARestartAndARecallFillsTheSearch()
         {
-            string File = Path.Combine(Path.GetTempPath(), "search1011_userdata_" + Path.GetRandomFileName() + ".xml");
             StorageNT Storage = StorageNT.Instance;
             try
             {
@@ -263,7 +262,6 @@ namespace FenteNor.Tests
                 RecentlyUsedAddressListNT Recent = new RecentlyUsedAddressListNT();
                 Recent.AddMapAddress(Street);
                 ApplicationSettingsNT.Instance.SearchAddressLastUsed = Street;
-                Storage.FileName = File;
                 Storage.Initialize(null, null, null, null, Recent);
                 Storage.SaveUserData();
 
@@ -278,8 +276,7 @@ namespace FenteNor.Tests
             finally
             {
                 Storage.Initialize(null, null, null, null, null);
-                Storage.FileName = null;
-                System.IO.File.Delete(File);
+                System.IO.File.Delete(Storage.FileName);
                 Restore();
             }
 

@@ -44,13 +44,12 @@ namespace FenteNor.Tests
         public readonly BaseApplicationNT App;
         public readonly BitmapNT WindowBitmap = new BitmapNT(Screen.Width, Screen.Height);
         private readonly GraphicsEx m_Graphics;
-        private readonly string m_UserDataFile = Path.Combine(Path.GetTempPath(), "map8_userdata_" + Path.GetRandomFileName() + ".xml");
 
         /// <summary>Starts the program; GpsFile, when given, is the NMEA source of the GPS receiver.</summary>
         public MapScreen(string GpsFile = null, string ChartsPath = null)
         {
             Environment.SetEnvironmentVariable("FENTENOR_GPS_DEVICE", GpsFile);
-            StorageNT.Instance.FileName = m_UserDataFile;
+            File.Delete(StorageNT.Instance.FileName);
             SystemConfigFileNT SysFile = new SystemConfigFileNT();
             SysFile.Parse();
             ConstantsNT.CHARTS_PATH = ChartsPath ?? SysFile.GetPathString("chartpath");
@@ -119,8 +118,7 @@ namespace FenteNor.Tests
             MapPanelNT.Instance.Rectangle = Rectangle.Empty;
             new MapInfoNT(Rectangle.Empty).CopyTo(MapPanelNT.Instance.Info);
             Environment.SetEnvironmentVariable("FENTENOR_GPS_DEVICE", null);
-            StorageNT.Instance.FileName = null;
-            File.Delete(m_UserDataFile);
+            File.Delete(StorageNT.Instance.FileName);
             ConstantsNT.CHARTS_PATH = string.Empty;
             ConstantsNT.CARD_ROOT_DIRECTORY = string.Empty;
         }

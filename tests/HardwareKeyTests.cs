@@ -1,5 +1,8 @@
-using System.Reflection;
+using System.Drawing;
 using System.Windows.Forms;
+using ZenriTix.OBTATIX.FenteNor.Dialogs;
+using ZenriTix.OBTATIX.FenteNor.Settings;
+using ZenriTix.OBTATIX.FenteNor.Sound;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
 using Xunit;
 
@@ -7,24 +10,30 @@ namespace FenteNor.Tests
 {
     public class HardwareKeyTests
     {
-        [Fact]
-        public void MappedKeyPressGivesItsAction()
+        [Fact] // J42: a default key gives its action while held; the volume steps as DialogManagerNT forwards the volume keys.
+        public void DefaultKeyGivesItsActionAndVolumeSteps()
         {
             HardwareKeyWrapperNT keys = HardwareKeyWrapperNT.Instance;
+            KeyEventArgs press = new KeyEventArgs(Keys.F1);
+            Assert.True(keys.KeyDown(press));
+            Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU, keys.CheckPressedKey());
+            keys.KeyUp(press);
+            Assert.Equal(HardwareKeyWrapperNT.KeyAction.NoKeyPress, keys.CheckPressedKey());
+
+            ApplicationSettingsNT.Instance.SoundVolume = 2;
             try
             {
-                keys.AddKey(new KeyScanCodeNT((byte)Keys.F5, 0, 0, 0), HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU);
-
-                KeyEventArgs press = new KeyEventArgs(Keys.F5);
-                Assert.True(keys.KeyDown(press));
-                Assert.Equal(HardwareKeyWrapperNT.KeyAction.ACTION_MAIN_MENU, keys.CheckPressedKey());
-
-                keys.KeyUp(press);
-                Assert.Equal(HardwareKeyWrapperNT.KeyAction.NoKeyPress, keys.CheckPressedKey());
+                CommonSettingsDialogNT.OnResize();
+                CommonSettingsDialogNT settings = new CommonSettingsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
+                settings.IncreaseVolume();
+                Assert.Equal(3, SoundWrapperNT.Instance.Volume);
+                settings.ReduceVolume();
+                settings.ReduceVolume();
+                Assert.Equal(1, SoundWrapperNT.Instance.Volume);
             }
             finally
             {
-                typeof(HardwareKeyWrapperNT).GetMethod("AssignDefaultKeys", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keys, null);
+                ApplicationSettingsNT.Instance.SoundVolume = ApplicationSettingsNT.SOUND_VOLUME_DEFAULT;
             }
         }
     }

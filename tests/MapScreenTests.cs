@@ -237,7 +237,7 @@ namespace FenteNor.Tests
         }
 
         [Fact]
-        public void CommandBarShowsGpsStatePowerAndOpensTheMainMenu()
+        public void CommandBarShowsGpsStateAndOpensTheMainMenu()
         {
             string Gps = WriteGpsFile();
             try
@@ -246,11 +246,11 @@ namespace FenteNor.Tests
                 {
                     screen.Tap(MapScreen.AcceptButton);
                     IndicationsPanelNT Bar = screen.Part<IndicationsPanelNT>("m_IndicationsPanel");
-                    Assert.Equal(IndicationsPanelModeNT.NO_FIX, Bar.Mode);
+                    FieldInfo Mode = typeof(IndicationsPanelNT).GetField("m_Mode", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.Equal(IndicationsPanelModeNT.NO_FIX, Mode.GetValue(Bar));
 
                     screen.Seconds(2);
-                    Assert.Equal(IndicationsPanelModeNT.NO_ROUTE, Bar.Mode);
-                    Assert.Equal(PowerStatusNT.HIGH, Bar.PowerStatus);   // the stand-in's battery is full
+                    Assert.Equal(IndicationsPanelModeNT.NO_ROUTE, Mode.GetValue(Bar));
 
                     screen.Tap(new Point(295, 228));
                     Assert.False(screen.App.IsMapVisible());

@@ -24,11 +24,11 @@ namespace FenteNor.Tests
 
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private readonly ApplicationSettingsNT m_Settings = ApplicationSettingsNT.Instance;
-        private readonly string m_File = Path.Combine(Path.GetTempPath(), "settings1516_" + Path.GetRandomFileName() + ".xml");
+        private readonly string m_File = StorageNT.Instance.FileName;
 
         public SettingsTests()
         {
-            StorageNT.Instance.FileName = m_File;
+            File.Delete(m_File);
             m_Settings.ResetToDefaultOptions();
             CommonSettingsDialogNT.OnResize();
         }
@@ -37,7 +37,6 @@ namespace FenteNor.Tests
         {
             m_Settings.ResetToDefaultOptions();
             m_Settings.Culture = string.Empty;
-            StorageNT.Instance.FileName = null;
             File.Delete(m_File);
         }
 
@@ -87,16 +86,19 @@ namespace FenteNor.Tests
             return back;
         }
 
-        [Fact] // J29: OK applies the pages, saves through StorageNT and goes back.
-        public void OkAppliesSavesAndGoesBack()
+        [Fact] // J29, J32: OK applies the route preferences (avoid toll roads, shortest), saves through StorageNT and goes back.
+        public void RoutePreferencesOkAppliesSavesAndGoesBack()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Routing);
-            Tap(dialog, Item(dialog, 1, 0, 0));
-            Assert.False(m_Settings.RoutingOffRoad);
+            Tap(dialog, Item(dialog, 0, 0, 0));
+            Tap(dialog, Item(dialog, 1, 0, 2));
+            Assert.False(m_Settings.RoutingAvoidTollRoad);
             Assert.False(File.Exists(m_File));
 
             Assert.True(Ok(dialog));
-            Assert.True(m_Settings.RoutingOffRoad);
+            Assert.True(m_Settings.RoutingAvoidTollRoad);
+            Assert.True(m_Settings.RoutingShorterDistance);
+            Assert.False(m_Settings.RoutingFastTime);
             Assert.True(File.Exists(m_File));
         }
 
@@ -149,17 +151,36 @@ namespace FenteNor.Tests
             }
         }
 
-        [Fact] // J32: avoid toll roads and prefer the shortest route.
-        public void RoutePreferencesAreStored()
+        [Fact] // J31: a file of the voices folder is listed by the language dialog, and OK makes it the voice language.
+        public void VoiceFileIsListedAndChosenInTheLanguageDialog()
         {
-            CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Routing);
-            Tap(dialog, Item(dialog, 0, 0, 0));
-            Tap(dialog, Item(dialog, 1, 0, 2));
-            Ok(dialog);
+            string root = Path.Combine(Path.GetTempPath(), "settings_card_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(root);
+            File.WriteAllBytes(Path.Combine(root, "Voice.de-DE.resources"), new byte[0]);
+            ConstantsNT.CARD_ROOT_DIRECTORY = root;
+            try
+            {
+                SoundWrapperNT.Instance.Initialize();
+                ListViewNT.OnResize();
+                LanguageDialogNT dialog = new LanguageDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
+                dialog.ParentRectangle = new Rectangle(0, 0, 320, 240);
+                dialog.Visible = true;
+                dialog.UpdateTable();
+                dialog.CalculateChildLayout();
+                TableViewNT voices = (TableViewNT)Field(dialog, "m_VoiceLanguagesView");
+                Assert.Single(voices.Values);
 
-            Assert.True(m_Settings.RoutingAvoidTollRoad);
-            Assert.True(m_Settings.RoutingShorterDistance);
-            Assert.False(m_Settings.RoutingFastTime);
+                voices.SelectedIndex = 0;
+                dialog.MouseClick(Centre((ButtonNT)Field(dialog, "m_OkButton")), false);
+                Assert.Equal("Voice.de-DE.resources", m_Settings.VoiceLanguage.FileName);
+            }
+            finally
+            {
+                m_Settings.VoiceLanguage = null;
+                ConstantsNT.CARD_ROOT_DIRECTORY = string.Empty;
+                SoundWrapperNT.Instance.Initialize();
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact] // J33: the brightness arrow reaches the backlight at once; night is stored as the palette.

@@ -73,37 +73,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
         }
 
         /// <summary>
-        /// What the bar shows: no fix, no route or a route, each with or without an alarm.
-        /// </summary>
-        public IndicationsPanelModeNT Mode
-        {
-            get
-            {
-                return m_Mode;
-            }
-        }
-
-        /// <summary>
         /// Normal, or Measurement while the map is in measurement mode.
         /// </summary>
         public IndicationsPanelStateNT State
         {
-            get
-            {
-                return m_State;
-            }
             set
             {
                 m_State = value;
                 m_IRealApplication.OnInvalidate();
-            }
-        }
-
-        public PowerStatusNT PowerStatus
-        {
-            get
-            {
-                return m_PowerStatus;
             }
         }
 

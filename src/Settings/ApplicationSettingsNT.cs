@@ -483,7 +483,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
         /// <summary>
         /// Sends the stored group flags to the engine and makes it reload the group icons.
         /// </summary>
-        public void ApplyPOIShowMode()
+        private void ApplyPOIShowMode()
         {
             SetPOIGroupStatus(NTWrapper.POIGroup.ePOI_EURO_CAR_SERVICES, m_POI_CarServiceEnabled);
             SetPOIGroupStatus(NTWrapper.POIGroup.ePOI_EURO_TRANSPORT, m_POI_TransportEnabled);

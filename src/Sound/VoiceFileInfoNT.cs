@@ -46,11 +46,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Sound
             get { return System.IO.Path.GetFileName(m_FullPath); }
         }
 
-        public string CultureID
-        {
-            get { return m_CultureID; }
-        }
-
         #endregion
 
         #region Methods

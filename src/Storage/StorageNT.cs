@@ -28,7 +28,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
         public const string USER_DATA_NODE_NAME = "UserData";
 
         /// <summary>
-        /// File name used in the application directory unless FileName is assigned.
+        /// File name of the user data in the application directory.
         /// </summary>
         public const string USER_DATA_FILE_NAME = "UserData.xml";
 
@@ -38,7 +38,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
 
         private static StorageNT m_Instance = null;
 
-        private string m_FileName = string.Empty;
         private NavigationNT m_Navigation = null;
         private MarkListNT m_MarkList = null;
         private MapInfoNT m_MapInfo = null;
@@ -70,20 +69,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Storage
         #region Properties
 
         /// <summary>
-        /// Full path of the user-data file. Until assigned it is UserData.xml in the application
-        /// directory.
+        /// Full path of the user-data file: UserData.xml in the application directory.
         /// </summary>
         public string FileName
         {
             get
             {
-                if (m_FileName == string.Empty)
-                {
-                    return System.IO.Path.Combine(ConstantsNT.APPLICATION_DIRECTORY, USER_DATA_FILE_NAME);
-                }
-                return m_FileName;
+                return System.IO.Path.Combine(ConstantsNT.APPLICATION_DIRECTORY, USER_DATA_FILE_NAME);
             }
-            set { m_FileName = (value == null) ? string.Empty : value; }
         }
 
         #endregion
