@@ -100,18 +100,13 @@ namespace LocalOpenNETCF.Drawing
             }
         }
 
-        /// <summary>
-        /// libgdiplus leaves out a line taller than its layout box, and its line is taller than the font height
-        /// MeasureString gives, so the box is made at least one line tall.
-        /// </summary>
         public void DrawString(string Text, FontEx Font, Color Color, Rectangle Rect)
         {
             using (Canvas Canvas = Open())
             using (SolidBrush Brush = new SolidBrush(Color.FromArgb(255, Color)))
             {
                 Canvas.Graphics.CompositingMode = CompositingMode.SourceOver;
-                float LineHeight = Canvas.Graphics.MeasureString(Text, Font.Font, int.MaxValue, m_TextFormat).Height;
-                Canvas.Graphics.DrawString(Text, Font.Font, Brush, new RectangleF(Rect.X, Rect.Y, Rect.Width, Math.Max(Rect.Height, LineHeight)), m_TextFormat);
+                Canvas.Graphics.DrawString(Text, Font.Font, Brush, Rect, m_TextFormat);
             }
         }
 
