@@ -5,6 +5,7 @@ using System.Reflection;
 using LocalOpenNETCF.Drawing;
 using ZenriTix.OBTATIX.FenteNor;
 using ZenriTix.OBTATIX.FenteNor.MapLibrary;
+using ZenriTix.OBTATIX.FenteNor.Navigation;
 using ZenriTix.OBTATIX.FenteNor.Panels;
 using ZenriTix.OBTATIX.FenteNor.Storage;
 using ZenriTix.OBTATIX.FenteNor.WindowsCE;
@@ -117,6 +118,9 @@ namespace FenteNor.Tests
             // OnStop disposed the shared map panel's bitmap: an empty rectangle lets the next start make it anew.
             MapPanelNT.Instance.Rectangle = Rectangle.Empty;
             new MapInfoNT(Rectangle.Empty).CopyTo(MapPanelNT.Instance.Info);
+            // The engine keeps its view and a route asked for (e.g. by a Go) across starts in one process.
+            MapPanelNT.Instance.Info.SetMapParametersOnLoad(MapPanelNT.Instance.Info);
+            RoutingNT.NT_DestroyRoute();
             NTWrapper.NT_BackToAuto();
             Environment.SetEnvironmentVariable("FENTENOR_GPS_DEVICE", null);
             File.Delete(StorageNT.Instance.FileName);
