@@ -56,6 +56,11 @@ namespace FenteNor.Tests
             ConstantsNT.CHARTS_PATH = ChartsPath ?? SysFile.GetPathString("chartpath");
             ConstantsNT.CARD_ROOT_DIRECTORY = SysFile.GetPathString("rootpath");
 
+            // Tests without a start (RouteBench) move the engine's view, and a settings save stores it in the
+            // shared map info: each start begins from the defaults, following the vehicle.
+            new MapInfoNT(Rectangle.Empty).CopyTo(MapPanelNT.Instance.Info);
+            NTWrapper.NT_BackToAuto();
+
             m_Graphics = WindowBitmap.CreateGraphics();
             App = new BaseApplicationNT(Win);
             App.OnStart(m_Graphics, Screen);
@@ -119,9 +124,10 @@ namespace FenteNor.Tests
             MapPanelNT.Instance.Rectangle = Rectangle.Empty;
             new MapInfoNT(Rectangle.Empty).CopyTo(MapPanelNT.Instance.Info);
             // The engine keeps its view and a route asked for (e.g. by a Go) across starts in one process.
+            // Back to auto first: it centres on the last fix, which a later settings save would store.
+            NTWrapper.NT_BackToAuto();
             MapPanelNT.Instance.Info.SetMapParametersOnLoad(MapPanelNT.Instance.Info);
             RoutingNT.NT_DestroyRoute();
-            NTWrapper.NT_BackToAuto();
             Environment.SetEnvironmentVariable("FENTENOR_GPS_DEVICE", null);
             File.Delete(StorageNT.Instance.FileName);
             ConstantsNT.CHARTS_PATH = string.Empty;
