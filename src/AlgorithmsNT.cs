@@ -202,8 +202,10 @@ namespace ZenriTix.OBTATIX.FenteNor {
 				else 
 					RightIndex0 = MedianIndex;
 			}
-			// The result is the last probe, not the best bound. When the text has fewer than three
-			// characters and doesn't fit, the loop never runs and an empty string comes back.
+			// For right trimming the result is the longest prefix known to fit; for left trimming
+			// it is the last probe. When the text has fewer than three characters and doesn't
+			// fit, the loop never runs and an empty string comes back.
+			if (ToTrimOnRightSide) return TextToTrim.Substring(0, LeftIndex0);
 			return TempText;
 		}
 
@@ -218,7 +220,7 @@ namespace ZenriTix.OBTATIX.FenteNor {
 			if (Math.Ceiling(Size.Width) <= MaximalLength) return TextToTrim;
 			Size = Graphics.MeasureString(Dots, (FontEx)Font);
 			// Room left for text once the dots are reserved. If the dots alone are wider than
-			// MaximalLength this goes negative, and TrimText then returns the shortest probe.
+			// MaximalLength this goes negative, and TrimText then returns an empty string.
 			int MaximalTextLength = MaximalLength - (int)Size.Width;
 			string Result = TrimText(Graphics, Font, TextToTrim, MaximalTextLength, true);
 			Result += Dots;
@@ -520,7 +522,7 @@ namespace ZenriTix.OBTATIX.FenteNor {
 
 		public static unsafe void DrawImageWithAlfaChannel(GraphicsEx TargetGraphics, BitmapNT SourceBitmap, Point TargetLocation, Rectangle SourceRectangle) {
 		 
-			BitmapNT TempBitmap = new BitmapNT(SourceRectangle.Width, SourceRectangle.Height);
+			BitmapNT TempBitmap = new BitmapNT(SourceBitmap.Width, SourceBitmap.Height);
 			IntPtr DC = OSWrapperNT.GetDC(IntPtr.Zero);
 			IntPtr TempDC = OSWrapperNT.CreateCompatibleDC(DC);
 			IntPtr OldBitmap = OSWrapperNT.SelectObject(TempDC, TempBitmap.GetHbitmap());
