@@ -231,6 +231,12 @@ namespace FenteNor.Tests
                     Type(Screen, "14");                      // 14467 and 14057: the list offers both
                     TapAndSettle(Screen, KeyAccept);
                     Assert.Equal(DialogManagerStateNT.ZipListDialog, Top(Screen));
+                    // The rows' text stays inside the rows.
+                    ListViewNT List = Field<ListViewNT>(Field<ZipListDialogNT>(Dialogs(Screen), "m_ZipListDialog"), "m_ZipList");
+                    foreach (ListItemNT Row in (ListItemNT[])typeof(ListViewNT).GetField("m_Lines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(List))
+                    {
+                        Assert.InRange(Row.TextRectangle.Right, Row.X, Row.Right);
+                    }
                     TapAndSettle(Screen, FirstRow);
                     Assert.Equal(MapAddressTypeNT.Zip, Searched(Screen).Type);
                     Assert.Equal("14467", Searched(Screen).ZipCode);

@@ -103,8 +103,8 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 				int xoffset = LayoutNT.GetSize(LayoutSizesNT.LIST_VIEW_ITEM_TEXT_X_OFFSET_SIZE);
 				int yoffset = LayoutNT.GetSize(LayoutSizesNT.LIST_VIEW_ITEM_TEXT_Y_OFFSET_SIZE);
 				// Text starts after the icon box plus the left offset; width is narrowed by both
-				// offsets but widened by the icon box width.
-				return new Rectangle(this.X + xoffset + ListViewNT.IconBoxWidth, this.Y + yoffset, this.Width - 2 * xoffset + ListViewNT.IconBoxWidth, this.Height - 2 * yoffset);
+				// offsets and by the icon box width.
+				return new Rectangle(this.X + xoffset + ListViewNT.IconBoxWidth, this.Y + yoffset, this.Width - 2 * xoffset - ListViewNT.IconBoxWidth, this.Height - 2 * yoffset);
 			}
 		}
 		  
