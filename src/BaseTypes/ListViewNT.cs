@@ -283,8 +283,8 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 					m_SelectedIndex = value;
 					// The page holding index -2 works out to 0, so the current page is kept unless
 					// the computed page is higher.
-					int Page =(int)((m_SelectedIndex+1)/m_Lines.Length) ;
-					if ( ( m_SelectedIndex + 1 )%m_Lines.Length > 0 )
+					int Page = m_Lines.Length != 0 ? (int)((m_SelectedIndex+1)/m_Lines.Length) : 0;
+					if ( m_Lines.Length != 0 && ( m_SelectedIndex + 1 )%m_Lines.Length > 0 )
 						Page++;
 					if (Page <= this.CurrentPage && m_SelectedIndex == -2)
 					{
