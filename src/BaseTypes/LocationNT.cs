@@ -189,7 +189,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
                 return false;
 
             System.Drawing.Rectangle ScreenRectangle = ZenriTix.OBTATIX.FenteNor.Panels.MapPanelNT.Instance.Rectangle;
-            Y = ScreenRectangle.X + Y;
+            X = ScreenRectangle.X + X;
             Y = ScreenRectangle.Y + unchecked((short)(ScreenRectangle.Height - Y));
 
             // After the flip, a larger Y lies lower on screen, so this comparison is against the
