@@ -213,15 +213,17 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 		}
 		
 		/// <summary>
-		/// Clearing the shared picture makes the next Draw of any panel load a fresh one if its
-		/// type differs from the current one, and skip the picture if the types match.
+		/// Clearing the shared picture makes the next Draw of any panel with a picture type load
+		/// a fresh one.
 		/// </summary>
 		public virtual void AssignBackgroundParameters(ColorNT BackgroundColor, PanelBaseBackgroundModeNT BackgroundMode, PanelBackgroundBitmapsNT BackgroundBitmap)
 		{
 			m_BackgroundColor = BackgroundColor;
 			m_BackgroundMode = BackgroundMode;
 
+			if(m_BackgroundBitmap != null && m_CurrentBackgroundBitmapType != PanelBackgroundBitmapsNT.PNG_KB_BG) m_BackgroundBitmap.Dispose();
 			m_BackgroundBitmap = null;
+			m_CurrentBackgroundBitmapType = PanelBackgroundBitmapsNT.NONE;
 			m_BackgroundBitmapType = BackgroundBitmap;
 		}
 
