@@ -72,9 +72,12 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
           // The count is padded to three digits, so 7 shows as "(007)". Counts above 999 print in
           // full and may overflow the box.
           m_AdditionalInfo.Text = "(" + markFolderValue.MarkFolder.MarksInFolderNum.ToString("d3") + ")";
-          // This is set only for folders. For other values the label keeps its previous rectangle
-          // and text.
+          // This is set only for folders. For other values the label text is cleared.
           m_AdditionalInfo.Rectangle = DistanceRectangle;
+        }
+        else
+        {
+          m_AdditionalInfo.Text = string.Empty;
         }
       }
     }
