@@ -116,9 +116,9 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 				
 				int CurrentTime = OSWrapperNT.GetTickCount();
 				// Expires once ExpirationInterval ticks have passed, e.g. start 5000 with interval
-				// 300 expires at 5300. The sum and the comparison are plain int arithmetic, so
-				// they are not protected against the tick counter wrapping around.
-				return ( CurrentTime >= m_StartTime + m_ExpirationInterval);
+				// 300 expires at 5300. The elapsed ticks are taken as a wrapping difference, so
+				// the comparison holds when the tick counter wraps around.
+				return ( unchecked(CurrentTime - m_StartTime) >= m_ExpirationInterval);
 			}
 			set
 			{
