@@ -381,7 +381,10 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
             }
             else
             {
-                m_Bitmap.Dispose();
+                if (m_Bitmap != null)
+                {
+                    m_Bitmap.Dispose();
+                }
             }
         }
     }
