@@ -241,9 +241,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 
 			#endregion Variable defintion
 
-			// Reads tags until the native reader returns 0 or less. Exceptions are swallowed and
-			// the loop goes on with the last result code, so a throw that keeps recurring while
-			// that code stays positive repeats forever.
+			// Reads tags until the native reader returns 0 or less. An exception ends the read
+			// and the locations added before it are kept.
 			while ( xmlResultCode > 0)
 			{
                 try
@@ -286,7 +285,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
                     }
                     #endregion Location
                 }
-                catch { }
+                catch
+                {
+                    break;
+                }
 			}
 		}
 
