@@ -191,9 +191,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
 		{
 			if(Contains(value))
 			{
-				// Sets the field without touching IsHome on either mark, unlike the HomeMark
-				// setter; a mark not in the list is ignored.
-				m_HomeMark = value;
+				// Goes through the HomeMark setter so IsHome moves to the new mark; a mark not
+				// in the list is ignored.
+				HomeMark = value;
 			}
 		}
 
