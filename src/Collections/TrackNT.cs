@@ -132,9 +132,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Collections
         NTWrapper.NT_CalculateDistance(LastTrackPoint.Latitude, LastTrackPoint.Longitude, value.Latitude, value.Longitude, ref Distance);
         Double DistanceInKilometers = UnitFormatsNT.ConvertDistance(Distance, settings.UnitFormats.DistanceFormat);
         Double DistanceInMeters = UnitFormatsNT.ConvertDistanceIntoSmallUnits(DistanceInKilometers, settings.UnitFormats.DistanceFormat);
-        // The time threshold is multiplied by the point cap (1000), not by ticks per second. With
-        // the default 2 this compares against 2000 ticks, which is 0.2 ms.
-        Boolean ThrTime = AmountOfTicksFromLastStoredPoint > ((Int64)MAXIMAL_AMOUNT_OF_STORED_TRACK_POINTS * settings.TrackPointStoringTimeThreshold);
+        // The time threshold is converted from seconds into ticks before the comparison.
+        Boolean ThrTime = AmountOfTicksFromLastStoredPoint > (TimeSpan.TicksPerSecond * settings.TrackPointStoringTimeThreshold);
         Boolean ThrDist = DistanceInMeters > settings.TrackPointStoringDistanceThreshold;
 
         if (settings.TrackPointStoringMode == TrackPointStoringModeNT.TimeOnly)
