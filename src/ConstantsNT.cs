@@ -169,7 +169,17 @@ namespace ZenriTix.OBTATIX.FenteNor
         /// <summary>
         /// Root directory of device.
         /// </summary>                
-        private readonly static string m_default_card_root_directory = APPLICATION_DIRECTORY.Substring(0, APPLICATION_DIRECTORY.IndexOf(Path.DirectorySeparatorChar, 1));
+        private readonly static string m_default_card_root_directory = APPLICATION_DIRECTORY.Substring(0, DefaultCardRootLength());
+
+        /// <summary>
+        /// Length of the first path segment of the application directory, or the whole directory
+        /// when it has only one segment.
+        /// </summary>
+        private static int DefaultCardRootLength()
+        {
+            int index = APPLICATION_DIRECTORY.IndexOf(Path.DirectorySeparatorChar, 1);
+            return index < 0 ? APPLICATION_DIRECTORY.Length : index;
+        }
 
         /// <summary>
         /// User assigned root directory of device. If assigned as null, default root directoy of device is used.
@@ -184,7 +194,7 @@ namespace ZenriTix.OBTATIX.FenteNor
         /// <summary>
         /// Full path of charts directory located on card.
         /// </summary>                
-        private readonly static string m_default_charts_path = m_default_card_root_directory.Substring(0, APPLICATION_DIRECTORY.IndexOf(Path.DirectorySeparatorChar, 1)) + CHARTS_DIRECTORY_NAME;
+        private readonly static string m_default_charts_path = m_default_card_root_directory.Substring(0, DefaultCardRootLength()) + CHARTS_DIRECTORY_NAME;
                 
         /// <summary>
         /// User assigned charts path. If assigned as null, default charts path is used.
