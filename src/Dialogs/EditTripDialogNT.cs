@@ -130,13 +130,6 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 		public void StartUsing()
 		{
 			TargetPointValueNT[] values = new TargetPointValueNT[m_Navigation.Routing.TargetPointList.Count];
-			// A trip with fewer than two points has nothing to reorder, so the view keeps its
-			// previous values.
-			if (values.Length < 2)
-			{
-				return;
-			}
-		
 			for (int i = 0; i < values.Length; i++)
 			{
 				TargetPointNT point = new TargetPointNT(i, 
