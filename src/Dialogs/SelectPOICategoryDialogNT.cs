@@ -265,7 +265,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 			get
 			{
 				int SelectedIndex = m_PointOfInterestTable.SelectedIndex;
-				if (SelectedIndex == -1)
+				if ((SelectedIndex == -1) ||
+					(SelectedIndex == -2))
 				{
 					return null;
 				}
