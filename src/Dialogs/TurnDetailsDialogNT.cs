@@ -704,17 +704,17 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 				// by squared distance in integer lat/lon units. The first and last target points
 				// are start and destination and are skipped. The number stored is pointIndex + 1,
 				// and ties go to the later point because of the <= test.
-				int	diffld = int.MaxValue;
+				long	diffld = long.MaxValue;
 				
 				TargetPointNT viapoint;
-				int tmpdiffld;
+				long tmpdiffld;
 			
 
 				// search for the via index if the actual turn is a via point
 				for(int pointIndex=1;pointIndex < m_Navigation.Routing.TargetPointList.Count - 1;pointIndex++)
 				{
 					viapoint = m_Navigation.Routing.TargetPointList[pointIndex];
-					tmpdiffld = (lat-viapoint.Latitude)*(lat-viapoint.Latitude) + (lon-viapoint.Longitude) * (lon-viapoint.Longitude);
+					tmpdiffld = ((long)lat-viapoint.Latitude)*((long)lat-viapoint.Latitude) + ((long)lon-viapoint.Longitude) * ((long)lon-viapoint.Longitude);
 					if (tmpdiffld <= diffld)
 					{
 						diffld = tmpdiffld;
