@@ -348,7 +348,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
               TEMP_Y_FOR_BOTTOM_BUTTONS + m_DisableSettingButton.Height + OFFSET_Y_BETWEEN_ITEMS;
             // The text box fills the rest of the first option area below its button.
             m_DisableSettingMultiLine.Rectangle = new Rectangle(
-              CurrentX - X, TEMP_Y_FOR_BOTTOM_BUTTONS, HALF_SCREEN_WIDTH,
+              CurrentX, TEMP_Y_FOR_BOTTOM_BUTTONS, HALF_SCREEN_WIDTH,
               CurrentY + PROMPT_TEXT_BOX_HEIGHT - TEMP_Y_FOR_BOTTOM_BUTTONS);
             // The second option area begins one gap below the end of the first.
             TEMP_Y_FOR_BOTTOM_BUTTONS = CurrentY + PROMPT_TEXT_BOX_HEIGHT + OFFSET_Y_BETWEEN_ITEMS;
@@ -357,7 +357,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             TEMP_Y_FOR_BOTTOM_BUTTONS =
               TEMP_Y_FOR_BOTTOM_BUTTONS + m_NavigateToClosestButton.Height + OFFSET_Y_BETWEEN_ITEMS;
             m_NavigateToClosestMultiLine.Rectangle = new Rectangle(
-              CurrentX - X, TEMP_Y_FOR_BOTTOM_BUTTONS, HALF_SCREEN_WIDTH,
+              CurrentX, TEMP_Y_FOR_BOTTOM_BUTTONS, HALF_SCREEN_WIDTH,
               CurrentY + 2 * PROMPT_TEXT_BOX_HEIGHT + OFFSET_Y_BETWEEN_ITEMS - TEMP_Y_FOR_BOTTOM_BUTTONS);
         }
 
