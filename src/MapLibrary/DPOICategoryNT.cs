@@ -30,11 +30,10 @@ namespace ZenriTix.OBTATIX.FenteNor.MapLibrary
 			m_FileName = FileName;
 			m_Icon = new amBitmap(m_DID, amObjectIconType.DPOIIcon);
 
-			// Requires FileName to be non-null with at least four characters, because this check
-			// runs outside the try block. The name counts as having an extension only if the
-			// fourth character from the end is a dot, so "gas_station.poi" is treated as a file
-			// and "foo.jpeg" is kept whole.
-			if (m_FileName.Substring(m_FileName.Length-4,1).CompareTo(".") != 0)
+			// Requires FileName to be non-null; a name shorter than four characters is kept whole.
+			// The name counts as having an extension only if the fourth character from the end is
+			// a dot, so "gas_station.poi" is treated as a file and "foo.jpeg" is kept whole.
+			if (m_FileName.Length < 4 || m_FileName.Substring(m_FileName.Length-4,1).CompareTo(".") != 0)
 			{
 				m_ConstantName = m_FileName;
 			}
