@@ -281,7 +281,7 @@ namespace FenteNor.Tests
             Assert.Equal(ChartPerspectiveModeNT.Perspective, m_Settings.PerspectiveEnabled);
         }
 
-        [Fact] // J40: the last POI row is "Others" and edits the Others flag, not the RV flag.
+        [Fact] // J40: the last POI row is "Others" and edits the Others flag; the RV group has the row before it.
         public void OthersRowEditsTheOthersFlag()
         {
             MapIconsDialogNT dialog = new MapIconsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
@@ -292,6 +292,7 @@ namespace FenteNor.Tests
             TableViewNT rows = (TableViewNT)Field(dialog, "m_CategoryGroupView");
             int last = rows.Values.Length - 1;
             Assert.Same(POICategoryGroupNT.POI_GROUP_OTHERS, ((CategoryValueNT)rows.Values[last]).CategoryGroup);
+            Assert.Same(POICategoryGroupNT.POI_GROUP_RECREATIONAL_VEHICLES, ((CategoryValueNT)rows.Values[last - 1]).CategoryGroup);
 
             rows.Values[last].Selected = false;
             dialog.MouseClick(Centre((ButtonNT)Field(dialog, "m_OkButton")), false);

@@ -247,9 +247,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             m_CategoryGroupView.CurrentPage = 1;
             m_CategoryGroupView.SelectedIndex = -1;
             // The settings flags are bound to rows by position, so row i must be the i-th entry of
-            // ConstantGroups. ConstantGroups leaves the recreational vehicles group out, so row 13
-            // is Others and the RV flag has no row. The length checks keep a shorter group list
-            // from throwing. OkButton_OnClicked must use exactly the same index-to-flag mapping.
+            // ConstantGroups. The length checks keep a shorter group list from throwing; extra
+            // groups beyond 15 get no stored flag. OkButton_OnClicked must use exactly the same
+            // index-to-flag mapping.
             if (POICategoryGroupNT.ConstantGroups.Length > 0)
             {
                 m_CategoryGroupView.Values[0].Selected = m_ApplicationSettings.POI_AttractionsEnabled;
@@ -304,7 +304,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             }
             if (POICategoryGroupNT.ConstantGroups.Length > 13)
             {
-                m_CategoryGroupView.Values[13].Selected = m_ApplicationSettings.POI_OthersEnabled;
+                m_CategoryGroupView.Values[13].Selected = m_ApplicationSettings.POI_RecreationalVehiclesEnabled;
+            }
+            if (POICategoryGroupNT.ConstantGroups.Length > 14)
+            {
+                m_CategoryGroupView.Values[14].Selected = m_ApplicationSettings.POI_OthersEnabled;
             }
 
             // Safety cameras are a single row. Only the shown/hidden flag is edited here; the
@@ -496,7 +500,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             // The index-to-flag mapping here must match StartUsing: 0 attractions, 1 emergency, 2
             // entertainment, 3 food and drink, 4 government, 5 lodging, 6 medical, 7 natural
             // attractions, 8 services, 9 shopping, 10 sport, 11 transport, 12 car service, 13
-            // others. The recreational vehicles flag keeps its stored value.
+            // recreational vehicles, 14 others.
             if (m_CategoryGroupView.Values.Length > 0)
             {
                 t_AttractionsEnabled = m_CategoryGroupView.Values[0].Selected;
@@ -551,7 +555,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             }
             if (m_CategoryGroupView.Values.Length > 13)
             {
-                t_OthersEnabled = m_CategoryGroupView.Values[13].Selected;
+                t_RecreationalVehiclesEnabled = m_CategoryGroupView.Values[13].Selected;
+            }
+            if (m_CategoryGroupView.Values.Length > 14)
+            {
+                t_OthersEnabled = m_CategoryGroupView.Values[14].Selected;
             }
             // The argument order of AssignPOIShowMode is not the order used for the rows, so each
             // flag is passed by name. Do not reorder these arguments to follow the row indices.
