@@ -457,6 +457,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 		/// </summary>
 		public override void DrawOverMap(BitmapNT SurfaceBitmap, Rectangle ScreenRectangle)
 		{
+			if (!Visible || TargetLocation == null)
+			{
+				return;
+			}
+
 			DrawTargetPoint(SurfaceBitmap, ScreenRectangle);
 		}
 
