@@ -148,8 +148,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
             }
             set
             {
-                // The deletion handler is detached only when the target is cleared to null.
-                if (value == null && m_TargetMarkPoint != null)
+                // The deletion handler is detached from the previous target whenever the target is set.
+                if (m_TargetMarkPoint != null)
                 {
                     m_TargetMarkPoint.OnCollectionPointDeletedEvent -= new OnCollectionPointDeletedHandlerNT(MarkPoint_OnExternalDelete);
                 }
