@@ -179,7 +179,7 @@ namespace FenteNor.Tests
 
         /// <summary>
         /// The scale bar stands for a round distance of the units set: at the start level the map has
-        /// cos(52.517°) true metres to a pixel, so 50 m is 82 px, and 200 ft (0.0329 of the table) 87 px.
+        /// cos(52.517°) true metres to a pixel, so 50 m is 82 px, and 200 ft (0.0379 of the table) 100 px.
         /// </summary>
         [Fact]
         public void ScaleBarStandsForARoundDistanceInTheUnitsSet()
@@ -196,7 +196,7 @@ namespace FenteNor.Tests
 
                     Units.AssignUnits(Units.CoordinateFormat, Units.SpeedFormat, UnitFormatsNT.DISTANCE_FORMAT.STATUE_MILES, Units.AltitudeFormat);
                     screen.Paint();
-                    Assert.InRange(ScaleBarLength(screen), 86, 88);
+                    Assert.InRange(ScaleBarLength(screen), 99, 101);
                 }
             }
             finally

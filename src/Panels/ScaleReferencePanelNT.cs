@@ -91,19 +91,19 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
                                                                                            0.25, "1/4 " + UnitFormatsNT.STATUE_MILES_UNIT_NAME),
 																															new ScaleTableItem(0.2, "200 " + UnitFormatsNT.METERS_UNIT_NAME,
                                                                                            0.1316, "800 " + UnitFormatsNT.FEET_UNIT_NAME,
-                                                                                           0.1316, "800 " + UnitFormatsNT.FEET_UNIT_NAME),
+                                                                                           0.1515, "800 " + UnitFormatsNT.FEET_UNIT_NAME),
 																															new ScaleTableItem(0.1, "100 " + UnitFormatsNT.METERS_UNIT_NAME,
                                                                                            0.0658, "400 " + UnitFormatsNT.FEET_UNIT_NAME,
-                                                                                           0.0658, "400 " + UnitFormatsNT.FEET_UNIT_NAME),
+                                                                                           0.0758, "400 " + UnitFormatsNT.FEET_UNIT_NAME),
 																															new ScaleTableItem(0.05, "50 " + UnitFormatsNT.METERS_UNIT_NAME,
                                                                                            0.0329, "200 " + UnitFormatsNT.FEET_UNIT_NAME,
-                                                                                           0.0329, "200 " + UnitFormatsNT.FEET_UNIT_NAME),
+                                                                                           0.0379, "200 " + UnitFormatsNT.FEET_UNIT_NAME),
                                                                              new ScaleTableItem(0.02, "20 " + UnitFormatsNT.METERS_UNIT_NAME,
                                                                                            0.0164, "100 " + UnitFormatsNT.FEET_UNIT_NAME,
-                                                                                           0.0164, "100 " + UnitFormatsNT.FEET_UNIT_NAME),
+                                                                                           0.0189, "100 " + UnitFormatsNT.FEET_UNIT_NAME),
 																															new ScaleTableItem(0.01, "10 " + UnitFormatsNT.METERS_UNIT_NAME,
                                                                                            0.0082, "50 " + UnitFormatsNT.FEET_UNIT_NAME,
-                                                                                           0.0082, "50 " + UnitFormatsNT.FEET_UNIT_NAME)};
+                                                                                           0.0095, "50 " + UnitFormatsNT.FEET_UNIT_NAME)};
 
 		private static readonly ColorNT SCALE_BAR_TEXT_COLOR = new ColorNT(InterfaceColorNT.ScaleBarForegroundColor);
         private static readonly ColorNT SCALE_BAR_SHADOW_COLOR = new ColorNT(InterfaceColorNT.ScaleBarBackgroundColor);
