@@ -389,7 +389,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 			m_CaptionLabel.Draw(SurfaceBitmap, ScreenRectangle);
 
 			// рисуем кнопку
-			m_CancelButton.Draw(SurfaceBitmap, ScreenRectangle);			
+			if (m_IsCancelNeed)
+			{
+				m_CancelButton.Draw(SurfaceBitmap, ScreenRectangle);
+			}
 		}
 
 		// отрисовка нажатой панели
@@ -409,7 +412,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 			m_CaptionLabel.DrawPressed(SurfaceBitmap, ScreenRectangle, Location);
 
 			// обработка кнопки
-			m_CancelButton.DrawPressed(SurfaceBitmap, ScreenRectangle, Location);
+			if (m_IsCancelNeed)
+			{
+				m_CancelButton.DrawPressed(SurfaceBitmap, ScreenRectangle, Location);
+			}
 		}
 
 
@@ -427,7 +433,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 			m_IsCanceled = true;
 
 			// проверяем кнопки
-			if (m_CancelButton.MouseClick(Location, LongClick))
+			if (m_IsCancelNeed && m_CancelButton.MouseClick(Location, LongClick))
 			{
 				return true;
 			}
