@@ -26,6 +26,15 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
             HardwareKeyWrapperNT.Instance.HardwareKeyPress -= new KeyEventHandler(FakeKeyDown);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                HardwareKeyWrapperNT.Instance.HardwareKeyPress -= new KeyEventHandler(FakeKeyDown);
+            }
+            base.Dispose(disposing);
+        }
+
         private void FakeKeyDown(Object sender, KeyEventArgs e)
         {
             if (HardwareKeyWrapperNT.Instance.AssignMode)
