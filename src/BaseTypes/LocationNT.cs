@@ -181,7 +181,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
         /// Uses the map panel singleton's rectangle instead of taking one as a parameter, and
         /// returns false when the projection fails.
         /// </summary>
-        public bool IsOnTopSide() // when on top half of screen
+        public bool IsOnBottomSide() // when on bottom half of screen
         {
             Int32 X = 0, Y = 0;
             MapLibrary.NTWrapper.cmErr result = MapLibrary.NTWrapper.cmMerc2Screen(this.Longitude, this.Latitude, ref X, ref Y);

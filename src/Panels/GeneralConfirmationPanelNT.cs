@@ -141,7 +141,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
             bool Result = true;
             if (TargetLocation != null)
             {
-                Result = TargetLocation.IsOnTopSide();
+                Result = TargetLocation.IsOnBottomSide();
             }
 
             if (OnTopSize != Result)
@@ -158,9 +158,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
             bool TopSide = true;
             if (TargetLocation != null)
             {
-                // The panel docks to the edge reported by the target location, so the map point it
-                // refers to stays visible.
-                TopSide = TargetLocation.IsOnTopSide();
+                // The panel docks to the top edge when the target location lies in the bottom half,
+                // so the map point it refers to stays visible.
+                TopSide = TargetLocation.IsOnBottomSide();
             }
 
             m_TextLabel.Text = Text;

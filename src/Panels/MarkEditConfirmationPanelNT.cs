@@ -8,8 +8,9 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 
     /// <summary>
     /// Confirmation panel for one mark point. It spans the full parent width and sits at the
-    /// parent's top or bottom edge, whichever side the mark's IsOnTopSide() picks. It forwards
-    /// button presses and external deletion of the mark to its owner through its four events.
+    /// parent's top edge when the mark's IsOnBottomSide() is true, else at its bottom edge. It
+    /// forwards button presses and external deletion of the mark to its owner through its four
+    /// events.
     /// </summary>
     public class MarkEditConfirmationPanelNT : ContentPanelNT
     {
@@ -184,7 +185,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 
             if (TargetMarkPoint != null)
             {
-                NewOnTopSide = TargetMarkPoint.IsOnTopSide();
+                NewOnTopSide = TargetMarkPoint.IsOnBottomSide();
             }
 
             // Layout is recomputed only when the mark has moved to the other side. Draw calls this
@@ -201,7 +202,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Panels
 
             if (TargetMarkPoint != null)
             {
-                OnTopSide = TargetMarkPoint.IsOnTopSide();
+                OnTopSide = TargetMarkPoint.IsOnBottomSide();
             }
 
             // Texts are re-localized on every layout, so a language change applied through
