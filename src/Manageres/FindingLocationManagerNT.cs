@@ -108,13 +108,13 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
             // gives v = 230.
             short h = (short)(Location.X - MapPanel.Rectangle.X);
             short v = (short)(MapPanel.Rectangle.Height - (Location.Y - MapPanel.Rectangle.Y));
-            int Longitude = 0;
             int Latitude = 0;
-            // Latitude comes before Longitude in this call, the opposite order to the LocationNT
+            int Longitude = 0;
+            // Longitude comes before Latitude in this call, the opposite order to the LocationNT
             // constructor below.
-            NTWrapper.cmScreen2Merc(h, v, ref Latitude, ref Longitude);
+            NTWrapper.cmScreen2Merc(h, v, ref Longitude, ref Latitude);
             ApplicationSettingsNT Settings = ApplicationSettingsNT.Instance;
-            LocationNT TheClickLocation = new LocationNT(Longitude, Latitude);
+            LocationNT TheClickLocation = new LocationNT(Latitude, Longitude);
             // Snaps the press to the nearest road, so the target is always a point on a road and
             // not the raw touched spot.
             MapAddressNT TheRoard = m_Navigation.Routing.FindNearestRoad(TheClickLocation);

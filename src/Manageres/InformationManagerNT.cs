@@ -187,14 +187,14 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
             MapPanelNT MapPanel = MapPanelNT.Instance;
             short h = (short)(Location.X - MapPanel.Rectangle.X);
             short v = (short)(MapPanel.Rectangle.Height - (Location.Y - MapPanel.Rectangle.Y));
-            int Longitude = 0;
             int Latitude = 0;
-            // Same flipped-Y conversion as in the other managers, and Latitude again comes before
-            // Longitude.
-            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Latitude, ref Longitude);
+            int Longitude = 0;
+            // Same flipped-Y conversion as in the other managers, and Longitude again comes before
+            // Latitude.
+            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Longitude, ref Latitude);
             // The target is set before State so that the repaint started by State draws the new
             // point.
-            TargetLocation = new LocationNT(Longitude, Latitude);
+            TargetLocation = new LocationNT(Latitude, Longitude);
             State = InformationManagerStateNT.InformationPanel;
             return true;
         }

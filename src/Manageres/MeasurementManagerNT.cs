@@ -94,10 +94,10 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
             // keep only the low 16 bits of very large offsets.
             short h = (short)(Location.X - MapPanel.Rectangle.X);
             short v = (short)(MapPanel.Rectangle.Height - (Location.Y - MapPanel.Rectangle.Y));
-            int Longitude = 0;
             int Latitude = 0;
+            int Longitude = 0;
             // The computed Latitude and Longitude go out of scope when this method returns.
-            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Latitude, ref Longitude);
+            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Longitude, ref Latitude);
             return true;
         }
 
@@ -106,11 +106,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Manageres
             MapPanelNT MapPanel = MapPanelNT.Instance;
             short h = (short)(Location.X - MapPanel.Rectangle.X);
             short v = (short)(MapPanel.Rectangle.Height - (Location.Y - MapPanel.Rectangle.Y));
-            int Longitude = 0;
             int Latitude = 0;
+            int Longitude = 0;
             // As in OnMapClicked, the result is discarded and true is returned, so the press
             // counts as handled.
-            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Latitude, ref Longitude);
+            MapLibrary.NTWrapper.cmScreen2Merc(h, v, ref Longitude, ref Latitude);
             return true;
         }
 
