@@ -89,7 +89,7 @@ namespace ZenriTix.OBTATIX.FenteNor.WindowsCE
         Releases a device context (DC), freeing it for use by other applications. The effect of ReleaseDC depends on the type of DC. It frees only common and window DCs. It has no effect on class or private DCs. 
         */
         [DllImport("coredll.dll")]
-        public static extern void ReleaseDC(IntPtr hDC, IntPtr hWnd);
+        public static extern void ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
         /*
         TransparentImage
