@@ -194,7 +194,7 @@ namespace ZenriTix.OBTATIX.FenteNor
         /// <summary>
         /// Full path of charts directory located on card.
         /// </summary>                
-        private readonly static string m_default_charts_path = m_default_card_root_directory.Substring(0, DefaultCardRootLength()) + CHARTS_DIRECTORY_NAME;
+        private readonly static string m_default_charts_path = m_default_card_root_directory + CHARTS_DIRECTORY_NAME;
                 
         /// <summary>
         /// User assigned charts path. If assigned as null, default charts path is used.

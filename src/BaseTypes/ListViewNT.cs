@@ -283,7 +283,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 					m_SelectedIndex = value;
 					// The page holding index -2 works out to 0, so the current page is kept unless
 					// the computed page is higher.
-					int Page = m_Lines.Length != 0 ? (int)((m_SelectedIndex+1)/m_Lines.Length) : 0;
+					int Page = m_Lines.Length != 0 ? (m_SelectedIndex+1)/m_Lines.Length : 0;
 					if ( m_Lines.Length != 0 && ( m_SelectedIndex + 1 )%m_Lines.Length > 0 )
 						Page++;
 					if (Page <= this.CurrentPage && m_SelectedIndex == -2)
@@ -300,7 +300,7 @@ namespace ZenriTix.OBTATIX.FenteNor.BaseTypes
 					{
 						// Ceiling of (index + 1) / rows. Example: index 7 with 5 rows gives 8 / 5
 						// = 1, remainder 3, so page 2.
-						int Page=(int)((m_SelectedIndex+1)/m_Lines.Length);
+						int Page=(m_SelectedIndex+1)/m_Lines.Length;
 						if ((m_SelectedIndex+1)%m_Lines.Length>0)
 							Page++;
 						this.CurrentPage = Page;
