@@ -17,7 +17,7 @@ using Xunit;
 namespace FenteNor.Tests
 {
     /// <summary>
-    /// The GPS receiver (J43), the GPS status page (J44), the simulation (J35) and the live track (J45). The
+    /// The GPS receiver, the GPS status page, the simulation and the live track. The
     /// receiver reads NMEA from the file FENTENOR_GPS_DEVICE names, one epoch a poll, as the engine stand-in
     /// documents; the settings and statics changed are put back.
     /// </summary>

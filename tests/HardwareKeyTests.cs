@@ -10,7 +10,7 @@ namespace FenteNor.Tests
 {
     public class HardwareKeyTests
     {
-        [Fact] // J42: a default key gives its action while held; the volume steps as DialogManagerNT forwards the volume keys.
+        [Fact] // A default key gives its action while held; the volume steps as DialogManagerNT forwards the volume keys.
         public void DefaultKeyGivesItsActionAndVolumeSteps()
         {
             HardwareKeyWrapperNT keys = HardwareKeyWrapperNT.Instance;

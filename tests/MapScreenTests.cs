@@ -15,7 +15,7 @@ using Xunit;
 namespace FenteNor.Tests
 {
     /// <summary>
-    /// The map screen from the program's start (issue 8): moving map, pan and zoom, compass, scale bar, chart
+    /// The map screen from the program's start: moving map, pan and zoom, compass, scale bar, chart
     /// warning, data box, command bar and backlight, each through BaseApplicationNT as the window drives it.
     /// </summary>
     public class MapScreenTests

@@ -147,7 +147,7 @@ namespace FenteNor.Tests
     }
 
     /// <summary>
-    /// The route functions (J21-J25, J27) and the busy indicator (J49), tapped where the 320x240 screens
+    /// The route functions and the busy indicator, tapped where the 320x240 screens
     /// show their buttons.
     /// </summary>
     public class RouteTests

@@ -86,7 +86,7 @@ namespace FenteNor.Tests
             return back;
         }
 
-        [Fact] // J29, J32: OK applies the route preferences (avoid toll roads, shortest), saves through StorageNT and goes back.
+        [Fact] // OK applies the route preferences (avoid toll roads, shortest), saves through StorageNT and goes back.
         public void RoutePreferencesOkAppliesSavesAndGoesBack()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Routing);
@@ -102,7 +102,7 @@ namespace FenteNor.Tests
             Assert.True(File.Exists(m_File));
         }
 
-        [Fact] // J30: one choice sets distance, speed and altitude; this build shows only that page.
+        [Fact] // One choice sets distance, speed and altitude; this build shows only that page.
         public void MilesSetDistanceSpeedAndAltitudeTogether()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.GeneralSettings);
@@ -116,7 +116,7 @@ namespace FenteNor.Tests
             Assert.Equal(UnitFormatsNT.ALTITUDE_FORMAT.STATUE_MILES, m_Settings.UnitFormats.AltitudeFormat);
         }
 
-        [Fact] // J31: a language from locals/*Strings.<culture>.resources is listed and its texts are used.
+        [Fact] // A language from locals/*Strings.<culture>.resources is listed and its texts are used.
         public void LanguageFileInLocalsIsListedAndUsed()
         {
             string folder = Path.Combine(Path.GetTempPath(), "settings1516_locals_" + Path.GetRandomFileName());
@@ -151,7 +151,7 @@ namespace FenteNor.Tests
             }
         }
 
-        [Fact] // J31: a file of the voices folder is listed by the language dialog, and OK makes it the voice language.
+        [Fact] // A file of the voices folder is listed by the language dialog, and OK makes it the voice language.
         public void VoiceFileIsListedAndChosenInTheLanguageDialog()
         {
             string root = Path.Combine(Path.GetTempPath(), "settings_card_" + Path.GetRandomFileName());
@@ -183,7 +183,7 @@ namespace FenteNor.Tests
             }
         }
 
-        [Fact] // J33: the brightness arrow reaches the backlight at once; night is stored as the palette.
+        [Fact] // The brightness arrow reaches the backlight at once; night is stored as the palette.
         public void BrightnessArrowAndNightPalette()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.DisplayOptions);
@@ -205,7 +205,7 @@ namespace FenteNor.Tests
             }
         }
 
-        [Fact] // J34: the stored voice-prompt mode shows selected and a change is written back.
+        [Fact] // The stored voice-prompt mode shows selected and a change is written back.
         public void StoredDetailedPromptShowsSelected()
         {
             m_Settings.VoiceEnabled = VoiceSettingsNT.Detailed;
@@ -218,7 +218,7 @@ namespace FenteNor.Tests
             Assert.Equal(VoiceSettingsNT.Simplified, m_Settings.VoiceEnabled);
         }
 
-        [Fact] // J37: the speed alarm slider sets the limit, and turns the alarm on.
+        [Fact] // The speed alarm slider sets the limit, and turns the alarm on.
         public void SpeedAlarmSliderSetsTheLimit()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.Alarms);
@@ -234,7 +234,7 @@ namespace FenteNor.Tests
             Assert.Equal(29, m_Settings.SpeedAlarmLimit);
         }
 
-        [Fact] // J38: restore defaults resets a changed setting and saves.
+        [Fact] // Restore defaults resets a changed setting and saves.
         public void ResetRestoresDefaults()
         {
             m_Settings.VoiceEnabled = VoiceSettingsNT.Simplified;
@@ -245,7 +245,7 @@ namespace FenteNor.Tests
             Assert.True(File.Exists(m_File));
         }
 
-        [Fact] // J38: clear recently used empties the recall list, and the file is saved with it empty.
+        [Fact] // Clear recently used empties the recall list, and the file is saved with it empty.
         public void ClearRecentEmptiesTheRecallList()
         {
             RecentlyUsedAddressListNT Recent = new RecentlyUsedAddressListNT(), Loaded = new RecentlyUsedAddressListNT();
@@ -269,7 +269,7 @@ namespace FenteNor.Tests
             }
         }
 
-        [Fact] // J39: map direction and vision from the map settings page.
+        [Fact] // Map direction and vision from the map settings page.
         public void MapSettingsTrackUpAndPerspective()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.MapSettings);
@@ -281,7 +281,7 @@ namespace FenteNor.Tests
             Assert.Equal(ChartPerspectiveModeNT.Perspective, m_Settings.PerspectiveEnabled);
         }
 
-        [Fact] // J40: the last POI row is "Others" and edits the Others flag; the RV group has the row before it.
+        [Fact] // The last POI row is "Others" and edits the Others flag; the RV group has the row before it.
         public void OthersRowEditsTheOthersFlag()
         {
             MapIconsDialogNT dialog = new MapIconsDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
@@ -301,7 +301,7 @@ namespace FenteNor.Tests
             Assert.True(m_Settings.POI_RecreationalVehiclesEnabled);
         }
 
-        [Fact] // J46: settings saved with OK are read back by a fresh start.
+        [Fact] // Settings saved with OK are read back by a fresh start.
         public void ConfirmedSettingsSurviveARestart()
         {
             CommonSettingsDialogNT dialog = Open(CommonSettingsTypeNT.GeneralSettings);

@@ -24,7 +24,7 @@ namespace FenteNor.Tests
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
-        [Fact] // J41: product and engine versions shown; three left then three right hidden taps open the debug window.
+        [Fact] // Product and engine versions shown; three left then three right hidden taps open the debug window.
         public void ShowsVersionsAndHiddenGestureOpensDebug()
         {
             SystemInfoDialogNT info = new SystemInfoDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
@@ -47,7 +47,7 @@ namespace FenteNor.Tests
             Assert.True(debug);
         }
 
-        [Fact] // J41: a debug-window checkbox turns its engine channel on and off.
+        [Fact] // A debug-window checkbox turns its engine channel on and off.
         public void DebugCheckboxTogglesTheEngineChannel()
         {
             DebugDialogNT dialog = new DebugDialogNT(new Rectangle(0, 0, 320, 240), new MapScreen.Window());
