@@ -103,6 +103,7 @@ namespace FenteNor.Tests
                     Assert.InRange(Receiver.Speed, 48.4, 48.6);   // 26.2 knots
                     Assert.Equal(90, Receiver.Course);
                     Assert.Equal(34.5, Receiver.Altitude);
+                    Assert.Equal(new double[] { 2.1, 1.2, 1.7 }, new double[] { Receiver.PDOP, Receiver.HDOP, Receiver.VDOP });
                     Assert.Equal(new DateTime(2024, 5, 17, 10, 0, 1), Receiver.GPSDateTime);
                     Assert.InRange(Receiver.Latitude, RouteBench.At(52.5170, 13.38).Latitude - 2, RouteBench.At(52.5170, 13.38).Latitude + 2);
 

@@ -380,6 +380,8 @@ namespace ZenriTix.OBTATIX.FenteNor.Navigation
                                 FixState = FixStateNT.Mode2D;
                             Latitude = G.Lat;
                             Longitude = G.Lon;
+                            // The dilutions of precision come in tenths too.
+                            PDOP = G.PDOP / 10.0; HDOP = G.HDOP / 10.0; VDOP = G.VDOP / 10.0;
                             if (G.Speed > SPEED_MIN_THRESHOLD * 10)
                             {
                                 // Raw speed is in tenths of knots. For example, raw 100 becomes
