@@ -44,6 +44,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Settings
             backUpArray.StructureSize = Marshal.SizeOf(backUpArray);
             
 			backUpArray.bUnit = Convert.ToByte((int)ApplicationSettingsNT.Instance.UnitFormats.DistanceFormat); 
+            backUpArray.FixLostAlarmOn = Convert.ToByte( ApplicationSettingsNT.Instance.NoGPSFixAlarmEnabled);
             backUpArray.SpeedAlarmOn = Convert.ToByte( ApplicationSettingsNT.Instance.SpeedAlarmEnabled);        
             // The native side takes the limit in knots, whatever unit the user picked.
             backUpArray.SpeedAlarmLimit = (float)UnitFormatsNT.ConvertSpeed( ApplicationSettingsNT.Instance.SpeedAlarmLimit, UnitFormatsNT.SPEED_FORMAT.KNOTS );        
