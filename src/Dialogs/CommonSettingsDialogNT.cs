@@ -288,6 +288,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
                 }
 
                 CurrentPage = 0;
+                m_Pages = null;
             }
 
             switch (m_Type)
@@ -783,7 +784,7 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 								new SettingElementNT[] { DisplayOptionsScreenCalibration })
 						};
                     break;
-                // The power type builds no pages. m_Pages then stays as it was.
+                // The power type builds no pages. m_Pages then stays null.
                 case CommonSettingsTypeNT.Power:
                     break;
             }
@@ -1309,7 +1310,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
         void COMApply(double Value)
         {
             // This converts the slider index back to the real port number before comparing it with
-            // the stored COM port.
+            // the stored COM port. With no port listed there is none to store.
+            if (SerialPortsNT.Instance.Count == 0)
+            {
+                return;
+            }
             int nPort = SerialPortsNT.Instance[(int)Value].PortNumber;
 
             if (nPort != m_ApplicationSettings.COMPort)
@@ -1333,7 +1338,11 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
             int nPort = (int)Value;
 
             // This shows the real port number and its description, for example "COM3: " followed
-            // by the description, rather than the index.
+            // by the description, rather than the index. With no port listed it shows nothing.
+            if (SerialPortsNT.Instance.Count == 0)
+            {
+                return string.Empty;
+            }
             string sValue = "COM" + SerialPortsNT.Instance[nPort].PortNumber.ToString() + ": " + SerialPortsNT.Instance[nPort].Description.ToString();
 
             return sValue;
