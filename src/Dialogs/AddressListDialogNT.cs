@@ -866,23 +866,44 @@ namespace ZenriTix.OBTATIX.FenteNor.Dialogs
 											  AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS_FOR_ADVANCED_SEARCH,
 											  ref NumbserOfFoundAddresss);
 
-			// Each entry is built from the parent address plus empty street, zip and full-name
-			// buffers, so every row carries the parent's country, region, province, common name
-			// and city.
+			// Each entry is read by its index from the native result set, in the order
+			// NT_GetAddressInformationByIndex fills it; the full-name buffer stays empty.
 			MapAddressValueNT[] MapAddressValues = new MapAddressValueNT[NumbserOfFoundAddresss];
 			for (int i = 0; i < MapAddressValues.Length; i++)
 			{
-				int Distance = 0;
-				int RoadOrigin = 0;
+				int Latitude = 0;
+				int Longitude = 0;
+				int BuildNumber = 0;
 
+				StringBuilder CountryName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder RegionName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder ProvinceName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder CommonName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder CityName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 				StringBuilder StreetName = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder StreetPrefix = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder StreetSuffix = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
+				StringBuilder StreetSide = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 				StringBuilder ZipCode = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 				StringBuilder fullname = new StringBuilder(AddressListDialogNT.MAXIMAL_NUMBER_OF_STREETS);
 
-				MapAddressNT MapTmpAddress = MapAddressNT.CreateStreet(Distance, RoadOrigin, 
-																	   m_ParentAddress.CountryName, m_ParentAddress.RegionName, m_ParentAddress.ProvinceName, m_ParentAddress.CommonName, m_ParentAddress.CityName,
+				NTWrapper.NT_GetAddressInformationByIndex(i, ref Latitude, ref Longitude,
+														  CountryName, CountryName.Capacity,
+														  RegionName, RegionName.Capacity,
+														  ProvinceName, ProvinceName.Capacity,
+														  CommonName, CommonName.Capacity,
+														  CityName, CityName.Capacity,
+														  StreetName, StreetName.Capacity,
+														  StreetPrefix, StreetPrefix.Capacity,
+														  StreetSuffix, StreetSuffix.Capacity,
+														  StreetSide, StreetSide.Capacity,
+														  ZipCode, ZipCode.Capacity,
+														  ref BuildNumber);
+
+				MapAddressNT MapTmpAddress = MapAddressNT.CreateStreet(Latitude, Longitude, 
+																	   CountryName.ToString(), RegionName.ToString(), ProvinceName.ToString(), CommonName.ToString(), CityName.ToString(),
 																	   StreetName.ToString(), ZipCode.ToString(), fullname.ToString(),
-																	   string.Empty, string.Empty, string.Empty, string.Empty);
+																	   StreetPrefix.ToString(), StreetSuffix.ToString(), StreetSide.ToString(), string.Empty);
 
 				MapAddressValues[i] = new MapAddressValueNT(MapAddressTypeNT.Street, MapTmpAddress);
 			}
